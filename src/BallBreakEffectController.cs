@@ -1,0 +1,16 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty component; it has no behaviour.
+/// </summary>
+public class BallBreakEffectController : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+    
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	}
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+/// <summary>
+/// Holds no data; construction has no effect.
+/// </summary>
+public class DailyModelMasters
+{
+	public DailyModelMasters()
+	{ }
+}

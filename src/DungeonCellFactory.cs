@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class DungeonCellFactory : MonoBehaviour
+{
+
+	void Start ()
+	{
+	
+	}
+	
+	void Update ()
+	{
+	
+	}
+}

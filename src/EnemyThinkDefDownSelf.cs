@@ -1,0 +1,15 @@
+public class EnemyThinkDefDownSelf : EnemyThink
+{
+	public override int ID
+	{
+		get { return (int)eEnemyThinkID.DEF_DOWN_SELF; }
+	}
+
+	/// <summary>
+	/// Strictly below 1.0, so an exactly neutral defense factor fails.
+	/// </summary>
+	public override bool IsAction(MonsterTeamController playerTeam, MonsterTeamController enemyTeam, EnemyController thisController)
+	{
+		return thisController.StatusFactor.DefenseFactor < 1.0f;
+	}
+}

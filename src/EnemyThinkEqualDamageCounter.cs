@@ -1,0 +1,19 @@
+public class EnemyThinkEqualDamageCounter : EnemyThink
+{
+	public override int ID
+	{
+		get { return (int)eEnemyThinkID.EQUAL_DAMAGE_COUNTER; }
+	}
+
+	/// <summary>
+	/// Compares how many times this enemy was damaged, not the amount of damage.
+	/// </summary>
+	public override bool IsAction(MonsterTeamController playerTeam, MonsterTeamController enemyTeam, EnemyController thisController)
+	{
+		if (args == thisController.DamagedCount)
+		{
+			return true;
+		}
+		return false;
+	}
+}

@@ -1,0 +1,22 @@
+using System;
+
+public class EnemyThinkEqualEnemyDeadCount : EnemyThink
+{
+	public override int ID
+	{
+		get { return (int)eEnemyThinkID.EQUAL_ENEMY_DEAD_COUNT; }
+	}
+
+	/// <summary>
+	/// Exact match of args against the enemy team's WillAlivedMonsterList count.
+	/// </summary>
+	public override bool IsAction(MonsterTeamController playerTeam, MonsterTeamController enemyTeam, EnemyController thisController)
+	{
+		if (args == enemyTeam.WillAlivedMonsterList.Count)
+		{
+			return true;
+		}
+
+		return false;
+	}
+}

@@ -1,0 +1,19 @@
+public class EnemyThinkGreaterDamageCounter : EnemyThink
+{
+	public override int ID
+	{
+		get { return (int)eEnemyThinkID.GREATER_DAMAGE_COUNTER; }
+	}
+
+	/// <summary>
+	/// Inclusive: args or more damage events on this enemy.
+	/// </summary>
+	public override bool IsAction(MonsterTeamController playerTeam, MonsterTeamController enemyTeam, EnemyController thisController)
+	{
+		if (args <= thisController.DamagedCount)
+		{
+			return true;
+		}
+		return false;
+	}
+}

@@ -1,0 +1,20 @@
+public class EnemyThinkGreaterLevelEnemy : EnemyThink
+{
+	public override int ID
+	{
+		get { return (int)eEnemyThinkID.GREATER_LEVEL_PLAYER; }
+	}
+
+	/// <summary>
+	/// Inclusive: passes at this enemy's level of args or more.
+	/// </summary>
+	public override bool IsAction(MonsterTeamController playerTeam, MonsterTeamController enemyTeam, EnemyController thisController)
+	{
+		if (args <= thisController.Status.Level)
+		{
+			return true;
+		}
+
+		return false;
+	}
+}

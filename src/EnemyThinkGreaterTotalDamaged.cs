@@ -1,0 +1,15 @@
+public class EnemyThinkGreaterTotalDamaged : EnemyThink
+{
+	public override int ID
+	{
+		get { return (int)eEnemyThinkID.GREATER_TOTAL_DAMAGED; }
+	}
+
+	/// <summary>
+	/// Strict: a total damage equal to args fails, unlike the other Greater conditions.
+	/// </summary>
+	public override bool IsAction(MonsterTeamController playerTeam, MonsterTeamController enemyTeam, EnemyController thisController)
+	{
+		return args < thisController.DamagedValue;
+	}
+}

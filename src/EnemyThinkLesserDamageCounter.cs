@@ -1,0 +1,19 @@
+public class EnemyThinkLesserDamageCounter : EnemyThink
+{
+	public override int ID
+	{
+		get { return (int)eEnemyThinkID.LESSER_DAMAGE_COUNTER; }
+	}
+
+	/// <summary>
+	/// Strictly fewer than args damage events on this enemy.
+	/// </summary>
+	public override bool IsAction(MonsterTeamController playerTeam, MonsterTeamController enemyTeam, EnemyController thisController)
+	{
+		if (thisController.DamagedCount < args)
+		{
+			return true;
+		}
+		return false;
+	}
+}

@@ -1,0 +1,19 @@
+public class EnemyThinkNotEqualCounter : EnemyThink
+{
+	public override int ID
+	{
+		get { return (int)eEnemyThinkID.NOT_EQUAL_COUNTER; }
+	}
+
+	/// <summary>
+	/// The inverse of EqualCounter; passes for every counter value except args.
+	/// </summary>
+	public override bool IsAction(MonsterTeamController playerTeam, MonsterTeamController enemyTeam, EnemyController thisController)
+	{
+		if (args != thisController.ThinkScriptCounter)
+		{
+			return true;
+		}
+		return false;
+	}
+}

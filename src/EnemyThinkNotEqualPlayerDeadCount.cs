@@ -1,0 +1,20 @@
+public class EnemyThinkNotEqualPlayerDeadCount : EnemyThink
+{
+	public override int ID
+	{
+		get { return (int)eEnemyThinkID.NOT_EQUAL_PALYER_DEAD_COUNT; }
+	}
+
+	/// <summary>
+	/// Passes whenever the player team's WillAlivedMonsterList count differs from args.
+	/// </summary>
+	public override bool IsAction(MonsterTeamController playerTeam, MonsterTeamController enemyTeam, EnemyController thisController)
+	{
+		if (playerTeam.WillAlivedMonsterList.Count != args)
+		{
+			return true;
+		}
+
+		return false;
+	}
+}

@@ -1,0 +1,15 @@
+public class EnemyThinkNotEqualTotalDamaged : EnemyThink
+{
+	public override int ID
+	{
+		get { return (int)eEnemyThinkID.NOT_EQUAL_TOTAL_DAMAGED; }
+	}
+
+	/// <summary>
+	/// Passes for any total damage amount other than args.
+	/// </summary>
+	public override bool IsAction(MonsterTeamController playerTeam, MonsterTeamController enemyTeam, EnemyController thisController)
+	{
+		return thisController.DamagedValue != args;
+	}
+}

@@ -1,0 +1,15 @@
+public class EnemyThinkStatusDownEnemy : EnemyThink
+{
+	public override int ID
+	{
+		get { return (int)eEnemyThinkID.STATUS_DOWN_ENEMY; }
+	}
+
+	/// <summary>
+	/// Passes while this enemy has any bad condition; args is not used.
+	/// </summary>
+	public override bool IsAction(MonsterTeamController playerTeam, MonsterTeamController enemyTeam, EnemyController thisController)
+	{
+		return thisController.IsBadCondition();
+	}
+}

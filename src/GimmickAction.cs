@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class GimmickAction : MonoBehaviour {
+
+	/// <summary>
+	/// Assigned by another component; invoked on a hit.
+	/// </summary>
+	public System.Action ActionEvent;
+
+}

@@ -1,0 +1,10 @@
+/// <summary>
+/// メールマスター
+/// </summary>
+public class MailMaster
+{
+    public int ID;
+    public int Type;
+    public string Title;
+    public string Message;
+}

@@ -1,0 +1,32 @@
+using System;
+using System.Collections.Generic;
+/// <summary>
+/// Fixed Args1 damage, plus Args2 more against Dragon tribe targets, not piercing.
+/// </summary>
+public class PlayerSkillDragonKillerStability : MonsterSkillComponent
+{
+	public override int ID
+	{
+		get
+		{
+			return 1022;
+		}
+	}
+
+	public override void ExecSkill(MonsterSkillBase skillInfo, MonsterController actor, MonsterTeamController insideTeam, MonsterTeamController outsideTeam)
+	{
+		List<MonsterController> skillTargetControllers = MonsterSkillComponent.GetSkillTargetControllers(actor, this.SkillRange, insideTeam, outsideTeam, MonsterSkillComponent.eSkillTargetSide.Outside);
+		foreach (MonsterController current in skillTargetControllers)
+		{
+			int num = this.Args1;
+			// With Args1 200 and Args2 100 a Dragon takes 300, any other target 200.
+			if (current.Status.Tribe.Tribe == eMonsterTribe.Dragon)
+			{
+				num += this.Args2;
+			}
+			outsideTeam.PreDamage(num, current.GetTeamIndex(), eAttackRange.Single, false);
+			outsideTeam.Damage(current.GetTeamIndex(), eAttackRange.Single);
+			MonsterSkillComponent.ShowPlayerAttackEffect(actor, current);
+		}
+	}
+}

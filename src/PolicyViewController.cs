@@ -1,0 +1,17 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty placeholder component.
+/// </summary>
+public class PolicyViewController : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+}

@@ -1,0 +1,14 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// The reply carries no data.
+/// </summary>
+public class SetLeaderReceived : WWWReceivedBaseModel
+{
+    protected override void ConvertToModel(IDictionary body)
+    {
+
+    }
+}

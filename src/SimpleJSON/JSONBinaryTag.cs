@@ -1,0 +1,19 @@
+using UnityEngine;
+using System;
+
+namespace SimpleJSON
+{
+	/// <summary>
+	/// Tags start at 1, so a 0 byte matches no tag.
+	/// </summary>
+	public enum JSONBinaryTag
+	{
+		Array = 1,
+		Class = 2,
+		Value = 3,
+		IntValue = 4,
+		DoubleValue = 5,
+		BoolValue = 6,
+		FloatValue = 7,
+	}
+}

@@ -1,0 +1,13 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// The reply carries no data.
+/// </summary>
+public class UserRenameReceived : WWWReceivedBaseModel
+{
+	protected override void ConvertToModel(IDictionary body)
+    {
+    }
+}
