@@ -7,6 +7,7 @@ using System.Linq;
 
 namespace UnityEngine
 {
+    public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
     public enum CameraClearFlags { Skybox = 1, Color = 2, SolidColor = 2, Depth = 3, Nothing = 4 }
 
     /// <summary>An orthographic camera over the screen: screen pixels map to world units through its size.</summary>
@@ -280,7 +281,7 @@ namespace UnityEngine
         {
             foreach (AnimationState other in states) other.enabled = false;
             AnimationState s = State(name);
-            s.enabled = true; s.time = s.speed < 0f ? s.length : 0f; started = Time.gameTime;
+            s.enabled = true; s.time = s.speed < 0f ? s.length : 0f; started = Time.time;
             return true;
         }
         float started;
@@ -301,7 +302,7 @@ namespace UnityEngine
         public IEnumerator GetEnumerator() { return states.ToList().GetEnumerator(); }
         void Advance()
         {
-            float now = Time.gameTime;
+            float now = Time.time;
             foreach (AnimationState s in states.Where(x => x.enabled))
             {
                 s.time = (now - started) * s.speed;
@@ -352,7 +353,7 @@ namespace UnityEngine
         public void Play(string stateName, int layer, float normalizedTime) { Play(StringToHash(stateName), layer, normalizedTime); }
         public void Play(int stateNameHash) { Play(stateNameHash, -1, 0f); }
         public void Play(int stateNameHash, int layer) { Play(stateNameHash, layer, 0f); }
-        public void Play(int stateNameHash, int layer, float normalizedTime) { state = stateNameHash; stateStart = Time.gameTime; }
+        public void Play(int stateNameHash, int layer, float normalizedTime) { state = stateNameHash; stateStart = Time.time; }
         public void CrossFade(string stateName, float duration) { Play(stateName); }
         public void CrossFade(int stateNameHash, float duration) { Play(stateNameHash); }
         public void SetTrigger(string name) { triggers.Add(StringToHash(name)); }
@@ -371,7 +372,7 @@ namespace UnityEngine
         public void SetFloat(int id, float v) { parameters[id] = v; }
         public float GetFloat(string name) { return GetFloat(StringToHash(name)); }
         public float GetFloat(int id) { return parameters.TryGetValue(id, out object v) ? (float)v : 0f; }
-        public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layer) { return new AnimatorStateInfo { hash = state, time = Time.gameTime - stateStart, duration = 0f }; }
+        public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layer) { return new AnimatorStateInfo { hash = state, time = Time.time - stateStart, duration = 0f }; }
         public AnimatorStateInfo GetNextAnimatorStateInfo(int layer) { return new AnimatorStateInfo(); }
         public AnimatorClipInfo[] GetCurrentAnimatorClipInfo(int layer) { return new AnimatorClipInfo[0]; }
         public bool IsInTransition(int layer) { return false; }
@@ -462,11 +463,11 @@ namespace UnityEngine
         public bool mute { get; set; }
         public bool playOnAwake { get; set; } = true;
         public int priority { get; set; } = 128;
-        public float time { get { return startedAt < 0f ? 0f : Time.gameTime - startedAt; } set { startedAt = Time.gameTime - value; } }
+        public float time { get { return startedAt < 0f ? 0f : Time.time - startedAt; } set { startedAt = Time.time - value; } }
         public bool isPlaying { get { return startedAt >= 0f && (loop || clip != null && time < clip.length); } }
-        public void Play() { startedAt = Time.gameTime; }
+        public void Play() { startedAt = Time.time; }
         public void Play(ulong delay) { Play(); }
-        public void PlayDelayed(float delay) { startedAt = Time.gameTime + delay; }
+        public void PlayDelayed(float delay) { startedAt = Time.time + delay; }
         public void PlayOneShot(AudioClip c) { }
         public void PlayOneShot(AudioClip c, float volumeScale) { }
         public void Stop() { startedAt = -1f; }

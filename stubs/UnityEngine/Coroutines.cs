@@ -54,6 +54,7 @@ namespace UnityEngine
         internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
         internal Func<bool> ready;
         internal bool endOfFrame;
+        internal Coroutine waitingOn;
         internal bool done;
         internal string methodName;
         internal Coroutine(MonoBehaviour owner, IEnumerator routine, bool finished = false) { this.owner = owner; stack.Push(routine); done = finished; }
@@ -120,16 +121,23 @@ namespace UnityEngine.StandIn
             }
         }
 
-        static void Finish(Coroutine c) { c.done = true; running.Remove(c); }
+        // A coroutine waiting on this one goes on at once, in the same frame.
+        static void Finish(Coroutine c)
+        {
+            c.done = true;
+            running.Remove(c);
+            foreach (Coroutine waiting in running.Where(w => w.waitingOn == c).ToList()) { waiting.waitingOn = null; Step(waiting); }
+        }
 
         static void Wait(Coroutine c, object y)
         {
             int frame = Time.frameCount;
             c.endOfFrame = false;
+            c.waitingOn = null;
             switch (y)
             {
                 case WaitForSeconds w:
-                    float until = Time.gameTime + w.seconds;
+                    double until = Time.gameTime + w.seconds - 1e-6;
                     c.ready = () => Time.gameTime >= until;
                     break;
                 case WaitForEndOfFrame _:
@@ -137,6 +145,7 @@ namespace UnityEngine.StandIn
                     c.ready = null;
                     break;
                 case Coroutine other:
+                    c.waitingOn = other;
                     c.ready = () => other.done;
                     break;
                 case AsyncOperation op:

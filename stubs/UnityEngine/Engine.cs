@@ -12,11 +12,11 @@ namespace UnityEngine.StandIn
     {
         static readonly List<GameObject> objects = new List<GameObject>();
         static readonly List<MonoBehaviour> startQueue = new List<MonoBehaviour>();
-        static readonly List<KeyValuePair<Object, float>> destroyQueue = new List<KeyValuePair<Object, float>>();
+        static readonly List<KeyValuePair<Object, double>> destroyQueue = new List<KeyValuePair<Object, double>>();
         static float fixedAccumulator;
         internal static string sceneName = string.Empty;
         internal static string pendingScene;
-        internal static float levelLoadTime;
+        internal static double levelLoadTime;
         internal static bool quitRequested;
         internal static int building;
 
@@ -59,7 +59,7 @@ namespace UnityEngine.StandIn
         public static void Frame()
         {
             Time.frameCount++;
-            Time.gameTime += Time.deltaTime;
+            Time.gameTime += (double)Time.frameDelta * Time.timeScale;
             Time.realTime += Time.unscaledDeltaTime;
             Input.BeginFrame();
             RunStarts();
@@ -191,7 +191,7 @@ namespace UnityEngine.StandIn
         // ---- destruction ----
         internal static void ScheduleDestroy(Object obj, float delay)
         {
-            destroyQueue.Add(new KeyValuePair<Object, float>(obj, Time.gameTime + Math.Max(0f, delay)));
+            destroyQueue.Add(new KeyValuePair<Object, double>(obj, Time.gameTime + Math.Max(0f, delay)));
         }
 
         internal static void DestroyNow(Object obj)
@@ -275,7 +275,7 @@ namespace UnityEngine.StandIn
 
     static class Invokes
     {
-        class Entry { public MonoBehaviour owner; public string method; public float at, repeat; }
+        class Entry { public MonoBehaviour owner; public string method; public double at; public float repeat; }
         static readonly List<Entry> entries = new List<Entry>();
         public static void Clear() { entries.Clear(); }
         public static void Add(MonoBehaviour owner, string method, float delay, float repeat) { entries.Add(new Entry { owner = owner, method = method, at = Time.gameTime + delay, repeat = repeat }); }

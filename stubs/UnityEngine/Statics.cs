@@ -92,17 +92,18 @@ namespace UnityEngine
 
     public static class Time
     {
-        internal static float gameTime, realTime, frameDelta = 1f / 60f;
-        public static float time { get { return gameTime; } }
+        internal static double gameTime, realTime;
+        internal static float frameDelta = 1f / 60f;
+        public static float time { get { return (float)gameTime; } }
         public static float deltaTime { get { return frameDelta * timeScale; } }
         public static float unscaledDeltaTime { get { return frameDelta; } }
         public static float smoothDeltaTime { get { return deltaTime; } }
         public static float fixedDeltaTime { get; set; } = 1f / 60f;
-        public static float fixedTime { get { return gameTime; } }
+        public static float fixedTime { get { return (float)gameTime; } }
         public static float timeScale { get; set; } = 1f;
-        public static float unscaledTime { get { return realTime; } }
-        public static float realtimeSinceStartup { get { return realTime; } }
-        public static float timeSinceLevelLoad { get { return gameTime - Engine.levelLoadTime; } }
+        public static float unscaledTime { get { return (float)realTime; } }
+        public static float realtimeSinceStartup { get { return (float)realTime; } }
+        public static float timeSinceLevelLoad { get { return (float)(gameTime - Engine.levelLoadTime); } }
         public static int frameCount { get; internal set; }
         public static float maximumDeltaTime { get; set; } = 1f / 3f;
         public static int captureFramerate { get; set; }
