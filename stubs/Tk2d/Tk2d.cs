@@ -181,7 +181,7 @@ public class tk2dTextMesh : MonoBehaviour
 [RequireComponent(typeof(Camera))]
 public class tk2dCamera : MonoBehaviour
 {
-    public Rect viewportRegion = new Rect(0, 0, 100, 100);
+    public Vector4 viewportRegion = new Vector4(0, 0, 100, 100);
     public bool viewportClippingEnabled;
     public int nativeResolutionWidth = 720;
     public int nativeResolutionHeight = 1280;
