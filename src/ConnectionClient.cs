@@ -73,7 +73,7 @@ public class ConnectionClient
         else
         {
             // 何も表示しない
-            if (transaction.State == eHttpState.NONE)
+            if (transaction.State == eHttpState.Success)
             {
                 Success(received);
             }
