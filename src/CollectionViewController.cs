@@ -32,6 +32,20 @@ public class CollectionViewController : UIViewController {
 			var monster = MonsterModel.Factory(m, m.PlayeredModel.MaxLevel, m.Rare + 1);
 			monsterCell.SetMonster(monster);
 			cells.Add(monsterCell);
+			scrollView.AddCell(monsterCell);
 		}
+	}
+
+	/// <summary>
+	/// Returns the cells to pool 1 and finishes at once, so the screen can be left.
+	/// </summary>
+	public override void Hide(UIViewController.FinishedHideDelegate finishedEvent, int hashTag = 0) {
+		base.Hide(finishedEvent, hashTag);
+		scrollView.RemoveAll();
+		foreach(var cell in cells) {
+			AbstractManager<PoolManager>.GetInstance().ReturnPoolingObject(1, cell.gameObject);
+		}
+		cells.Clear();
+		HideFinish();
 	}
 }

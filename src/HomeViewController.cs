@@ -43,7 +43,7 @@ public class HomeViewController : UITabViewController
 	private PurchaseHistoryViewController purchaseHistoryViewController;
 	private SettingsViewController settingsViewController;
 	private PresentCodeViewController presentCodeViewController;
-	private MonsterCollectionViewController monsterCollectionViewController;
+	private CollectionViewController monsterCollectionViewController;
 	private ItemViewController itemViewController;
 	
 	protected override void Awake()
@@ -61,7 +61,7 @@ public class HomeViewController : UITabViewController
 		this.purchaseHistoryViewController = this.purchaseHistoryPrefab.Instance.GetComponent<PurchaseHistoryViewController>();
 		this.settingsViewController = this.settingsPrefab.Instance.GetComponent<SettingsViewController>();
 		this.presentCodeViewController = this.presentCodePrefab.Instance.GetComponent<PresentCodeViewController>();
-		this.monsterCollectionViewController = this.collectionPrefab.Instance.GetComponent<MonsterCollectionViewController>();
+		this.monsterCollectionViewController = this.collectionPrefab.Instance.GetComponent<CollectionViewController>();
 		this.itemViewController = this.itemViewPrefab.Instance.GetComponent<ItemViewController>();
 		
 		// The top screen and the other-menu screen only raise these callbacks, and this class
