@@ -91,7 +91,7 @@ public class ResultViewController : UITabViewController
         }
         if (this.dungeonResultReceived.DropMonsterIDs != null)
         {
-            InventoryModel[] dropMonsterIDs = this.dungeonResultReceived.DropMonsterIDs;
+            InventoryModel[] dropMonsterIDs = this.dungeonResultReceived.DropMonsterIDs.ToArray();
             for (int i = 0; i < dropMonsterIDs.Length; i++)
             {
                 InventoryModel inventoryModel = dropMonsterIDs[i];
