@@ -331,9 +331,21 @@ namespace UnityEngine
     public enum AnimatorCullingMode { AlwaysAnimate, BasedOnRenderers, CullCompletely }
 
     /// <summary>The state machine lives in the controller asset (not here): Play and triggers set the state, which
-    /// counts as finished at once (normalizedTime 1); parameters keep what the game sets.</summary>
+    /// counts as finished at once (normalizedTime 1); parameters keep what the game sets. Its clips are blank
+    /// placeholders of no length that end, on the next frame, with the finish event the game's clips send
+    /// (the message OnFinish to the animated object).</summary>
     public class Animator : Behaviour
     {
+        static readonly List<Animator> finishing = new List<Animator>();
+        internal void Schedule() { if (!finishing.Contains(this)) finishing.Add(this); }
+        internal static void SendFinished()
+        {
+            var due = finishing.ToList();
+            finishing.Clear();
+            foreach (Animator a in due)
+                if (a && a.isActiveAndEnabled) a.gameObject.SendMessage("OnFinish", SendMessageOptions.DontRequireReceiver);
+        }
+        internal static void Clear() { finishing.Clear(); }
         readonly Dictionary<int, object> parameters = new Dictionary<int, object>();
         readonly HashSet<int> triggers = new HashSet<int>();
         int state;
@@ -353,11 +365,11 @@ namespace UnityEngine
         public void Play(string stateName, int layer, float normalizedTime) { Play(StringToHash(stateName), layer, normalizedTime); }
         public void Play(int stateNameHash) { Play(stateNameHash, -1, 0f); }
         public void Play(int stateNameHash, int layer) { Play(stateNameHash, layer, 0f); }
-        public void Play(int stateNameHash, int layer, float normalizedTime) { state = stateNameHash; stateStart = Time.time; }
+        public void Play(int stateNameHash, int layer, float normalizedTime) { state = stateNameHash; stateStart = Time.time; Schedule(); }
         public void CrossFade(string stateName, float duration) { Play(stateName); }
         public void CrossFade(int stateNameHash, float duration) { Play(stateNameHash); }
-        public void SetTrigger(string name) { triggers.Add(StringToHash(name)); }
-        public void SetTrigger(int id) { triggers.Add(id); }
+        public void SetTrigger(string name) { triggers.Add(StringToHash(name)); Schedule(); }
+        public void SetTrigger(int id) { triggers.Add(id); Schedule(); }
         public void ResetTrigger(string name) { triggers.Remove(StringToHash(name)); }
         public void ResetTrigger(int id) { triggers.Remove(id); }
         public void SetBool(string name, bool v) { parameters[StringToHash(name)] = v; }

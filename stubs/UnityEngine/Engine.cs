@@ -35,7 +35,7 @@ namespace UnityEngine.StandIn
         {
             foreach (GameObject go in objects.ToList()) if (!go.destroyed && go.transform.parent == null) DestroyNow(go);
             objects.Clear(); startQueue.Clear(); destroyQueue.Clear();
-            Coroutines.Clear(); Invokes.Clear(); Physics2D.Clear(); Input.Clear();
+            Coroutines.Clear(); Invokes.Clear(); Animator.Clear(); Physics2D.Clear(); Input.Clear();
             sceneName = string.Empty; pendingScene = null; quitRequested = false; fixedAccumulator = 0f;
             Time.gameTime = 0f; Time.realTime = 0f; Time.frameCount = 0; Time.timeScale = 1f; levelLoadTime = 0f;
             PlayerPrefs.Reload();
@@ -71,6 +71,7 @@ namespace UnityEngine.StandIn
                 Physics2D.Step(Time.fixedDeltaTime);
             }
             CallAll("Update");
+            Animator.SendFinished();
             Coroutines.Resume(false);
             Invokes.Run();
             RunStarts();
@@ -161,6 +162,7 @@ namespace UnityEngine.StandIn
         internal static void Enable(Component c)
         {
             if (c is Collider2D col) Physics2D.Add(col);
+            if (c is Animator animator) animator.Schedule();
             if (c is MonoBehaviour) Messages.Call(c, "OnEnable", null);
         }
 
