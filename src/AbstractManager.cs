@@ -29,6 +29,11 @@ public abstract class AbstractManager<ManagerType> : MonoBehaviour where Manager
         return instance;
     }
 
+    /// <summary>
+    /// インスタンスを返す(GetInstanceと同じ).
+    /// </summary>
+    public static ManagerType Instance { get { return GetInstance(); } }
+
     public virtual void OnDestroy()
     {
         // シャットダウン時の処理.

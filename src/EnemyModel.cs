@@ -1,5 +1,4 @@
 using System.Collections;
-using UI.Common;
 
 /// <summary>
 /// Enemy model.

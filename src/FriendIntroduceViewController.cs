@@ -55,7 +55,7 @@ public class FriendIntroduceViewController : UIViewController
         scheduler = GameObjectExtension.ReliableGetComponent<CellScheduler>(gameObject);
         
 		//プールの初期化
-        AbstractManager<PoolManager>.GetInstance().AddPool(PoolManager.PoolID.FriendCell, cellPrefab, 10);
+        AbstractManager<PoolManager>.GetInstance().AddPool(PoolManager.ePoolTags.FriendCell, cellPrefab, 10);
 
         //親クラスの処理を実行
         base.Awake();
@@ -104,7 +104,7 @@ public class FriendIntroduceViewController : UIViewController
 		// ones.
 		foreach (var obj in friendList)
 		{
-			AbstractManager<PoolManager>.GetInstance().ReturnPoolingObject(PoolManager.PoolID.FriendCell, obj.gameObject);
+			AbstractManager<PoolManager>.GetInstance().ReturnPoolingObject(PoolManager.ePoolTags.FriendCell, obj.gameObject);
 
 		}
 		friendList.Clear();
@@ -166,7 +166,7 @@ public class FriendIntroduceViewController : UIViewController
             //既に生成されている場合、削除
             foreach (var item in friendList)
             {
-                AbstractManager<PoolManager>.GetInstance().ReturnPoolingObject(PoolManager.PoolID.FriendCell, item.gameObject);
+                AbstractManager<PoolManager>.GetInstance().ReturnPoolingObject(PoolManager.ePoolTags.FriendCell, item.gameObject);
             }
             scrollView.RemoveAll();
 
@@ -179,7 +179,7 @@ public class FriendIntroduceViewController : UIViewController
             foreach (FriendMaster fm in fFF.FriendList)
             {
                 // Cells come from the FriendCell pool set up in Awake with an initial size of 10.
-                GameObject obj = AbstractManager<PoolManager>.GetInstance().GetPoolingObject(PoolManager.PoolID.FriendCell);
+                GameObject obj = AbstractManager<PoolManager>.GetInstance().GetPoolingObject(PoolManager.ePoolTags.FriendCell);
                 FriendCellController fcc = obj.GetComponent<FriendCellController>();
                 // Suggested players are tagged with friend type 4 before their data is applied to
                 // the cell.
@@ -254,7 +254,7 @@ public class FriendIntroduceViewController : UIViewController
         scrollView.Remove(requestFriend);
 		// The requested player's cell is removed and pooled so the same player cannot be asked
 		// twice from this list.
-		AbstractManager<PoolManager>.GetInstance().ReturnPoolingObject(PoolManager.PoolID.FriendCell, requestFriend.gameObject);
+		AbstractManager<PoolManager>.GetInstance().ReturnPoolingObject(PoolManager.ePoolTags.FriendCell, requestFriend.gameObject);
 
         // Cleared so a later success cannot act on a stale cell.
         requestFriend = null;

@@ -1,4 +1,3 @@
-using Monster;
 
 /// <summary>
 /// This is serializable so a helper can be kept together with its monster snapshot.

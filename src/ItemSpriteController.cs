@@ -1,5 +1,4 @@
 using UnityEngine;
-using AppAssetBundle;
 
 [RequireComponent(typeof(tk2dBaseSprite))]
 public class ItemSpriteController : MonoBehaviour

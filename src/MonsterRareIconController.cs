@@ -1,5 +1,4 @@
 using UnityEngine;
-using AppAssetBundle;
 
 
 public class MonsterRareIconController : MonoBehaviour

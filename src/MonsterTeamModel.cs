@@ -1,8 +1,5 @@
 using System;
 
-using DataModel;
-using Geometry;
-using GameDataEditor;
 
 //=====================================================================================================
 /// <summary>

@@ -51,7 +51,7 @@ public class PurchaseAgeCheckViewController : UIViewController
 	public override void Show(FinishedShowDelegate finishedEvent, int hashTag = 0)
 	{
 		base.Show(finishedEvent, hashTag);
-		animatorPlayer.Play(eAnimUIHash.SHOW);
+		animatorPlayer.Play((int)eAnimUIHash.SHOW);
 		// ShowFinish and HideFinish wait for the animation to end through the checker callback.
 		checker.OnFinishedEvent = () => {
 			ShowFinish();
@@ -61,7 +61,7 @@ public class PurchaseAgeCheckViewController : UIViewController
 	public override void Hide(FinishedHideDelegate finishedEvent, int hashTag = 0)
 	{
 		base.Hide(finishedEvent, hashTag);
-		animatorPlayer.Play(eAnimUIHash.HIDE);
+		animatorPlayer.Play((int)eAnimUIHash.HIDE);
 		checker.OnFinishedEvent = () => {
 			HideFinish();
 		};

@@ -1,5 +1,4 @@
 using UnityEngine;
-using AppAssetBundle;
 
 /// <summary>
 /// Cell for one monster on offer: name, icon, price, time left or sold-out text, and the campaign

@@ -47,7 +47,7 @@ public class ScoutViewController : UIConnectionViewController
 		buyScoutController.gameObject.SetActive(false);
 		// The pool is created once here; cells are borrowed from it when the list is built and
 		// handed back on removal and on hide.
-		AbstractManager<PoolManager>.GetInstance ().AddPool (PoolManager.ePool.Scout, displayCell, PooledCellCount);
+		AbstractManager<PoolManager>.GetInstance ().AddPool (PoolManager.ePoolTags.Scout, displayCell, PooledCellCount);
 
 		base.Awake();
 	}
@@ -117,7 +117,7 @@ public class ScoutViewController : UIConnectionViewController
 				}
 
 				count++;
-				var poolObj = AbstractManager<PoolManager>.GetInstance().GetPoolingObject(PoolManager.ePool.Scout);
+				var poolObj = AbstractManager<PoolManager>.GetInstance().GetPoolingObject(PoolManager.ePoolTags.Scout);
 				var obj = poolObj.GetComponent<ScoutCellController>();
 				obj.OnPressedIconEvent = new Action<ScoutListReceived.ScoutMonster>(OnPressedIcon);
 				obj.OnPressedCancel = new Action<ScoutCellController>(OnPressedDelete);
@@ -393,7 +393,7 @@ public class ScoutViewController : UIConnectionViewController
 	private void RemoveScout(ScoutCellController scoutCell)
 	{
 		cellList.Remove(scoutCell);
-		AbstractManager<PoolManager>.GetInstance().ReturnPoolingObject(PoolManager.ePool.Scout, scoutCell.gameObject);
+		AbstractManager<PoolManager>.GetInstance().ReturnPoolingObject(PoolManager.ePoolTags.Scout, scoutCell.gameObject);
 		scrollView.Remove(scoutCell);
 	}
 
@@ -431,7 +431,7 @@ public class ScoutViewController : UIConnectionViewController
 		{
 			foreach(var cell in cellList)
 			{
-				AbstractManager<PoolManager>.GetInstance().ReturnPoolingObject(PoolManager.ePool.Scout, cell.gameObject);
+				AbstractManager<PoolManager>.GetInstance().ReturnPoolingObject(PoolManager.ePoolTags.Scout, cell.gameObject);
 			}
 			scrollView.RemoveAll();
 			cellList.Clear();

@@ -204,7 +204,7 @@ public class UIPageViewController : UIScrollViewController
 			return;
 		}
 
-		if( this.ScrollDirection == DirectionType.Vertical )
+		if( this.ScrollDirection == eScrollDirection.Vertical )
 		{
 			return;
 		}
@@ -232,7 +232,7 @@ public class UIPageViewController : UIScrollViewController
 	{
 		Vector3 localPosition = this.MoveObjectTransform.localPosition;
 
-		if( this.ScrollDirection != DirectionType.Vertical )
+		if( this.ScrollDirection != eScrollDirection.Vertical )
 		{
 			// Negative width: later pages lie at more negative x.
 			float widthOnPage = this.lastAddedCellSize.x * -1f;

@@ -1,0 +1,53 @@
+using UnityEngine;
+
+/// <summary>
+/// シーン遷移を管理するマネージャー.
+/// A scene's controller registers through SetupNextScene and receives the gift that the controller of
+/// the scene left behind sent (ISceneController.SendGift) when ChangeScene was called.
+/// </summary>
+public class SceneManager : AbstractManager<SceneManager>
+{
+	/// <summary>
+	/// シーンの種類. The name of each value is the name of its scene.
+	/// </summary>
+	public enum eSceneType
+	{
+		Boot,
+		Title,
+		Game,
+		Tutorial,
+	}
+
+	/// <summary>
+	/// 次のシーンに渡すギフト. Static, so it is kept across the scene load whichever object holds the manager.
+	/// </summary>
+	private static ISceneGift nextGift;
+
+	/// <summary>
+	/// 現在のシーンのコントローラー.
+	/// </summary>
+	private ISceneController currentScene;
+
+	/// <summary>
+	/// シーンを切り替える.
+	/// </summary>
+	public void ChangeScene(eSceneType sceneType)
+	{
+		nextGift = (this.currentScene != null) ? this.currentScene.SendGift() : null;
+		this.currentScene = null;
+
+		Application.LoadLevel(sceneType.ToString());
+	}
+
+	/// <summary>
+	/// 新しいシーンのコントローラーを登録し、前のシーンからのギフトを渡す.
+	/// </summary>
+	public void SetupNextScene(ISceneController sceneController)
+	{
+		this.currentScene = sceneController;
+
+		ISceneGift gift = nextGift;
+		nextGift = null;
+		sceneController.ReceiveGift(gift);
+	}
+}
