@@ -141,7 +141,7 @@ public class CampaignViewController : UIViewController {
 
 			// The "url" meta command is taken out of the description by ref, so the text shown and
 			// measured no longer holds it; the link button shows only when a link was found.
-			this.linkUri = MetaCommandHelper.GetMetaCommand (ref description, "url");
+			this.linkUri = MetaCommandHelper.GetMetaCommand (ref description, "url", "tag");
 			if (string.IsNullOrEmpty (this.linkUri)) {
 				this.linkButton.gameObject.SetActive (false);
 			} else {

@@ -122,7 +122,7 @@ public class DialogBuilder
 		}
 	}
 	
-	public void SetPositiveButton(string text, Action handler)
+	public void SetPositiveButton(string text, Action handler = null)
 	{
 		positive = text;
 		positiveHandler = handler;
@@ -130,7 +130,7 @@ public class DialogBuilder
 		dialogType |= eDialogType.Positive;
 	}
 	
-	public void SetNegativeButton(string text, Action handler)
+	public void SetNegativeButton(string text, Action handler = null)
 	{
 		negative = text;
 		negativeHandler = handler;

@@ -339,7 +339,7 @@ public class DialogManager : AbstractManager<DialogManager>
     /// 通信中ダイアログを非表示にする.
     /// </summary>
     /// <returns></returns>
-    public void HideConnectionDialog(UIViewController.FinishedHideDelegate hideFinish)
+    public void HideConnectionDialog(UIViewController.FinishedHideDelegate hideFinish = null)
     {
         // 遅延ダイアログ表示を制御する.
         StopAllCoroutines();

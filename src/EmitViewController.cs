@@ -80,7 +80,7 @@ public class EmitViewController : UIConnectionViewController {
 	}
 	
 	private void NegativeButton(tk2dButtonPhysics2D button) {
-		Hide();
+		Hide(null);
 	}
 
 	private void InputButton(tk2dButtonPhysics2D button) {
@@ -141,7 +141,7 @@ public class EmitViewController : UIConnectionViewController {
 		AbstractManager<PlayerManager>.GetInstance().Save();
 		WWWPostBaseModel.Initialize(receive.UserId, receive.NewAuthKey);
 
-		Hide();
+		Hide(null);
 
 		var showDialog = new DialogBuilder();
 		showDialog.SetMessage(LocalizedTextManager.GetLocalizedText("TRANSFER_SUCCESS_MSG"));

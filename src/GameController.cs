@@ -1355,7 +1355,7 @@ public class GameController : MonoBehaviour {
     if (string.IsNullOrEmpty(tips) == false) {
       DialogBuilder builder = new DialogBuilder();
       builder.SetTitle("TIPS");
-      if (AbstractManager<ValidFuncManager>.GetInstance().EldaRixTipsEnabled) {
+      if (AbstractManager<ValidFuncManager>.GetInstance().AppBankTipsEnabled) {
         tips += LocalizedTextManager.GetLocalizedText("ELDARIX_TIPS");
         builder.SetPositiveButton(LocalizedTextManager.GetLocalizedText("POSITIVE_TEXT"), () => {
           int dungeonType = AbstractManager<PlayerManager>.GetInstance().PlayerModel.SelectedDungeonType;

@@ -193,12 +193,12 @@ public class HomeTopViewController : UIViewController {
 		// sends neither. DAU is sent for every bonus that is shown.
 		if (1 < loginBonus.LoginCount) {
 			// アップデートイベント
-			AbstractManager<AdManager>.GetInstance().Ltv(AdManager.LtvEventKey.Update);
+			AbstractManager<AdManager>.GetInstance().Ltv((int)AdManager.eTrackingPoint.Login);
 		}
 		// 初回ログイン時のみ
 		if (loginBonus.LoginCount == 1) {
 			// イニシャライズイベント
-			AbstractManager<AdManager>.GetInstance().Ltv(AdManager.LtvEventKey.Initialize);
+			AbstractManager<AdManager>.GetInstance().Ltv((int)AdManager.eTrackingPoint.FirstLogin);
 		}
 
 		AbstractManager<AdManager>.GetInstance().DAU();

@@ -50,7 +50,7 @@ public class MonsterMessageController : MonoBehaviour
 		// ignored.
 		if (int.TryParse(metaCommand, out seID))
 		{
-			AbstractManager<SoundManager>.GetInstance().PlaySE(seID, false);
+			AbstractManager<SoundManager>.GetInstance().PlaySE(seID);
 		}
 		this.message.text = text2;
 		float num = (float)text2.Length;

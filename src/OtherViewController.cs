@@ -129,7 +129,7 @@ public class OtherViewController : UIViewController
 
         // Features turned off in ValidFuncManager leave their cell out of the list and hide it, so
         // it can't be pressed and is not scheduled.
-        if (AbstractManager<ValidFuncManager>.GetInstance().EldaRixStoreEnabled)
+        if (AbstractManager<ValidFuncManager>.GetInstance().AppBankStoreEnabled)
         {
             this.normalCells.Add(appStoreCell);
             appStoreCell.SetTagIndex((int)OtherViewController.eCellTag.AppStore);

@@ -89,7 +89,7 @@ public static class Physics2DHelper
 	/// <summary>
 	/// Checks hover with no press required (Always).
 	/// </summary>
-	public static bool IsContains( Collider2D box, Camera viewCamera, bool checkOverlap = true )
+	public static bool IsContains( this Collider2D box, Camera viewCamera, bool checkOverlap = true )
 	{
 		return IsContainsTouch( box, box.gameObject, viewCamera, eTouchTiming.Always, checkOverlap );
 	}

@@ -968,7 +968,7 @@ public class PlayerTeamController : MonsterTeamController
 		{
 			yield return 0;
 		}
-		if (nextPhase != TutorialManager.eGameTutorialStep.Initialize)
+		if (nextPhase != TutorialManager.eGameTutorialStep.None)
 		{
 			SequenceMessageModelExMaster tutorialMessage = this.Tutorial.GetSequenceMessage(nextPhase);
 			yield return base.StartCoroutine(this.Tutorial.ShowUpperText(tutorialMessage));

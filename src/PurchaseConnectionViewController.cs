@@ -339,7 +339,7 @@ public class PurchaseConnectionViewController : UIConnectionViewController
 									}
 		                         });
 		dialog.SetMessage(localsStr.GetText("PURCHASE_ADD_STONE_SUCCESS"));
-		AbstractManager<AdManager>.GetInstance().Ltv((int)AdManager.eTrackingPoint.SalesStoneSuccess);
+		AbstractManager<AdManager>.GetInstance().Ltv((int)AdManager.eTrackingPoint.Purchase);
 
 		PlayerManager manager = AbstractManager<PlayerManager>.GetInstance();
 		// The stone count is taken from the server rather than added locally.

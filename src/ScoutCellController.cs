@@ -201,7 +201,7 @@ public class ScoutCellController : UIScrollCellController
         base.Show();
         // Starts the cell one screen width to the right before the In animation plays.
         gameObject.transform.SetX(ApplicationManager.ScreenWidthPerMeter);
-        this.animatorPlayer.Play((int)AnimationTag.In);
+        this.animatorPlayer.Play((int)CellAnimation.Start);
     }
 
     public override void Hide()

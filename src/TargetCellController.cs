@@ -351,7 +351,7 @@ public class TargetCellController : UIScrollCellController
         {
             this.colorScript.SpriteColor.a = 0.0f;
             this.colorScript.TextColor.a = 0.0f;
-            animatorPlayer.Play((int)AnimationTag.In);
+            animatorPlayer.Play((int)CellAnimation.Start);
             this.damageTrailer.SourcePosition = areaAnchors.GetAnchorPointObject(this.anchorType);
             this.damageTrailer.TargetPosition = this.gameObject;
         }
@@ -396,7 +396,7 @@ public class TargetCellController : UIScrollCellController
         this.damageTrailer.SourcePosition = this.gameObject;
         if (this.anchorType != AreaAnchorPoints.eAnchorType.Custom)
         {
-            animatorPlayer.Play((int)AnimationTag.Out);
+            animatorPlayer.Play((int)CellAnimation.End);
             this.damageTrailer.TargetPosition = areaAnchors.GetAnchorPointObject(this.anchorType);
 
         }

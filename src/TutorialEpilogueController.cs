@@ -74,8 +74,8 @@ public class TutorialEpilogueController : MonoBehaviour
 		master.RightNegativeTextID = 4021;
 		master.RightNegativeFeelingID = 3;
 		
-		var left = MonsterModel.Factory(PlayerManager.GetMonsterMaster(master.LeftMonsterID));
-		var right = MonsterModel.Factory(PlayerManager.GetMonsterMaster(master.RightMonsterID));
+		var left = MonsterModel.Factory(PlayerManager.GetMonsterMaster(master.LeftMonsterID), 0, 0, 0, 0, 0);
+		var right = MonsterModel.Factory(PlayerManager.GetMonsterMaster(master.RightMonsterID), 0, 0, 0, 0, 0);
 		yield return 0;
 		
 		AssetListModel asset = AbstractManager<PlayerManager>.GetInstance().AssetVersion.GetMonsterAssetVersion(master.ChildMonsterID);

@@ -8,6 +8,15 @@ using System;
 public class UIScrollCellController : UIViewController
 {
 	/// <summary>
+	/// セルのアニメーション. The value is the index of the state in the cell's AnimatorPlayer.TagNames.
+	/// </summary>
+	public enum CellAnimation
+	{
+		Start,
+		End,
+	}
+
+	/// <summary>
 	/// The on pressed handler.
 	/// </summary>
 	public Action<UIScrollCellController> OnPressedHandler;

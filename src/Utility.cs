@@ -65,7 +65,7 @@ public static class Utility
 		return roundedValue;
 	}
 	
-	public static bool FloatEqual(float value, float equalValue)
+	public static bool FloatEqual(this float value, float equalValue)
 	{
 		// Tolerance is exclusive: values exactly 0.001 away compare as unequal.
 		if (equalValue - 0.001f < value && value < equalValue + 0.001f)
