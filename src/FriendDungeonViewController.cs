@@ -172,7 +172,7 @@ public class FriendDungeonViewController : UIViewController
         else
 		{
             //１つ前のタブに戻る
-            AbstractManager<TitleManager>.GetInstance().MainTabController.OnTabBack();
+            AbstractManager<TitleManager>.GetInstance().MainTabController.OnTabBack(0);
         }
     }
 

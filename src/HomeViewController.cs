@@ -198,7 +198,7 @@ public class HomeViewController : UITabViewController
 				firstDialog.SetMessage(LocalizedTextManager.GetLocalizedText("TUTORIAL_FIRST_HOME_2"));
 				firstDialog.SetPositiveButton("OK", delegate {
 					// The second OK sends the player to the creation tab, away from home.
-					AbstractManager<TitleManager>.GetInstance().MainTabController.Select(UIFooterTabController.BUTTON_INDEX.CREATION_BUTTON);
+					AbstractManager<TitleManager>.GetInstance().MainTabController.Select((int)eTitleMainTabID.Creation);
 				});
 				AbstractManager<DialogManager>.GetInstance().ShowDialog(firstDialog, true);
 			});

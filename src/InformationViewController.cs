@@ -226,8 +226,8 @@ public class InformationViewController : UIConnectionViewController
 		if (!this.scrollView.ScrollTouchEnabled) {
 			return;
 		}
-		// The banner value is cast straight to a footer tab index.
-		AbstractManager<TitleManager>.GetInstance().MainTabController.Select((UIFooterTabController.BUTTON_INDEX)tabIndex);
+		// The banner value is used straight as a main tab index.
+		AbstractManager<TitleManager>.GetInstance().MainTabController.Select(tabIndex);
 	}
 	
 	private IEnumerator ShowObjects()

@@ -102,7 +102,7 @@ public class ItemViewController : UIViewController
 		// Gacha tickets are not used here; confirming only switches to the gacha tab.
 		case TicketMaster.eTicketType.Gacha:
 			this.ShowDialog(LocalizedTextManager.GetLocalizedText("USE_GACHA_TICKET"), () => {
-				AbstractManager<TitleManager>.GetInstance().MainTabController.Select(UIFooterTabController.BUTTON_INDEX.GACHA_BUTTON);
+				AbstractManager<TitleManager>.GetInstance().MainTabController.Select((int)eTitleMainTabID.Gacha);
 			});
 			break;
 		}

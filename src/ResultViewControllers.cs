@@ -53,7 +53,7 @@ public class ExchangeAddedListViewController : UIViewController
 	{
 		if (touchEnabled) {
 			// スカウトタブへ
-			AbstractManager<TitleManager>.GetInstance().MainTabController.Select(UIMainTabController.eViewCategory.MONSTER_SCOUT);
+			AbstractManager<TitleManager>.GetInstance().MainTabController.Select((int)eTitleMainTabID.Scout);
 		}
 	}
 
