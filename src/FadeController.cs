@@ -137,7 +137,7 @@ public class FadeController : MonoBehaviour
     /// </summary>
     /// <param name="fadeTime"></param>
     /// <param name="onFinishedEvent"></param>
-    public void FadeIn(Color fadeColor, float fadeTime, Action onFinishedEvent)
+    public void FadeIn(Color fadeColor, float fadeTime, Action onFinishedEvent = null)
     {
         FadeIn(fadeColor, fadeTime, 0f, 1f, onFinishedEvent);
     }

@@ -23,7 +23,7 @@ public class FadeManager : AbstractManager<FadeManager>
     /// </summary>
     /// <param name="fadeTime"></param>
     /// <param name="onFinishedEvent">終了時のイベント.</param>
-    public void FadeIn(Color fadeColor, float fadeTime, Action onFinishedEvent)
+    public void FadeIn(Color fadeColor, float fadeTime, Action onFinishedEvent = null)
     {
         FadeIn(fadeColor, fadeTime, 0f, 1f, onFinishedEvent);
     }

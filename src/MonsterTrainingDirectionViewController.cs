@@ -412,7 +412,7 @@ public class MonsterTrainingDirectionViewController : UIViewController
 				homeTabController.TitleFadeController.FadeOut(
 					Color.black,
 					fadeTime: 0.1f,
-					onHandlerFinished: () =>
+					onFinishedEvent: () =>
 					{
 						navigationController.Pop();
 					    homeTabController.TitleFadeController.FadeIn(

@@ -96,7 +96,7 @@ public static class Physics2DHelper
 	/// <summary>
 	/// Checks only on the frame the press starts (Just).
 	/// </summary>
-	public static bool IsContainsJustTouch( Collider2D box, Camera viewCamera, bool checkOverlap = true )
+	public static bool IsContainsJustTouch( this Collider2D box, Camera viewCamera, bool checkOverlap = true )
 	{
 		return IsContainsTouch( box, box.gameObject, viewCamera, eTouchTiming.Just, checkOverlap );
 	}

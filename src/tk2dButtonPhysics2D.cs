@@ -25,6 +25,12 @@ public class tk2dButtonPhysics2D : MonoBehaviour
 	/// </summary>
 	public int TagID;
 
+	/// <summary>
+	/// 押下時にmessageNameのメッセージをTagID付きで送る先 (handlers such as UITabController.OnTabBack(int tagID)).
+	/// </summary>
+	public GameObject targetObject;
+	public string messageName = string.Empty;
+
 	public event ButtonHandlerDelegate ButtonPressedEvent;
 	public event ButtonHandlerDelegate ButtonDownEvent;
 	public event ButtonHandlerDelegate ButtonUpEvent;
@@ -102,6 +108,10 @@ public class tk2dButtonPhysics2D : MonoBehaviour
 		if (this.isLongPressed || !Physics2DHelper.IsContains(this.buttonCollider, this.viewCamera))
 		{
 			return;
+		}
+		if (this.targetObject != null && !string.IsNullOrEmpty(this.messageName))
+		{
+			this.targetObject.SendMessage(this.messageName, this.TagID);
 		}
 		if (this.ButtonUpEvent != null)
 		{
