@@ -35,11 +35,32 @@ public class tk2dSpriteCollectionData : MonoBehaviour
         return spriteDefinitions.Count - 1;
     }
     public tk2dSpriteDefinition GetSpriteDefinition(string name) { return spriteDefinitions[GetSpriteIdByName(name)]; }
+    /// <summary>A collection made at run time from a texture: one sprite per region (pixels), anchored at its anchor (pixels from the region's lower left).</summary>
+    public static tk2dSpriteCollectionData CreateFromTexture(Texture texture, tk2dSpriteCollectionSize size, string[] names, Rect[] regions, Vector2[] anchors)
+    {
+        var data = new GameObject("SpriteCollection").AddComponent<tk2dSpriteCollectionData>();
+        var material = new Material { mainTexture = texture };
+        data.materials = new[] { material };
+        for (int i = 0; i < names.Length; i++)
+        {
+            Rect r = regions[i];
+            Vector3 min = new Vector3(-anchors[i].x, -anchors[i].y, 0f) / size.pixelsPerMeter, max = min + new Vector3(r.width, r.height, 0f) / size.pixelsPerMeter;
+            data.spriteDefinitions.Add(new tk2dSpriteDefinition { name = names[i], material = material, positions = new[] { min, new Vector3(max.x, min.y, 0f), new Vector3(min.x, max.y, 0f), max }, boundsData0 = (min + max) / 2f, boundsData1 = max - min });
+        }
+        return data;
+    }
     internal tk2dSpriteDefinition Definition(int id)
     {
         while (spriteDefinitions.Count <= id) spriteDefinitions.Add(new tk2dSpriteDefinition { name = "sprite" + spriteDefinitions.Count });
         return spriteDefinitions[id < 0 ? 0 : id];
     }
+}
+
+/// <summary>How a sprite collection made at run time maps pixels to units.</summary>
+public class tk2dSpriteCollectionSize
+{
+    public float pixelsPerMeter = 100f;
+    public static tk2dSpriteCollectionSize PixelsPerMeter(float pixelsPerMeter) { return new tk2dSpriteCollectionSize { pixelsPerMeter = pixelsPerMeter }; }
 }
 
 public class tk2dFontChar { public float advance; public Vector3 p0, p1; }
