@@ -36,8 +36,8 @@ public class HomeTabController : UITabController
 
 	public override void Awake()
 	{
-		AbstractManager<TitleManager>.GetInstance().MainTabController = this;
 		base.Awake();
+		AbstractManager<TitleManager>.GetInstance().MainTabController = this;
 	}
 
 	public void SetFadeController(FadeController fadeController)
