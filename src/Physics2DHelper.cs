@@ -89,14 +89,14 @@ public static class Physics2DHelper
 	/// <summary>
 	/// Checks hover with no press required (Always).
 	/// </summary>
-	public static bool IsContains( Collider2D box, Camera viewCamera, bool checkOverlap = true )
+	public static bool IsContains( this Collider2D box, Camera viewCamera, bool checkOverlap = true )
 	{
 		return IsContainsTouch( box, box.gameObject, viewCamera, eTouchTiming.Always, checkOverlap );
 	}
 	/// <summary>
 	/// Checks only on the frame the press starts (Just).
 	/// </summary>
-	public static bool IsContainsJustTouch( Collider2D box, Camera viewCamera, bool checkOverlap = true )
+	public static bool IsContainsJustTouch( this Collider2D box, Camera viewCamera, bool checkOverlap = true )
 	{
 		return IsContainsTouch( box, box.gameObject, viewCamera, eTouchTiming.Just, checkOverlap );
 	}
