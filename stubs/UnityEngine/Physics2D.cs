@@ -64,10 +64,12 @@ namespace UnityEngine
         internal float Angle { get { return transform.eulerAngles.z * Mathf.Deg2Rad; } }
         internal virtual Vector2 HalfExtents { get { return Vector2.zero; } }
         public Bounds bounds { get { Vector2 h = HalfExtents; return new Bounds(WorldCenter, new Vector3(h.x * 2, h.y * 2, 0)); } }
-        /// <summary>With a touch target set by the start, only that collider answers a touch, as the finger on its sprite.</summary>
+        /// <summary>With a touch target set by the start, the finger is on that collider's sprite: it answers, and so do
+        /// the colliders of the objects it lies in (a scroll view's area around its cell).</summary>
         public bool OverlapPoint(Vector2 point)
         {
-            if (Physics2D.touchTarget != null) return Physics2D.touchTarget == this;
+            Collider2D target = Physics2D.touchTarget;
+            if (target != null) return target == this || target.transform.IsChildOf(transform);
             return Contains(point);
         }
         internal virtual bool Contains(Vector2 p) { return false; }
