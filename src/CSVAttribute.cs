@@ -1,5 +1,7 @@
 using System.Collections.Generic;
 
+namespace CSV;
+
 /// <summary>
 /// CSVの属性情報
 /// </summary>

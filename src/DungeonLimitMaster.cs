@@ -4,6 +4,15 @@
 public class DungeonLimitMaster
 {
     /// <summary>
+    /// LimitType の値. 1 (Limit) と 2 (Must) は編成制限
+    /// </summary>
+    public enum eLimitType
+    {
+        /// <summary>回復薬 (コンティニュー) 制限</summary>
+        OnlyParts = 3,
+    }
+
+    /// <summary>
     /// One entry-limit row, read from the dungeon-type lists in AllOtherMasters.
     /// </summary>
     public int DungeonType { get; set; }

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using System.Security.Cryptography;
-using ClassData;
 
 public class MasterDownloadReceived : WWWReceivedBaseModel {
 

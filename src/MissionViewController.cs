@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using MissionMaster = GetMissionListReceived.MissionMaster;
 
 /// <summary>
 /// 「ミッション」ページ
@@ -69,10 +68,10 @@ public class MissionViewController : UIConnectionViewController
 
         // Every category the enum can produce needs an entry here, because Success and Show index
         // badges by each enum value and a missing key would throw.
-        this.badges.Add(MissionMaster.eMissionCategory.Stepup, this.stepupBadge.Instance.GetComponent<BadgeController>());
-        this.badges.Add(MissionMaster.eMissionCategory.Event, this.eventBadge.Instance.GetComponent<BadgeController>());
-        this.badges.Add(MissionMaster.eMissionCategory.Target, this.targetBadge.Instance.GetComponent<BadgeController>());
-        this.badges.Add(MissionMaster.eMissionCategory.Daily, this.dailyBadge.Instance.GetComponent<BadgeController>());
+        this.badges.Add(GetMissionListReceived.MissionMaster.eMissionCategory.Stepup, this.stepupBadge.Instance.GetComponent<BadgeController>());
+        this.badges.Add(GetMissionListReceived.MissionMaster.eMissionCategory.Event, this.eventBadge.Instance.GetComponent<BadgeController>());
+        this.badges.Add(GetMissionListReceived.MissionMaster.eMissionCategory.Target, this.targetBadge.Instance.GetComponent<BadgeController>());
+        this.badges.Add(GetMissionListReceived.MissionMaster.eMissionCategory.Daily, this.dailyBadge.Instance.GetComponent<BadgeController>());
 
         // The badges and the report client are set up before base.Awake runs.
         base.Awake();
@@ -109,45 +108,45 @@ public class MissionViewController : UIConnectionViewController
     void OnPressedStepupButton(tk2dButtonPhysics2D button)
     {
         // ステップアップへ切り替え
-        if (this.missionCategory == MissionMaster.eMissionCategory.Stepup)
+        if (this.missionCategory == GetMissionListReceived.MissionMaster.eMissionCategory.Stepup)
         {
             return;
         }
 
-        this.UpdateCategory(MissionMaster.eMissionCategory.Stepup);
+        this.UpdateCategory(GetMissionListReceived.MissionMaster.eMissionCategory.Stepup);
     }
 
     void OnPressedEventButton(tk2dButtonPhysics2D button)
     {
         // イベントへ切り替え
-        if (this.missionCategory == MissionMaster.eMissionCategory.Event)
+        if (this.missionCategory == GetMissionListReceived.MissionMaster.eMissionCategory.Event)
         {
             return;
         }
 
-        this.UpdateCategory(MissionMaster.eMissionCategory.Event);
+        this.UpdateCategory(GetMissionListReceived.MissionMaster.eMissionCategory.Event);
     }
 
     void OnPressedTargetButton(tk2dButtonPhysics2D button)
     {
         // ターゲットへ切り替え
-        if (this.missionCategory == MissionMaster.eMissionCategory.Target)
+        if (this.missionCategory == GetMissionListReceived.MissionMaster.eMissionCategory.Target)
         {
             return;
         }
 
-        this.UpdateCategory(MissionMaster.eMissionCategory.Target);
+        this.UpdateCategory(GetMissionListReceived.MissionMaster.eMissionCategory.Target);
     }
 
     void OnPressedDailyButton(tk2dButtonPhysics2D button)
     {
         // デイリーへ切り替え
-        if (this.missionCategory == MissionMaster.eMissionCategory.Daily)
+        if (this.missionCategory == GetMissionListReceived.MissionMaster.eMissionCategory.Daily)
         {
             return;
         }
 
-        this.UpdateCategory(MissionMaster.eMissionCategory.Daily);
+        this.UpdateCategory(GetMissionListReceived.MissionMaster.eMissionCategory.Daily);
     }
 
     // カテゴリ入れ替え時の共通処理
@@ -166,16 +165,16 @@ public class MissionViewController : UIConnectionViewController
 
         switch (category)
         {
-            case MissionMaster.eMissionCategory.Stepup:
+            case GetMissionListReceived.MissionMaster.eMissionCategory.Stepup:
                 isStepupButton = true;
                 break;
-            case MissionMaster.eMissionCategory.Target:
+            case GetMissionListReceived.MissionMaster.eMissionCategory.Target:
                 isTargetButton = true;
                 break;
-            case MissionMaster.eMissionCategory.Event:
+            case GetMissionListReceived.MissionMaster.eMissionCategory.Event:
                 isEventButton = true;
                 break;
-            case MissionMaster.eMissionCategory.Daily:
+            case GetMissionListReceived.MissionMaster.eMissionCategory.Daily:
                 isDailyButton = true;
                 break;
         }
@@ -308,7 +307,7 @@ public class MissionViewController : UIConnectionViewController
             this.isLoading = false;
 
             // 初期は「ステップアップ」を表示
-            this.UpdateCategory(MissionMaster.eMissionCategory.Stepup);
+            this.UpdateCategory(GetMissionListReceived.MissionMaster.eMissionCategory.Stepup);
         }
 
         // プレイヤーデータを保存

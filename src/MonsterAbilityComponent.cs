@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System.Linq;
-using ModelMaster;
 
 /// <summary>
 /// Base for abilities: a skill component that also carries a trigger condition and an execution
@@ -25,12 +24,12 @@ public abstract class MonsterAbilityComponent : MonsterSkillComponent {
 	/// アビリティ初期化
 	/// </summary>
 	/// <param name="ability">アビリティマスターデータ</param>
-	public override void Initialize(ModelMaster.SkillParameterModelMaster ability){
+	public override void Initialize(SkillParameterModelMaster ability){
 		base.Initialize (ability);
 
 		// The cast yields null for any other master type, so Initialize must only be given ability
 		// master rows or the next line throws.
-		var param = ability as ModelMaster.AbilityParameterMaster;
+		var param = ability as AbilityParameterMaster;
 
 		this.execTiming = (Ability.eExecTiming)param.ExecTiming;
 		this.condition = AbstractFactory<SkillFactory>.GetInstance().GetCondition(param.Trigger);

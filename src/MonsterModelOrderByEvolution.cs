@@ -13,13 +13,13 @@ public class MonsterModelOrderByEvolution : IComparer<InventoryModel>
 			MonsterModelOrderByMonsterID comparer = new MonsterModelOrderByMonsterID();
 			return comparer.Compare( a, b );
 		}else{
-			// When one state is CanEvolution or ShortOfGold and the other is None or ShortOfGold,
-			// order falls back to picture book order. CanNotEvolution always goes last.
+			// When both states are CanEvolution or ShortOfGold, order falls back to picture book
+			// order. CanNotEvolution always goes last.
 			switch( aState ){
 			case PlayerManager.eEvolutionBaseState.ShortOfGold:
 			case PlayerManager.eEvolutionBaseState.CanEvolution:
 				
-				if( bState == PlayerManager.eEvolutionBaseState.None || bState == PlayerManager.eEvolutionBaseState.ShortOfGold ){
+				if( bState == PlayerManager.eEvolutionBaseState.CanEvolution || bState == PlayerManager.eEvolutionBaseState.ShortOfGold ){
 					MonsterModelOrderByMonsterID comparer = new MonsterModelOrderByMonsterID();
 					return comparer.Compare( a, b );
 				}else{
@@ -29,11 +29,11 @@ public class MonsterModelOrderByEvolution : IComparer<InventoryModel>
 			case PlayerManager.eEvolutionBaseState.CanNotEvolution:
 				return 1;
 				
-			// Handles None and any other state; it goes after None and ShortOfGold but before
+			// Handles the other states; they go after CanEvolution and ShortOfGold but before
 			// CanNotEvolution.
 			default:
 				
-				if( bState == PlayerManager.eEvolutionBaseState.None || bState == PlayerManager.eEvolutionBaseState.ShortOfGold ){
+				if( bState == PlayerManager.eEvolutionBaseState.CanEvolution || bState == PlayerManager.eEvolutionBaseState.ShortOfGold ){
 					return 1;
 				}else if( bState == PlayerManager.eEvolutionBaseState.CanNotEvolution ){
 					return -1;

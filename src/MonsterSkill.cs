@@ -12,7 +12,7 @@ public class MonsterSkill : MonsterSkillBase {
 	/// <param name="master">Master.</param>
 	/// <param name="factory">Factory.</param>
 	public MonsterSkill(
-		ModelMaster.SkillModelMaster master, System.Func<int, MonsterSkillComponent> factory){
+		SkillModelMaster master, System.Func<int, MonsterSkillComponent> factory){
 		// With no master row the skill keeps ID NoneSkillID and a null components array, and Exec
 		// would then throw.
 		if (master == null)

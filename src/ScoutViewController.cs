@@ -304,7 +304,7 @@ public class ScoutViewController : UIConnectionViewController
 	    var displayCell = cell as ScoutCellController;
 
 		// Only cells still in scout state and not expired open the buy dialog.
-		if (displayCell != null && displayCell.ScoutMonster.State == (int)PlayerMonsterModel.eState.Scout && !displayCell.IsExpiration)
+		if (displayCell != null && displayCell.ScoutMonster.State == (int)ScoutCellController.eScoutState.Sell && !displayCell.IsExpiration)
 		{
 			buyScoutController.gameObject.SetActive(true);
 			scoutDialog.SetParams(displayCell.ScoutMonster);

@@ -222,7 +222,7 @@ public class TargetCellController : UIScrollCellController
         //閉じているアイコンを出すようにしています
         gradeCertificationParent.SetActive(false);
         specialLimitParent.SetActive(false);
-        if (area.DungeonType == (int)eDungeonTypeMaster.Grade_Certification)
+        if (area.DungeonType == (int)eDungeonTypeMaster.GradeCertification)
         {
             //グレード認定エリアの場合
             GradeCertificationAreaModelMaster gradeCertificationArea = area as GradeCertificationAreaModelMaster;

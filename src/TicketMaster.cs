@@ -16,6 +16,7 @@ public class TicketMaster
 		Gacha,          // ガチャチケット
 		Continue,       // ダンジョンコンティニュー
 		Dungeon,        // ダンジョン挑戦券
+		RareGachaTicket = Gacha, // チケットガチャ (MastersId がガチャマスターのID)
 	}
 
 	public TicketMaster ( IDictionary dict )
