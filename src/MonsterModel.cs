@@ -1,9 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using DataModel;
-using Geometry;
-using GameDataEditor;
 using UnityEngine;
 
 
