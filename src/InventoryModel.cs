@@ -48,6 +48,22 @@ public class InventoryModel
     public int AttributeLevel;
 
     /// <summary>
+    /// 手に入れた順番 (サーバーは手に入れた順に PrimaryID を振る)
+    /// </summary>
+    public int GetIndex
+    {
+        get { return PrimaryID; }
+    }
+
+    /// <summary>
+    /// モンスターのスキルID
+    /// </summary>
+    public int SkillID
+    {
+        get { return PlayerManager.GetMonsterMaster(MonsterID).PlayeredModel.SkillID; }
+    }
+
+    /// <summary>
     /// マスターと上の値から作ったモンスター. Rebuild までは null で、保存しない
     /// </summary>
     [XmlIgnore]

@@ -546,7 +546,7 @@ public class PlayerManager : AbstractManager<PlayerManager>
                 return false;
             }
 
-            var masters = PlayerManager.GetLimitBreakMaster(baseMonster.MonsterID);
+            var masters = GetLimitBreakMaster(baseMonster.MonsterID);
             // A monster with no limit-break recipes cannot be chosen, even when every stat
             // requirement is met.
             if (masters != null && 0 < masters.Count)
@@ -582,7 +582,7 @@ public class PlayerManager : AbstractManager<PlayerManager>
 
         // Only monsters named as material by some recipe for the base's species are accepted. The
         // inventory lookup throws if the id is not held.
-        var masters = PlayerManager.GetLimitBreakMaster(baseMonster.MonsterID);
+        var masters = GetLimitBreakMaster(baseMonster.MonsterID);
         var monsterIds = masters.Select(a => a.MaterialMonsterMastersID);
         if (!monsterIds.Contains(playerModel.Inventories[primaryId].MonsterID))
         {
