@@ -126,7 +126,7 @@ public class BilliardController : GimmickBaseController
 		other.SetActive(false);
 		if(BallPocketInCheck() == true)
 		{
-			var ball = AbstractFactory<BallFactory>.GetInstance().GetBall((int)BallIndex.CLEARBALL);
+			var ball = AbstractFactory<BallFactory>.GetInstance().GetBall(Constants.BallTypes.ClearBall);
 			ball.transform.parent = bModel.ClearBallRootObject.transform;
 			ball.transform.position = bModel.ClearBallRootObject.transform.position;
 			ball.SetActive(true);

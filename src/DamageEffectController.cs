@@ -18,6 +18,9 @@ public class DamageEffectController : MonoBehaviour
 		Heal,
 		ManaHeal,
 		ManaDamage,
+		// Ball count taken away (Curse) or added (Eisele), shown on the turn counter.
+		Curse,
+		Eisele,
 	}
 
     /// <summary>

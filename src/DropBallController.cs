@@ -21,12 +21,12 @@ public class DropBallController : DropItemController
 
 	public override void ShowEffects()
 	{
-		var mc = xz.ActiveCard();
+		var mc = playerTeam.ActiveCard();
 
 		var effect = AbstractFactory<EffectFactory>.GetInstance().GetSkillBoxEffect();
 		var trailer = effect.GetComponent<DamageTrailer>();
 		trailer.SourcePosition = dummyParentObject;
-		trailer.TargetPosition = xz.GetTurnObject();
+		trailer.TargetPosition = playerTeam.GetTurnObject();
 		// The pooled effect's duration is shortened to 0.2 s and restored when it finishes, so the
 		// next user gets the default.
 		var defaultTime = trailer.Duration;

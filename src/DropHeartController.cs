@@ -21,7 +21,7 @@ public class DropHeartController : DropItemController
 	
 	public override void ShowEffects()
 	{
-		var mc = xz.ActiveCard();
+		var mc = playerTeam.ActiveCard();
 		var tribe = mc.Status.Tribe.Tribe == eMonsterTribe.Dragon ? DragonPrivilege : 0;
 
 		// At full HP, or when heals go to all members, every alive monster gets 8, or 12 with a
@@ -29,7 +29,7 @@ public class DropHeartController : DropItemController
 		if(mc.Status.MasterStatus.HP <= mc.Status.RuntimeStatus.HP || mc.StatusFactor.HealsAllMembers)
 		{
 			// Iterates over a copy of the alive list.
-			var aliveList = xz.AlivedMonsterList.ToArray();
+			var aliveList = playerTeam.AlivedMonsterList.ToArray();
 			foreach(var monster in aliveList)
 				this.ShowTrailer(monster, AllHealRare + tribe);
 		}

@@ -60,7 +60,7 @@ public abstract class DropItemController : GimmickBaseController {
 		dummyParentObject = target.gameObject;
 		isShow = false;
 
-		this.xz = team;
+		this.playerTeam = team;
 		collideBallIDList.Clear();
 		foreach(var rankObject in item.RankObjects)
 			rankObject.SetActive(false);

@@ -16,7 +16,7 @@ public class DropManaController : DropItemController
 
 	public override void ShowEffects()
 	{
-		var mc = xz.ActiveCard();
+		var mc = playerTeam.ActiveCard();
 
 		var effect = AbstractFactory<EffectFactory>.GetInstance().GetSkillBoxEffect();
 		var trailer = effect.GetComponent<DamageTrailer>();

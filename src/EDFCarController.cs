@@ -92,7 +92,7 @@ public class EDFCarController : GimmickBaseController
     IEnumerator WaitJumpTask()
     {
         // 表示向きを戻して.
-        if (edfCarModel.CarPoints[pointIndex].Direction == CarPointDirection.Right)
+        if (edfCarModel.CarPoints[pointIndex].Direction == EDFCarPoint.eCarDirection.Right)
         {
             edfCarModel.MoveParent.transform.localScale = new Vector3(-1, 1, 1);
         }

@@ -51,6 +51,10 @@ public class EffectFactory : AbstractFactory<EffectFactory>
     [SerializeField]
     EffectInfo manaDamageEffect;
     [SerializeField]
+    EffectInfo curseEffect;
+    [SerializeField]
+    EffectInfo eiseleEffect;
+    [SerializeField]
     EffectInfo healEffect;
     /// <summary>
     /// Public fields like this one are serialized just as the [SerializeField] private ones are.
@@ -207,6 +211,8 @@ public class EffectFactory : AbstractFactory<EffectFactory>
         this.damageEffectPool.Add(DamageEffectController.eDamageEffectType.Heal, new GameObjectPool(this.damageEffectHeal.EffectPrefab, this.damageEffectNormal.PoolSize, this.PoolParent));
         this.damageEffectPool.Add(DamageEffectController.eDamageEffectType.ManaHeal, new GameObjectPool(this.manaHealEffect.EffectPrefab, this.manaHealEffect.PoolSize, this.PoolParent));
         this.damageEffectPool.Add(DamageEffectController.eDamageEffectType.ManaDamage, new GameObjectPool(this.manaDamageEffect.EffectPrefab, this.manaDamageEffect.PoolSize, this.PoolParent));
+        this.damageEffectPool.Add(DamageEffectController.eDamageEffectType.Curse, new GameObjectPool(this.curseEffect.EffectPrefab, this.curseEffect.PoolSize, this.PoolParent));
+        this.damageEffectPool.Add(DamageEffectController.eDamageEffectType.Eisele, new GameObjectPool(this.eiseleEffect.EffectPrefab, this.eiseleEffect.PoolSize, this.PoolParent));
     }
     void DisposeDamageEffectPool()
     {

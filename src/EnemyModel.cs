@@ -23,6 +23,9 @@ public class EnemyModel : MonsterModel
         AttackedMinion,
         ExecSkill,
         StageClear,
+        // Indexes of MessageIDs: the line at the start of the wave and the one at its clear.
+        TurnStart = 0,
+        TurnEnd = 1,
     }
 
     private int drop_type;

@@ -15,8 +15,8 @@ public class EnemySkillAppearanceOfItemBox : MonsterSkillComponent
         PlayerTeamController playerTeam = outsideTeam as PlayerTeamController;
         for ( int i = 0; i < Args1; i++ )
         {
-            // Values of 4 and above fall back to Item; only values below 4 are cast directly.
-            DropItemModel.eDropItemType type = Args2 < 4 ? (DropItemModel.eDropItemType)Args2 : DropItemModel.eDropItemType.Item;            
+            // Values of 4 and above fall back to Random; only values below 4 are cast directly.
+            DropItemModel.eDropItemType type = Args2 < 4 ? (DropItemModel.eDropItemType)Args2 : DropItemModel.eDropItemType.Random;            
             playerTeam.CreateItemBox( actor.MonsterBasePosition, type );
         }
     }

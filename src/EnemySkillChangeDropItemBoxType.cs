@@ -27,8 +27,8 @@ public class EnemySkillChangeDropItemBoxType : MonsterSkillComponent
         {
             mc.PushExecSkill( this );
             MonsterStatusDropItemBoxType st = new MonsterStatusDropItemBoxType();
-            // Args1 below 4 is cast to the drop type; 4 and above fall back to Item.
-            st.itemType = Args1 < 4 ? (DropItemModel.eDropItemType)Args1 : DropItemModel.eDropItemType.Item;
+            // Args1 below 4 is cast to the drop type; 4 and above fall back to Random.
+            st.itemType = Args1 < 4 ? (DropItemModel.eDropItemType)Args1 : DropItemModel.eDropItemType.Random;
             st.IsEnemySkillEffect = true;
             mc.ApplyCondition( actor, st, false );
             mc.PopExecSkill();

@@ -3,7 +3,7 @@ using UnityEngine;
 
 /// <summary>
 /// Converts every enabled drop item on the player's team to one type; Args1 of 4 or more means
-/// Item.
+/// Random.
 /// </summary>
 public class EnemySkillChangeItemBoxType : MonsterSkillComponent
 {
@@ -16,7 +16,7 @@ public class EnemySkillChangeItemBoxType : MonsterSkillComponent
     {
         PlayerTeamController playerTeam = outsideTeam as PlayerTeamController;
         List<DropItemController> dropItems = playerTeam.GetEnableDropItemList();
-        DropItemModel.eDropItemType toType = Args1 < 4 ? ( DropItemModel.eDropItemType )Args1 : DropItemModel.eDropItemType.Item;
+        DropItemModel.eDropItemType toType = Args1 < 4 ? ( DropItemModel.eDropItemType )Args1 : DropItemModel.eDropItemType.Random;
         // Iterates over a copy because ChangeDropItemType may alter the list being walked.
         foreach ( DropItemController dropItem in dropItems.ToArray() )
         {

@@ -2,7 +2,7 @@ public class EnemyThinkDefDownSelf : EnemyThink
 {
 	public override int ID
 	{
-		get { return (int)eEnemyThinkID.DEF_DOWN_SELF; }
+		get { return (int)eEnemyThinkType.DefDownSelf; }
 	}
 
 	/// <summary>

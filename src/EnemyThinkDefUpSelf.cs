@@ -2,7 +2,7 @@ public class EnemyThinkDefUpSelf : EnemyThink
 {
 	public override int ID
 	{
-		get { return (int)eEnemyThinkID.DEF_UP_SELF; }
+		get { return (int)eEnemyThinkType.DefUpSelf; }
 	}
 
 	/// <summary>

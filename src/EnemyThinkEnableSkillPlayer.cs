@@ -2,7 +2,7 @@ public class EnemyThinkEnableSkillPlayer : EnemyThink
 {
 	public override int ID
 	{
-		get { return (int)eEnemyThinkID.ENABLE_SKILL_PLAYER; }
+		get { return (int)eEnemyThinkType.EnableSkillPlayer; }
 	}
 
 	/// <summary>

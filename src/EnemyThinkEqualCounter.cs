@@ -2,7 +2,7 @@ public class EnemyThinkEqualCounter : EnemyThink
 {
 	public override int ID
 	{
-		get { return (int)eEnemyThinkID.EQUAL_COUNTER; }
+		get { return (int)eEnemyThinkType.EqualCounter; }
 	}
 
 	/// <summary>

@@ -2,7 +2,7 @@ public class EnemyThinkEqualDamageCounter : EnemyThink
 {
 	public override int ID
 	{
-		get { return (int)eEnemyThinkID.EQUAL_DAMAGE_COUNTER; }
+		get { return (int)eEnemyThinkType.EqualDamageCounter; }
 	}
 
 	/// <summary>

@@ -4,7 +4,7 @@ public class EnemyThinkEqualEnemyDeadCount : EnemyThink
 {
 	public override int ID
 	{
-		get { return (int)eEnemyThinkID.EQUAL_ENEMY_DEAD_COUNT; }
+		get { return (int)eEnemyThinkType.EqualEnemyDeadCount; }
 	}
 
 	/// <summary>

@@ -4,7 +4,7 @@ public class EnemyThinkEqualGraveStoneCount : EnemyThink
 {
 	public override int ID
 	{
-		get { return (int)eEnemyThinkID.EQUAL_GRAVE_STONE_COUNT; }
+		get { return (int)eEnemyThinkType.EqualGraveStoneCount; }
 	}
 
 	/// <summary>

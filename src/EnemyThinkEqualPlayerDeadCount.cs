@@ -2,7 +2,7 @@ public class EnemyThinkEqualPlayerDeadCount : EnemyThink
 {
 	public override int ID
 	{
-		get { return (int)eEnemyThinkID.EQUAL_PLAYER_DEAD_COUNT; }
+		get { return (int)eEnemyThinkType.EqualPlayerDeadCount; }
 	}
 
 	/// <summary>

@@ -2,7 +2,7 @@ public class EnemyThinkEqualTotalDamaged : EnemyThink
 {
 	public override int ID
 	{
-		get { return (int)eEnemyThinkID.EQUAL_TOTAL_DAMAGED; }
+		get { return (int)eEnemyThinkType.EqualTotalDamaged; }
 	}
 
 	/// <summary>

@@ -4,7 +4,7 @@ public class EnemyThinkGreaterAverageCombo : EnemyThink
 {
 	public override int ID
 	{
-		get { return (int)eEnemyThinkID.GREATER_AVERAGE_CONBO; }
+		get { return (int)eEnemyThinkType.GreaterAverageCombo; }
 	}
 
 	/// <summary>

@@ -9,7 +9,7 @@ public class EnemyThinkGreaterBox : EnemyThink
 {
 	public override int ID
 	{
-		get { return (int)eEnemyThinkID.GREATER_BOX; }
+		get { return (int)eEnemyThinkType.GreaterBox; }
 	}
 
 	public override bool IsAction(MonsterTeamController playerTeam, MonsterTeamController enemyTeam, EnemyController thisController)

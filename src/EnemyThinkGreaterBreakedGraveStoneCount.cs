@@ -2,7 +2,7 @@ public class EnemyThinkGreaterBreakedGraveStoneCount : EnemyThink
 {
 	public override int ID
 	{
-		get { return (int)eEnemyThinkID.GREATER_BREAKED_GRAVE_STONE_COUNT; }
+		get { return (int)eEnemyThinkType.GreaterBreakedGraveStoneCount; }
 	}
 
 	/// <summary>

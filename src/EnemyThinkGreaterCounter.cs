@@ -2,7 +2,7 @@ public class EnemyThinkGreaterCounter : EnemyThink
 {
 	public override int ID
 	{
-		get { return (int)eEnemyThinkID.GREATER_COUNTER; }
+		get { return (int)eEnemyThinkType.GreaterCounter; }
 	}
 
 	/// <summary>

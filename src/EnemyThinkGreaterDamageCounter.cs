@@ -2,7 +2,7 @@ public class EnemyThinkGreaterDamageCounter : EnemyThink
 {
 	public override int ID
 	{
-		get { return (int)eEnemyThinkID.GREATER_DAMAGE_COUNTER; }
+		get { return (int)eEnemyThinkType.GreaterDamageCounter; }
 	}
 
 	/// <summary>

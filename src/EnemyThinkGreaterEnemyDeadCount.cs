@@ -4,7 +4,7 @@ public class EnemyThinkGreaterEnemyDeadCount : EnemyThink
 {
 	public override int ID
 	{
-		get { return (int)eEnemyThinkID.GREATER_ENEMY_DEAD_COUNT; }
+		get { return (int)eEnemyThinkType.GreaterEnemyDeadCount; }
 	}
 
 	/// <summary>

@@ -2,7 +2,7 @@ public class EnemyThinkGreaterExecSkillCount : EnemyThink
 {
 	public override int ID
 	{
-		get { return (int)eEnemyThinkID.GREATER_EXEC_SKILL_COUNT; }
+		get { return (int)eEnemyThinkType.GreaterExecSkillCount; }
 	}
 
 	/// <summary>

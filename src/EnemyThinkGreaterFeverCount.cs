@@ -2,7 +2,7 @@ public class EnemyThinkGreaterFeverCount : EnemyThink
 {
 	public override int ID
 	{
-		get { return (int)eEnemyThinkID.GREATER_FEVER_COUNT; }
+		get { return (int)eEnemyThinkType.GreaterFeverCount; }
 	}
 
 	/// <summary>

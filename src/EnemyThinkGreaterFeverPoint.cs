@@ -2,7 +2,7 @@ public class EnemyThinkGreaterFeverPoint : EnemyThink
 {
 	public override int ID
 	{
-		get { return (int)eEnemyThinkID.GREATER_FEVER_POINT; }
+		get { return (int)eEnemyThinkType.GreaterFeverPoint; }
 	}
 
 	/// <summary>

@@ -2,7 +2,7 @@ public class EnemyThinkGreaterFeverRate : EnemyThink
 {
 	public override int ID
 	{
-		get { return (int)eEnemyThinkID.GREATER_FEVER_RATE; }
+		get { return (int)eEnemyThinkType.GreaterFeverRate; }
 	}
 
 	/// <summary>

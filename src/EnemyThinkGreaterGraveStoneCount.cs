@@ -4,7 +4,7 @@ public class EnemyThinkGreaterGraveStoneCount : EnemyThink
 {
 	public override int ID
 	{
-		get { return (int)eEnemyThinkID.GREATER_GRAVE_STONE_COUNT; }
+		get { return (int)eEnemyThinkType.GreaterGraveStoneCount; }
 	}
 
 	/// <summary>

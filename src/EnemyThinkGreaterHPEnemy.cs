@@ -2,7 +2,7 @@ public class EnemyThinkGreaterHPEnemy : EnemyThink
 {
 	public override int ID
 	{
-		get { return (int)eEnemyThinkID.GREATER_HP_ENEMY; }
+		get { return (int)eEnemyThinkType.GreaterHPEnemy; }
 	}
 
 	/// <summary>

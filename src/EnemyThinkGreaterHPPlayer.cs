@@ -2,7 +2,7 @@ public class EnemyThinkGreaterHPPlayer : EnemyThink
 {
 	public override int ID
 	{
-		get { return (int)eEnemyThinkID.GREATER_HP_PLAYER; }
+		get { return (int)eEnemyThinkType.GreaterHPPlayer; }
 	}
 
 	/// <summary>

@@ -2,7 +2,7 @@ public class EnemyThinkGreaterLevelEnemy : EnemyThink
 {
 	public override int ID
 	{
-		get { return (int)eEnemyThinkID.GREATER_LEVEL_PLAYER; }
+		get { return (int)eEnemyThinkType.GreaterLevelEnemy; }
 	}
 
 	/// <summary>

@@ -2,7 +2,7 @@ public class EnemyThinkGreaterMana : EnemyThink
 {
 	public override int ID
 	{
-		get { return (int)eEnemyThinkID.GREATER_MANA; }
+		get { return (int)eEnemyThinkType.GreaterMana; }
 	}
 
 	/// <summary>

@@ -4,7 +4,7 @@ public class EnemyThinkGreaterPlayerDeadCount : EnemyThink
 {
 	public override int ID
 	{
-		get { return (int)eEnemyThinkID.GREATER_PLAYER_DEAD_COUNT; }
+		get { return (int)eEnemyThinkType.GreaterPlayerDeadCount; }
 	}
 
 	/// <summary>

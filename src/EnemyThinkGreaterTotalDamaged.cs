@@ -2,7 +2,7 @@ public class EnemyThinkGreaterTotalDamaged : EnemyThink
 {
 	public override int ID
 	{
-		get { return (int)eEnemyThinkID.GREATER_TOTAL_DAMAGED; }
+		get { return (int)eEnemyThinkType.GreaterTotalDamaged; }
 	}
 
 	/// <summary>

@@ -2,7 +2,7 @@ public class EnemyThinkIsTargetting : EnemyThink
 {
 	public override int ID
 	{
-		get { return (int)eEnemyThinkID.IS_TARGETING; }
+		get { return (int)eEnemyThinkType.IsTargetting; }
 	}
 
 	/// <summary>

@@ -2,7 +2,7 @@ public class EnemyThinkLesserAnimalTribeCount : EnemyThink
 {
 	public override int ID
 	{
-		get { return (int)eEnemyThinkID.LESSER_ANIMAL_COUNT; }
+		get { return (int)eEnemyThinkType.LesserAnimalTribeCount; }
 	}
 
 	/// <summary>

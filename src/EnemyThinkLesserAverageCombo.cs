@@ -4,7 +4,7 @@ public class EnemyThinkLesserAverageCombo : EnemyThink
 {
 	public override int ID
 	{
-		get { return (int)eEnemyThinkID.LESSER_AVERAGE_CONBO; }
+		get { return (int)eEnemyThinkType.LesserAverageCombo; }
 	}
 
 	/// <summary>

@@ -5,7 +5,7 @@ public class EnemyThinkLesserBox : EnemyThink
 {
 	public override int ID
 	{
-		get { return (int)eEnemyThinkID.LESSER_BOX; }
+		get { return (int)eEnemyThinkType.LesserBox; }
 	}
 
 	/// <summary>

@@ -2,7 +2,7 @@ public class EnemyThinkLesserBreakedGraveStoneCount : EnemyThink
 {
 	public override int ID
 	{
-		get { return (int)eEnemyThinkID.LESSER_BREAKED_GRAVE_STONE_COUNT; }
+		get { return (int)eEnemyThinkType.LesserBreakedGraveStoneCount; }
 	}
 
 	/// <summary>

@@ -2,7 +2,7 @@ public class EnemyThinkLesserCounter : EnemyThink
 {
 	public override int ID
 	{
-		get { return (int)eEnemyThinkID.LESSER_COUNTER; }
+		get { return (int)eEnemyThinkType.LesserCounter; }
 	}
 
 	/// <summary>

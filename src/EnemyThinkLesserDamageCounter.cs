@@ -2,7 +2,7 @@ public class EnemyThinkLesserDamageCounter : EnemyThink
 {
 	public override int ID
 	{
-		get { return (int)eEnemyThinkID.LESSER_DAMAGE_COUNTER; }
+		get { return (int)eEnemyThinkType.LesserDamageCounter; }
 	}
 
 	/// <summary>

@@ -4,7 +4,7 @@ public class EnemyThinkLesserEnemyDeadCount : EnemyThink
 {
 	public override int ID
 	{
-		get { return (int)eEnemyThinkID.LESSER_ENEMY_DEAD_COUNT; }
+		get { return (int)eEnemyThinkType.LesserEnemyDeadCount; }
 	}
 
 	/// <summary>

@@ -2,7 +2,7 @@ public class EnemyThinkLesserExecSkillCount : EnemyThink
 {
 	public override int ID
 	{
-		get { return (int)eEnemyThinkID.LESSER_EXEC_SKILL_COUNT; }
+		get { return (int)eEnemyThinkType.LesserExecSkillCount; }
 	}
 
 	/// <summary>

@@ -2,7 +2,7 @@ public class EnemyThinkLesserFeverCount : EnemyThink
 {
 	public override int ID
 	{
-		get { return (int)eEnemyThinkID.LESSER_FEVER_COUNT; }
+		get { return (int)eEnemyThinkType.LesserFeverCount; }
 	}
 
 	/// <summary>

@@ -2,7 +2,7 @@ public class EnemyThinkLesserFeverPoint : EnemyThink
 {
 	public override int ID
 	{
-		get { return (int)eEnemyThinkID.LESSER_FEVER_POINT; }
+		get { return (int)eEnemyThinkType.LesserFeverPoint; }
 	}
 
 	/// <summary>

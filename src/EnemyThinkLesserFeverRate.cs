@@ -2,7 +2,7 @@ public class EnemyThinkLesserFeverRate : EnemyThink
 {
 	public override int ID
 	{
-		get { return (int)eEnemyThinkID.LESSER_FEVER_RATE; }
+		get { return (int)eEnemyThinkType.LesserFeverRate; }
 	}
 
 	/// <summary>

@@ -2,7 +2,7 @@ public class EnemyThinkLesserFullSkillMonsterCount : EnemyThink
 {
 	public override int ID
 	{
-		get { return (int)eEnemyThinkID.LESSER_FULL_SKILL_MONSTER_COUNT; }
+		get { return (int)eEnemyThinkType.LesserFullSkillMonsterCount; }
 	}
 
 	/// <summary>

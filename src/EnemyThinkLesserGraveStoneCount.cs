@@ -4,7 +4,7 @@ public class EnemyThinkLesserGraveStoneCount : EnemyThink
 {
 	public override int ID
 	{
-		get { return (int)eEnemyThinkID.LESSER_GRAVE_STONE_COUNT; }
+		get { return (int)eEnemyThinkType.LesserGraveStoneCount; }
 	}
 
 	/// <summary>

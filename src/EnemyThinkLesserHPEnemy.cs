@@ -2,7 +2,7 @@ public class EnemyThinkLesserHPEnemy : EnemyThink
 {
 	public override int ID
 	{
-		get { return (int)eEnemyThinkID.LESSER_HP_ENEMY; }
+		get { return (int)eEnemyThinkType.LesserHPEnemy; }
 	}
 
 	/// <summary>

@@ -2,7 +2,7 @@ public class EnemyThinkLesserHPPlayer : EnemyThink
 {
 	public override int ID
 	{
-		get { return (int)eEnemyThinkID.LESSER_HP_PLAYER; }
+		get { return (int)eEnemyThinkType.LesserHPPlayer; }
 	}
 
 	/// <summary>

@@ -2,7 +2,7 @@ public class EnemyThinkLesserLevelEnemy : EnemyThink
 {
 	public override int ID
 	{
-		get { return (int)eEnemyThinkID.LESSER_LEVEL_PLAYER; }
+		get { return (int)eEnemyThinkType.LesserLevelEnemy; }
 	}
 
 	/// <summary>

@@ -2,7 +2,7 @@ public class EnemyThinkLesserMana : EnemyThink
 {
 	public override int ID
 	{
-		get { return (int)eEnemyThinkID.LESSER_MANA; }
+		get { return (int)eEnemyThinkType.LesserMana; }
 	}
 
 	/// <summary>

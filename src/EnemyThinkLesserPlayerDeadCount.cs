@@ -4,7 +4,7 @@ public class EnemyThinkLesserPlayerDeadCount : EnemyThink
 {
 	public override int ID
 	{
-		get { return (int)eEnemyThinkID.LESSER_PLAYER_DEAD_COUNT; }
+		get { return (int)eEnemyThinkType.LesserPlayerDeadCount; }
 	}
 
 	/// <summary>

@@ -2,7 +2,7 @@ public class EnemyThinkLesserTotalDamaged : EnemyThink
 {
 	public override int ID
 	{
-		get { return (int)eEnemyThinkID.LESSER_TOTAL_DAMAGED; }
+		get { return (int)eEnemyThinkType.LesserTotalDamaged; }
 	}
 
 	/// <summary>

@@ -2,7 +2,7 @@ public class EnemyThinkNotEqualCounter : EnemyThink
 {
 	public override int ID
 	{
-		get { return (int)eEnemyThinkID.NOT_EQUAL_COUNTER; }
+		get { return (int)eEnemyThinkType.NotEqualCounter; }
 	}
 
 	/// <summary>

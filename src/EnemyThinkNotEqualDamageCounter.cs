@@ -2,7 +2,7 @@ public class EnemyThinkNotEqualDamageCounter : EnemyThink
 {
 	public override int ID
 	{
-		get { return (int)eEnemyThinkID.NOT_EQUAL_DAMAGE_COUNTER; }
+		get { return (int)eEnemyThinkType.NotEqualDamageCounter; }
 	}
 
 	/// <summary>

@@ -4,7 +4,7 @@ public class EnemyThinkNotEqualEnemyDeadCount : EnemyThink
 {
 	public override int ID
 	{
-		get { return (int)eEnemyThinkID.NOT_EQUAL_ENEMY_DEAD_COUNT; }
+		get { return (int)eEnemyThinkType.NotEqualEnemyDeadCount; }
 	}
 
 	/// <summary>

@@ -4,7 +4,7 @@ public class EnemyThinkNotEqualGraveStoneCount : EnemyThink
 {
 	public override int ID
 	{
-		get { return (int)eEnemyThinkID.NOT_EQUAL_GRAVE_STONE_COUNT; }
+		get { return (int)eEnemyThinkType.NotEqualGraveStoneCount; }
 	}
 
 	/// <summary>

@@ -2,7 +2,7 @@ public class EnemyThinkNotEqualPlayerDeadCount : EnemyThink
 {
 	public override int ID
 	{
-		get { return (int)eEnemyThinkID.NOT_EQUAL_PALYER_DEAD_COUNT; }
+		get { return (int)eEnemyThinkType.NotEqualPlayerDeadCount; }
 	}
 
 	/// <summary>

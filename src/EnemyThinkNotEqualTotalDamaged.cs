@@ -2,7 +2,7 @@ public class EnemyThinkNotEqualTotalDamaged : EnemyThink
 {
 	public override int ID
 	{
-		get { return (int)eEnemyThinkID.NOT_EQUAL_TOTAL_DAMAGED; }
+		get { return (int)eEnemyThinkType.NotEqualTotalDamaged; }
 	}
 
 	/// <summary>

@@ -2,7 +2,7 @@ public class EnemyThinkPowerDownSelf : EnemyThink
 {
 	public override int ID
 	{
-		get { return (int)eEnemyThinkID.POWER_DOWN_SELF; }
+		get { return (int)eEnemyThinkType.PowerDownSelf; }
 	}
 
 	/// <summary>

@@ -2,7 +2,7 @@ public class EnemyThinkPowerUpSelf : EnemyThink
 {
 	public override int ID
 	{
-		get { return (int)eEnemyThinkID.POWER_UP_SELF; }
+		get { return (int)eEnemyThinkType.PowerUpSelf; }
 	}
 
 	/// <summary>

@@ -4,7 +4,7 @@ public class EnemyThinkRandom : EnemyThink
 {
 	public override int ID
 	{
-		get { return (int)eEnemyThinkID.RANDOM; }
+		get { return (int)eEnemyThinkType.Random; }
 	}
 
 	/// <summary>

@@ -4,7 +4,7 @@ public class EnemyThinkSingle : EnemyThink
 {
 	public override int ID
 	{
-		get { return (int)eEnemyThinkID.SINGLE; }
+		get { return (int)eEnemyThinkType.Single; }
 	}
 
 	/// <summary>

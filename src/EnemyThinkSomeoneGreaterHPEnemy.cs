@@ -1,7 +1,7 @@
 public sealed class EnemyThinkSomeoneGreaterHPEnemy : EnemyThink
 {
 	public override int ID
-	{ get { return (int)eEnemyThinkID.SOMEONE_GREATER_HP_ENEMY; } }
+	{ get { return (int)eEnemyThinkType.SomeoneGreaterHPEnemy; } }
 
 	/// <summary>
 	/// Passes if any living enemy is at or above args percent HP; at 0.5 HP, args 50 passes. Null

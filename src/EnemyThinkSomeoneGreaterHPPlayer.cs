@@ -1,7 +1,7 @@
 public sealed class EnemyThinkSomeoneGreaterHPPlayer : EnemyThink
 {
 	public override int ID
-	{ get { return (int)eEnemyThinkID.SOMEONE_GREATER_HP_PLAYER; } }
+	{ get { return (int)eEnemyThinkType.SomeoneGreaterHPPlayer; } }
 
 	/// <summary>
 	/// Passes if any living player monster is at or above args percent HP. Null and dead slots are

@@ -1,7 +1,7 @@
 public sealed class EnemyThinkSomeoneLesserHPEnemy : EnemyThink
 {
 	public override int ID
-	{ get { return (int)eEnemyThinkID.SOMEONE_LESSER_HP_ENEMY; } }
+	{ get { return (int)eEnemyThinkType.SomeoneLesserHPEnemy; } }
 
 	/// <summary>
 	/// Passes if any living enemy, not only this one, is strictly below args percent HP. Null slots

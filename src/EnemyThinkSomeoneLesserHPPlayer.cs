@@ -1,7 +1,7 @@
 public sealed class EnemyThinkSomeoneLesserHPPlayer : EnemyThink
 {
 	public override int ID
-	{ get { return (int)eEnemyThinkID.SOMEONE_LESSER_HP_PLAYER; } }
+	{ get { return (int)eEnemyThinkType.SomeoneLesserHPPlayer; } }
 
 	/// <summary>
 	/// Passes if any living player monster is strictly below args percent HP. Null or dead slots

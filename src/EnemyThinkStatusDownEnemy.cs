@@ -2,7 +2,7 @@ public class EnemyThinkStatusDownEnemy : EnemyThink
 {
 	public override int ID
 	{
-		get { return (int)eEnemyThinkID.STATUS_DOWN_ENEMY; }
+		get { return (int)eEnemyThinkType.StatusDownEnemy; }
 	}
 
 	/// <summary>

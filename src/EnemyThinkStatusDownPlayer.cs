@@ -2,7 +2,7 @@ public class EnemyThinkStatusDownPlayer : EnemyThink
 {
 	public override int ID
 	{
-		get { return (int)eEnemyThinkID.STATUS_DOWN_PLAYER; }
+		get { return (int)eEnemyThinkType.StatusDownPlayer; }
 	}
 
 	/// <summary>

@@ -2,7 +2,7 @@ public class EnemyThinkStatusUpEnemy : EnemyThink
 {
 	public override int ID
 	{
-		get { return (int)eEnemyThinkID.STATUS_UP_ENEMY; }
+		get { return (int)eEnemyThinkType.StatusUpEnemy; }
 	}
 
 	/// <summary>

@@ -2,7 +2,7 @@ public class EnemyThinkStatusUpPlayer : EnemyThink
 {
 	public override int ID
 	{
-		get { return (int)eEnemyThinkID.STATUS_UP_PLAYER; }
+		get { return (int)eEnemyThinkType.StatusUpPlayer; }
 	}
 
 	/// <summary>

@@ -2486,7 +2486,7 @@ public class GameController : MonoBehaviour {
       if (debugFlags != null && debugFlags.NoDamageEnemy) {
         attack = 1;
       }
-      enemyTeamController.PreDamage(attack, 0, range);
+      enemyTeamController.PreDamage(attack, 0, range, false);
       enemyTeamController.Damage(0, range);
 
       if (pinballController.enabled) {

@@ -12,7 +12,7 @@ public class GimmickPlayerTeamFTimeOnOffController : GimmickBaseController {
 	{
 		base.Start();
 		playerModel = gimmickModel as GimmickPlayerTeamFTimeOnOffModel;
-		isFeverFunc = xz.IsFeverTime;
+		isFeverFunc = playerTeam.IsFeverTime;
 	}
 	//------
 	void Update()

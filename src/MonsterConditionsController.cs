@@ -38,7 +38,7 @@ public class MonsterConditionsController : MonoBehaviour
 		List<RuntimeStatusCondition> list2 = statusConditions.Where((RuntimeStatusCondition s) => s.Statistics.IsBad()).ToList<RuntimeStatusCondition>();
 		// Enemy and player monsters use different effect prefabs.
 		bool flag = monster is EnemyController;
-		this.goodIconController.EffectType = (flag ? EffectFactory.eStatusEffectType.EnemyUp : EffectFactory.eStatusEffectType.PlayerUp);
+		this.goodIconController.EffectType = (flag ? EffectFactory.eStatusEffectType.EnmeyUp : EffectFactory.eStatusEffectType.PlayerUp);
 		this.badIconController.EffectType = (flag ? EffectFactory.eStatusEffectType.EnemyDown : EffectFactory.eStatusEffectType.PlayerDown);
 		// Without a base position, the effects stay where they were last placed.
 		if (monster.MonsterBasePosition != null)

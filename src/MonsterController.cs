@@ -364,7 +364,7 @@ public abstract class MonsterController : MonoBehaviour
 	/// <param name="actor">状態異常を適用するキャラクター</param>
 	/// <param name="status">適用する状態異常ステータス</param>
 	/// <param name="isAwake">発動に必要な処理を通過する状態異常か</param>
-	public void ApplyCondition(MonsterController actor, IMonsterStatus status, bool isAwake)
+	public void ApplyCondition(MonsterController actor, IMonsterStatus status, bool isAwake = false)
 	{
 		// 状態異常の適用に使うインスタンスがなければ既定のものを使う.
 		if (null == MonsterController.activeRuntimeStatusConditionInstance)

@@ -667,28 +667,28 @@ public abstract class MonsterSkillComponent : ICloneable
             retList = GetRightEndTargetList(3, outsideTeam);
             break;
         case eSkillRange.InsideSun:
-            retList = insideTeam.AlivedMonsterList.Where(a => a.Status.Attribute == MonsterStatus.eAttribute.Sun).ToList();
+            retList = insideTeam.AlivedMonsterList.Where(a => a.Status.Attribute == (int)eFieldAttributeType.Sun).ToList();
             break;
         case eSkillRange.InsideMoon:
-            retList = insideTeam.AlivedMonsterList.Where(a => a.Status.Attribute == MonsterStatus.eAttribute.Moon).ToList();
+            retList = insideTeam.AlivedMonsterList.Where(a => a.Status.Attribute == (int)eFieldAttributeType.Moon).ToList();
             break;
         case eSkillRange.InsideStar:
-            retList = insideTeam.AlivedMonsterList.Where(a => a.Status.Attribute == MonsterStatus.eAttribute.Star).ToList();
+            retList = insideTeam.AlivedMonsterList.Where(a => a.Status.Attribute == (int)eFieldAttributeType.Star).ToList();
             break;
         case eSkillRange.InsideFlower:
-            retList = insideTeam.AlivedMonsterList.Where(a => a.Status.Attribute == MonsterStatus.eAttribute.Flower).ToList();
+            retList = insideTeam.AlivedMonsterList.Where(a => a.Status.Attribute == (int)eFieldAttributeType.Flower).ToList();
             break;
         case eSkillRange.OutsideSun:
-            retList = outsideTeam.AlivedMonsterList.Where(a => a.Status.Attribute == MonsterStatus.eAttribute.Sun).ToList();
+            retList = outsideTeam.AlivedMonsterList.Where(a => a.Status.Attribute == (int)eFieldAttributeType.Sun).ToList();
             break;
         case eSkillRange.OutsideMoon:
-            retList = outsideTeam.AlivedMonsterList.Where(a => a.Status.Attribute == MonsterStatus.eAttribute.Moon).ToList();
+            retList = outsideTeam.AlivedMonsterList.Where(a => a.Status.Attribute == (int)eFieldAttributeType.Moon).ToList();
             break;
         case eSkillRange.OutsideStar:
-            retList = outsideTeam.AlivedMonsterList.Where(a => a.Status.Attribute == MonsterStatus.eAttribute.Star).ToList();
+            retList = outsideTeam.AlivedMonsterList.Where(a => a.Status.Attribute == (int)eFieldAttributeType.Star).ToList();
             break;
         case eSkillRange.OutsideFlower:
-            retList = outsideTeam.AlivedMonsterList.Where(a => a.Status.Attribute == MonsterStatus.eAttribute.Flower).ToList();
+            retList = outsideTeam.AlivedMonsterList.Where(a => a.Status.Attribute == (int)eFieldAttributeType.Flower).ToList();
             break;
         }
 

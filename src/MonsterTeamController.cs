@@ -132,7 +132,7 @@ public abstract class MonsterTeamController : MonoBehaviour
 
     public virtual void PreDamage(int sourceDamage, int attributeDamage, eAttributeType attribute, int target, eAttackRange range, bool isPenetrate)
     {
-        if (range == eAttackRange.SINGLE)
+        if (range == eAttackRange.Single)
         {
             var mc = memberControllers[target];
             CalcPreDamage(mc, sourceDamage, attributeDamage, attribute, isPenetrate);
@@ -232,7 +232,7 @@ public abstract class MonsterTeamController : MonoBehaviour
 
     public void Damage(int target, eAttackRange range)
     {
-        if (range == eAttackRange.SINGLE)
+        if (range == eAttackRange.Single)
         {
             var mc = memberControllers[target];
             // Single-target damage expects a non-null controller at that slot.

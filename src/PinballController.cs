@@ -161,7 +161,7 @@ public class PinballController : MonoBehaviour {
 	/// Returns false when disabled or still cooling down; a forced shot gets through only when at
 	/// most 0.4 seconds of cooldown remain.
 	/// </summary>
-	public bool ShootBall(BallFactory.eBallTag ballType, float handlePower, float waitFactor, bool isEnforce, MonsterController actor = null, Action<Ability.eExecTiming> collideEvent = null) {
+	public bool ShootBall(BallFactory.eBallTag ballType, float handlePower, float waitFactor = 1f, bool isEnforce = false, MonsterController actor = null, Action<Ability.eExecTiming> collideEvent = null) {
 
 		if (!enabled) {
 			return false;

@@ -39,10 +39,10 @@ public class PlayerSkillSelfDamageGravityOfMax : MonsterSkillComponent
 			int diff = mc.Status.RuntimeStatus.HP - value;
 			value = diff <= 0 ? value + (diff - 1) : value;//自分自身を最低Hp1まで減少させる。
 		}
-		// A negative value (from a negative Args1) is shown with the Revive effect instead of
-		// Damage.
+		// A negative value (from a negative Args1) is shown with the Heal effect instead of
+		// Normal.
 		DamageEffectController.eDamageEffectType effectType =
-			(value >= 0) ? DamageEffectController.eDamageEffectType.Damage : DamageEffectController.eDamageEffectType.Revive;
+			(value >= 0) ? DamageEffectController.eDamageEffectType.Normal : DamageEffectController.eDamageEffectType.Heal;
 		// PreDamage must run before Damage, which applies the staged amount.
 		mc.PreDamage(value, effectType);
 		mc.Damage();

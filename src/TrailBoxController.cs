@@ -49,7 +49,7 @@ public class TrailBoxController : GimmickBaseController
 		base.Start();
 		StartCoroutine(TrailTask());
 
-		boxList = xz.GetEnableDropItemList();
+		boxList = playerTeam.GetEnableDropItemList();
 
 		var sp = trailModel.GetComponentsInChildren<SpawnPoint>();
 		flgPosList = new List<SpawnPoint>(sp);

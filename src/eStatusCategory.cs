@@ -1,5 +1,6 @@
 /// <summary>
-/// None is 0, the default category.
+/// None is 0, the default category. Inefficacy names it too: a status without a category has no
+/// icon of its own.
 /// </summary>
 public enum eStatusCategory
 {
@@ -7,4 +8,5 @@ public enum eStatusCategory
 	Attack,
 	Defence,
 	Special,
+	Inefficacy = None,
 }
