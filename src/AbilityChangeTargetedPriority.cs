@@ -41,8 +41,8 @@ public class AbilityChangeTargetedPriority : MonsterAbilityComponent
 		// The push and pop must stay paired around ApplyCondition.
 		mc.PushExecSkill(this);
 		MonsterStatusTargetedPriority monsterStatusTargetedPriority = new MonsterStatusTargetedPriority();
-		// Args1 is converted to float as-is, with no percent scaling, so 3 gives a factor of 3.0.
-		monsterStatusTargetedPriority.Factor = (float)this.Args1;
+		// Args1 is taken as-is, with no percent scaling, so 3 gives a priority of 3.
+		monsterStatusTargetedPriority.Factor = this.Args1;
 		mc.ApplyCondition(actor, monsterStatusTargetedPriority, isAwake);
 		mc.PopExecSkill();
 	}

@@ -253,7 +253,7 @@ public class EnemyController : MonsterController
 	protected override void Update()
 	{
 		base.Update();
-		if (targetBox.IsContainsJustTouch(viewCamera, true) && OnSelectTarget != null)
+		if (Physics2DHelper.IsContainsJustTouch(targetBox, viewCamera, true) && OnSelectTarget != null)
 		{
 			OnSelectTarget(teamIndex);
 		}

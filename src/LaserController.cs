@@ -181,33 +181,33 @@ public class LaserController : GimmickBaseController
 		// axes an anchor does not name keep their previous centre value.
 		switch (sprite.anchor)
 		{
-			case tk2dSprite.Anchor.LowerCenter:
+			case tk2dBaseSprite.Anchor.LowerCenter:
 				pos.y = size.y * 0.5f;
 				break;
-			case tk2dSprite.Anchor.LowerLeft:
+			case tk2dBaseSprite.Anchor.LowerLeft:
 				pos.x = size.x * 0.5f;
 				pos.y = size.y * 0.5f;
 				break;
-			case tk2dSprite.Anchor.LowerRight:
+			case tk2dBaseSprite.Anchor.LowerRight:
 				pos.x = -size.x * 0.5f;
 				pos.y = size.y * 0.5f;
 				break;
-			case tk2dSprite.Anchor.MiddleCenter:
+			case tk2dBaseSprite.Anchor.MiddleCenter:
 				break;
-			case tk2dSprite.Anchor.MiddleLeft:
+			case tk2dBaseSprite.Anchor.MiddleLeft:
 				pos.x = size.x * 0.5f;
 				break;
-			case tk2dSprite.Anchor.MiddleRight:
+			case tk2dBaseSprite.Anchor.MiddleRight:
 				pos.x = -size.x * 0.5f;
 				break;
-			case tk2dSprite.Anchor.UpperCenter:
+			case tk2dBaseSprite.Anchor.UpperCenter:
 				pos.y = -size.y * 0.5f;
 				break;
-			case tk2dSprite.Anchor.UpperLeft:
+			case tk2dBaseSprite.Anchor.UpperLeft:
 				pos.x = size.x * 0.5f;
 				pos.y = -size.y * 0.5f;
 				break;
-			case tk2dSprite.Anchor.UpperRight:
+			case tk2dBaseSprite.Anchor.UpperRight:
 				pos.x = -size.x * 0.5f;
 				pos.y = -size.y * 0.5f;
 				break;
