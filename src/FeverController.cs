@@ -7,8 +7,9 @@ using UnityEngine;
 /// The fever system of the player team. Breaking drop boxes fills the fever stock; once it
 /// reaches FeverThreshold the system stands by, and at the end of the player's turn a fever
 /// chance starts: fever keys drop from the attacker onto free spawn points and the player gets
-/// chance balls. Breaking every key starts fever time, a run of player-only turns that lasts
-/// FeverTime seconds plus the ExtendFeverTime of both teams. When the chance or the fever closes,
+/// chance balls; each key broken lights one on the attacker. Breaking every key starts fever
+/// time, a run of player-only turns that lasts FeverTime seconds plus the ExtendFeverTime of both
+/// teams, while the attacker takes balls. When the chance or the fever closes,
 /// OnCloseFeverSystemHandler runs.
 /// </summary>
 public class FeverController : MonoBehaviour
@@ -198,8 +199,6 @@ public class FeverController : MonoBehaviour
 		int before = feverStockCount;
 		feverStockCount = 0;
 		ShowGauge(before);
-
-		attacker.SetEnabled(true);
 
 		feverKeys.Clear();
 		breakedKeyCount = 0;
