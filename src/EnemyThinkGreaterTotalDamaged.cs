@@ -10,6 +10,6 @@ public class EnemyThinkGreaterTotalDamaged : EnemyThink
 	/// </summary>
 	public override bool IsAction(MonsterTeamController playerTeam, MonsterTeamController enemyTeam, EnemyController thisController)
 	{
-		return args < thisController.DamagedValue;
+		return args <= thisController.DamagedValue;
 	}
 }

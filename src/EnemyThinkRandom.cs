@@ -8,14 +8,14 @@ public class EnemyThinkRandom : EnemyThink
 	}
 
 	/// <summary>
-	/// Range(0, 100) yields 0 to 99 inclusive, so args 0 passes one roll in 100. Any args of 99 or
-	/// more always passes.
+	/// Range(0, 100) yields 0 to 99 inclusive, so args percent of the rolls pass: args 0 never
+	/// passes, and any args of 100 or more always passes.
 	/// </summary>
 	public override bool IsAction(MonsterTeamController playerTeam, MonsterTeamController enemyTeam, EnemyController thisController)
 	{
 		int percent = UnityEngine.Random.Range(0, 100);
 
-		if (percent <= args)
+		if (percent < args)
 		{
 			return true;
 		}
