@@ -6,7 +6,7 @@ public class EnemyThinkGreaterTotalDamaged : EnemyThink
 	}
 
 	/// <summary>
-	/// Strict: a total damage equal to args fails, unlike the other Greater conditions.
+	/// Inclusive, like the other Greater conditions: a total damage equal to args passes.
 	/// </summary>
 	public override bool IsAction(MonsterTeamController playerTeam, MonsterTeamController enemyTeam, EnemyController thisController)
 	{
