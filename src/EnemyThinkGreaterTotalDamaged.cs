@@ -2,14 +2,14 @@ public class EnemyThinkGreaterTotalDamaged : EnemyThink
 {
 	public override int ID
 	{
-		get { return (int)eEnemyThinkID.GREATER_TOTAL_DAMAGED; }
+		get { return (int)eEnemyThinkType.GreaterTotalDamaged; }
 	}
 
 	/// <summary>
-	/// Strict: a total damage equal to args fails, unlike the other Greater conditions.
+	/// Inclusive, like the other Greater conditions: a total damage equal to args passes.
 	/// </summary>
 	public override bool IsAction(MonsterTeamController playerTeam, MonsterTeamController enemyTeam, EnemyController thisController)
 	{
-		return args < thisController.DamagedValue;
+		return args <= thisController.DamagedValue;
 	}
 }
