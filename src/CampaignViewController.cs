@@ -276,7 +276,7 @@ public class CampaignViewController : UIViewController {
 		AbstractManager<PlayerManager>.GetInstance ().PlayerModel.PaidPerMonthly = paidPerMonthly;
 
 		this.purchaseAgeCheckView.OnSelectTierEvent = OnSelectTier;
-		this.purchaseAgeCheckView.Show ();
+		this.purchaseAgeCheckView.Show (null);
 	}
 
 	private void Cancel() {

@@ -19,6 +19,6 @@ public class SoriteTest : MonoBehaviour {
 		// Waits 0.4 seconds before giving the sortie view its data.
 		yield return new WaitForSeconds(0.4f);
 		sortie.SetDungeonData(eDungeonTypeMaster.Normal, 1, 0);
-		sortie.Show();
+		sortie.Show(null);
 	}
 }
