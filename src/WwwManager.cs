@@ -41,6 +41,12 @@ public class WWWManager : AbstractManager<WWWManager>
 	// 製品サーバーのホスト
 	private const string ProductURL = "https://rich.sample-game.example/";
 
+	/// <summary>
+	/// The setting GAME_SERVER_URL (an environment variable), read on each request: when it is set,
+	/// it is the host of both the API and the serial requests, in place of the fixed hosts.
+	/// </summary>
+	private static string SettingHostURL { get { return System.Environment.GetEnvironmentVariable("GAME_SERVER_URL"); } }
+
 	// シリアルのproduct
 	private const string ProductSerialURL = "http://dev.serial.sample-game.example/";
 	// シリアルのDevelopURL
@@ -111,6 +117,7 @@ public class WWWManager : AbstractManager<WWWManager>
     /// <returns>The API host URL.</returns>
     public string APIHostURL()
     {
+        if (!string.IsNullOrEmpty(SettingHostURL)) return SettingHostURL;
         switch (this.Host)
         {
             case eHost.Staging:
@@ -137,6 +144,7 @@ public class WWWManager : AbstractManager<WWWManager>
     /// <returns>The serial api host.</returns>
     public string SerialAPIHostURL()
     {
+        if (!string.IsNullOrEmpty(SettingHostURL)) return SettingHostURL;
         switch (this.Host)
         {
             case eHost.Staging:
