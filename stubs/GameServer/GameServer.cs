@@ -60,8 +60,12 @@ namespace StandIn
 
         public void Stop()
         {
-            if (listener.IsListening) listener.Stop();
-            listener.Close();
+            lock (listener)
+            {
+                if (!listener.IsListening) return;
+                listener.Stop();
+                listener.Close();
+            }
             thread.Join();
         }
 
