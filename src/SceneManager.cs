@@ -29,6 +29,14 @@ public class SceneManager : AbstractManager<SceneManager>
 	private ISceneController currentScene;
 
 	/// <summary>
+	/// The boot scene brings up the managers, this one among them; from there the game goes on to the title.
+	/// </summary>
+	private void Start()
+	{
+		this.ChangeScene(eSceneType.Title);
+	}
+
+	/// <summary>
 	/// シーンを切り替える.
 	/// </summary>
 	public void ChangeScene(eSceneType sceneType)

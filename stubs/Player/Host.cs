@@ -1,0 +1,187 @@
+// Stand-in for the Unity player: the host's part. It points the game at the stand-in server, holds the table
+// of each scene's root components (the scene files are not part of the project), loads the first scene and
+// runs frames, taking a person's touches as typed commands.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
+using UnityEngine;
+using UnityEngine.StandIn;
+using Object = UnityEngine.Object;
+
+namespace Player
+{
+    public static class Host
+    {
+        /// <summary>Each scene's root components. Boot's managers are one object the game keeps across scenes.</summary>
+        public static readonly Dictionary<string, Type[]> Scenes = new Dictionary<string, Type[]>
+        {
+            ["Boot"] = new[]
+            {
+                typeof(ApplicationManager), typeof(SoundManager), typeof(LocalizedTextManager), typeof(FontManager),
+                typeof(MessageManager), typeof(WWWManager), typeof(PlayerManager), typeof(TutorialManager),
+                typeof(DialogManager), typeof(FadeManager), typeof(SceneManager), typeof(AdManager),
+                typeof(TemporaryManager), typeof(ThreadManager), typeof(ValidFuncManager), typeof(PurchaseManager),
+                typeof(PoolManager), typeof(SkillFactory), typeof(MonsterFactory), typeof(MonsterIconFactory), typeof(MonsterAssetFactory),
+            },
+            ["Title"] = new[] { typeof(TitleManager), typeof(TitleSceneController) },
+            ["Game"] = new[]
+            {
+                typeof(GameManager), typeof(EffectFactory), typeof(BallFactory), typeof(DungeonFactory), typeof(GimmickFactory),
+                typeof(MonsterHPBarFactory), typeof(GameController),
+            },
+            ["Tutorial"] = new[] { typeof(TutorialEventController) },
+        };
+
+        public static StandIn.GameServer Server;
+
+        static readonly Type[] HomeTabs =
+        {
+            typeof(HomeViewController), typeof(ResultViewController), typeof(MonsterViewController), typeof(PurchaseViewController),
+            typeof(GachaViewController), typeof(MonsterInfoViewController), typeof(CampaignTabController), null, null, typeof(ScoutTabViewController),
+        };
+
+        /// <summary>A blank prefab holding one component.</summary>
+        static GameObject Prefab(Type component)
+        {
+            if (component == null) return null;
+            GameObject prefab = Placeholders.CreateAsset(component.Name);
+            prefab.GetComponent(component);
+            return prefab;
+        }
+
+        /// <summary>Data folders, resources and the server; the server's URL comes from GAME_SERVER_URL.</summary>
+        public static void Setup(string dataFolder, string resources)
+        {
+            Application.persistentDataPath = Path.Combine(dataFolder, "persistent");
+            Application.temporaryCachePath = Path.Combine(dataFolder, "cache");
+            Application.dataPath = Path.Combine(dataFolder, "data");
+            foreach (string folder in new[] { Application.persistentDataPath, Application.temporaryCachePath, Application.dataPath })
+                Directory.CreateDirectory(folder);
+            Resources.root = resources;
+            Engine.SceneNames = Enum.GetNames(typeof(SceneManager.eSceneType)).ToList();
+            // The animator's states are named in its controller asset, which is not here: blank names, as many as the game plays.
+            Placeholders.Given[(typeof(AnimatorPlayer), nameof(AnimatorPlayer.TagNames))] = () => Enumerable.Range(0, 16).Select(i => "State" + i).ToArray();
+            // The home's tab pages, at the indexes the game selects them by (eTitleMainTabID).
+            Placeholders.Given[(typeof(UITabController), nameof(UITabController.TabPrefabs))] = () => HomeTabs.Select(Prefab).ToArray();
+            Engine.SceneBuilder = BuildScene;
+        }
+
+        static void BuildScene(string name)
+        {
+            Type[] roots = Scenes[name];
+            if (name == "Boot")
+            {
+                // Booting again starts the game over: the kept managers go, and new ones read the saves.
+                var kept = Object.FindObjectOfType<ApplicationManager>();
+                if (kept != null) Object.DestroyImmediate(kept.gameObject);
+                Component app = Placeholders.CreateRoot(roots[0]);
+                foreach (Type manager in roots.Skip(1))
+                    Placeholders.CreateRoot(manager).transform.SetParent(app.transform, false);
+                return;
+            }
+            foreach (Type root in roots) Placeholders.CreateRoot(root);
+        }
+
+        /// <summary>Loads the first scene and lets it settle.</summary>
+        public static void Boot()
+        {
+            Engine.LoadScene(Engine.SceneNames[0]);
+            Wait(120);
+        }
+
+        /// <summary>Runs frames; before each, the open requests are waited for, so an answer is in by the next frame.</summary>
+        public static void Wait(int frames)
+        {
+            for (int i = 0; i < frames; i++)
+            {
+                WWW.WaitAll();
+                Engine.Frame();
+            }
+        }
+
+        static IEnumerable<GameObject> Active()
+        {
+            return Object.FindObjectsOfType<Transform>().Select(t => t.gameObject).Where(g => g.activeInHierarchy);
+        }
+
+        static string PathOf(Transform t) { return t.parent == null ? t.name : PathOf(t.parent) + "/" + t.name; }
+
+        static IEnumerable<tk2dButtonPhysics2D> Buttons()
+        {
+            return Active().Select(g => g.GetComponents<tk2dButtonPhysics2D>().FirstOrDefault()).Where(b => b != null && b.enabled);
+        }
+
+        /// <summary>What the screen shows: each active text mesh's text and each active button's path.</summary>
+        public static List<string> Show()
+        {
+            var lines = new List<string>();
+            foreach (GameObject go in Active())
+            {
+                // Looked up without adding: a placeholder would make what it is asked for.
+                var text = go.GetComponents<tk2dTextMesh>().FirstOrDefault();
+                // The whole text: the prefab's character limit is not here.
+                string shown = text == null || !text.enabled ? string.Empty : Regex.Replace(text.text, "\\^[cC][0-9a-fA-F]{8}|\\^[gG][0-9a-fA-F]{16}", string.Empty).Trim();
+                if (shown.Length > 0) lines.Add("text   " + PathOf(go.transform) + ": " + shown.Replace("\n", " / "));
+                var button = go.GetComponents<tk2dButtonPhysics2D>().FirstOrDefault();
+                if (button != null && button.enabled) lines.Add("button " + PathOf(go.transform));
+            }
+            return lines;
+        }
+
+        /// <summary>A press and release on the active button whose path ends with path; false if there is none.</summary>
+        public static bool Tap(string path)
+        {
+            tk2dButtonPhysics2D button = Buttons().LastOrDefault(b => PathOf(b.transform) == path || PathOf(b.transform).EndsWith("/" + path));
+            if (button == null) return false;
+            var collider = button.GetComponents<Collider2D>().FirstOrDefault();
+            Camera camera = button.viewCamera ?? Camera.main;
+            Vector3 at = camera != null ? camera.WorldToScreenPoint(button.transform.position) : Vector3.zero;
+            Physics2D.touchTarget = collider;
+            Input.Feed(true, at);
+            Wait(2);
+            Input.Feed(false, at);
+            Wait(2);
+            Physics2D.touchTarget = null;
+            Wait(60);
+            return true;
+        }
+
+        /// <summary>Finishes the open on-screen keyboard with text.</summary>
+        public static bool Type(string text)
+        {
+            if (!TouchScreenKeyboard.Finish(text)) return false;
+            Wait(60);
+            return true;
+        }
+
+        /// <summary>A raw touch at a screen position.</summary>
+        public static void Mouse(string kind, float x, float y)
+        {
+            Input.Feed(kind == "down" ? true : kind == "up" ? (bool?)false : null, new Vector3(x, y, 0f));
+            Wait(1);
+        }
+
+        /// <summary>Runs one typed command; answers what it prints.</summary>
+        public static IEnumerable<string> Command(string line)
+        {
+            string[] parts = line.Trim().Split(new[] { ' ' }, 2);
+            string arg = parts.Length > 1 ? parts[1] : string.Empty;
+            switch (parts[0])
+            {
+                case "": return new string[0];
+                case "show": return Show();
+                case "debug": return new[] { "scene " + Engine.SceneName }.Concat(Active().Select(g => PathOf(g.transform) + " [" + string.Join(",", g.GetComponents<Component>().Select(c => c.GetType().Name)) + "]")).ToList();
+                case "tap": return Tap(arg) ? new string[0] : new[] { "no active button ends with " + arg };
+                case "type": return Type(arg) ? new string[0] : new[] { "no keyboard is open" };
+                case "wait": Wait(int.TryParse(arg, out int n) ? n : 60); return new string[0];
+                case "mouse":
+                    string[] m = arg.Split(' ');
+                    if (m.Length == 3 && float.TryParse(m[1], out float x) && float.TryParse(m[2], out float y)) { Mouse(m[0], x, y); return new string[0]; }
+                    return new[] { "mouse down|move|up X Y" };
+                default: return new[] { "commands: show, tap PATH, type TEXT, mouse down|move|up X Y, wait N" };
+            }
+        }
+    }
+}
