@@ -172,7 +172,6 @@ namespace Player
             {
                 case "": return new string[0];
                 case "show": return Show();
-                case "debug": return new[] { "scene " + Engine.SceneName }.Concat(Active().Select(g => PathOf(g.transform) + " [" + string.Join(",", g.GetComponents<Component>().Select(c => c.GetType().Name)) + "]")).ToList();
                 case "tap": return Tap(arg) ? new string[0] : new[] { "no active button ends with " + arg };
                 case "type": return Type(arg) ? new string[0] : new[] { "no keyboard is open" };
                 case "wait": Wait(int.TryParse(arg, out int n) ? n : 60); return new string[0];

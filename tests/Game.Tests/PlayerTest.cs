@@ -1,0 +1,43 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using Player;
+using UnityEngine.StandIn;
+
+namespace Game.Tests
+{
+    /// <summary>The game as the start joins it: the stand-in server on a free port of 127.0.0.1, the scenes, the touches.</summary>
+    public abstract class PlayerTest : EngineTest
+    {
+        protected readonly StandIn.GameServer server;
+
+        protected PlayerTest()
+        {
+            string root = AppContext.BaseDirectory;
+            while (!File.Exists(Path.Combine(root, "src", "Game.csproj"))) root = Path.GetDirectoryName(root);
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            string url = "http://127.0.0.1:" + ((IPEndPoint)probe.LocalEndpoint).Port + "/";
+            probe.Stop();
+            Environment.SetEnvironmentVariable(StandIn.GameServer.UrlSetting, url);
+            server = StandIn.GameServer.Start(url, Path.Combine(DataFolder, "server.json"));
+            Host.Setup(DataFolder, Path.Combine(root, "src", "Resources"));
+        }
+
+        protected string Screen() { return string.Join("\n", Host.Show()); }
+
+        protected void Tap(string path)
+        {
+            if (!Host.Tap(path)) throw new InvalidOperationException("no button " + path + " in:\n" + Screen());
+        }
+
+        public override void Dispose()
+        {
+            base.Dispose();
+            server.Dispose();
+            if (File.Exists(Path.Combine(DataFolder, "server.json"))) File.Delete(Path.Combine(DataFolder, "server.json"));
+        }
+    }
+}
