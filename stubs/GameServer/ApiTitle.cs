@@ -63,10 +63,17 @@ namespace StandIn
         {
             CheckName(call.Str("user_name"));
             User user = NewUser(call.Str("user_name"));
+            JsonObject body = Profile(user);
+            body["user_id"] = user.UserId;
+            body["auth_key"] = user.AuthKey;
+            return body;
+        }
+
+        /// <summary>What create_user and login both answer: the amounts, stamina, limits, monsters and teams.</summary>
+        JsonObject Profile(User user)
+        {
             return Inventory(user, new JsonObject
             {
-                ["user_id"] = user.UserId,
-                ["auth_key"] = user.AuthKey,
                 ["exp"] = user.Exp,
                 ["now_stamina"] = user.NowStamina,
                 ["max_stamina"] = user.MaxStamina,
@@ -84,31 +91,20 @@ namespace StandIn
         {
             User user = call.Me;
             Recover(user);
-            return Inventory(user, new JsonObject
-            {
-                ["user_name"] = user.Name,
-                ["exp"] = user.Exp,
-                ["now_stamina"] = user.NowStamina,
-                ["max_stamina"] = user.MaxStamina,
-                ["recovery_time"] = StaminaSeconds,
-                ["previous_recovery_time"] = user.PreviousRecoveryTime,
-                ["box_limit"] = user.BoxLimit,
-                ["mission_point"] = user.MissionPoint,
-                ["friend_limit"] = user.FriendLimit,
-                ["gold"] = user.Gold,
-                ["stone_num"] = user.Stone,
-                ["dungeon_progress"] = user.DungeonProgress,
-                ["mission_progress"] = user.MissionProgress,
-                ["group_id"] = user.GroupId,
-                ["avatar"] = user.Avatar,
-                ["tutorial_id"] = user.TutorialId,
-                ["leader"] = user.Leader,
-                ["friend_point"] = user.FriendPoint,
-                ["created"] = user.Created,
-                ["login_bonus"] = new JsonArray(LoginBonus(user)),
-                ["tickets"] = new JsonObject { ["ticket_lists"] = TicketList(user), ["limit_ticket_lists"] = LimitTicketList(user) },
-                ["store_campaign_ids"] = new JsonArray(),
-            });
+            JsonObject body = Profile(user);
+            body["user_name"] = user.Name;
+            body["dungeon_progress"] = user.DungeonProgress;
+            body["mission_progress"] = user.MissionProgress;
+            body["group_id"] = user.GroupId;
+            body["avatar"] = user.Avatar;
+            body["tutorial_id"] = user.TutorialId;
+            body["leader"] = user.Leader;
+            body["friend_point"] = user.FriendPoint;
+            body["created"] = user.Created;
+            body["login_bonus"] = new JsonArray(LoginBonus(user));
+            body["tickets"] = new JsonObject { ["ticket_lists"] = TicketList(user), ["limit_ticket_lists"] = LimitTicketList(user) };
+            body["store_campaign_ids"] = new JsonArray();
+            return body;
         }
 
         /// <summary>
