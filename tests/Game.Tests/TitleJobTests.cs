@@ -82,5 +82,29 @@ namespace Game.Tests
             Assert.Equal(1, taken.UID);
             Assert.NotEqual("sample-auth-key", taken.AuthKey);
         }
+
+        [Fact]
+        public void StoredPurchaseIsResentFromTheTitleAndKeptUntilTheServerCreditsIt()
+        {
+            SerializeHelper.Save(new UserData { UID = 1, AuthKey = "sample-auth-key" }, "ud.bin");
+            SerializeHelper.Save(new PurchaseInfo { ProductID = "stone_030", OrderID = "GPA.0001" }, "purchased.xml");
+            Host.Boot();
+            Tap("titleController/button");
+            Assert.Contains("Purchase file exists", Screen());
+            Tap("singleLayout/positiveButton");
+            Host.Wait(60);
+            Assert.Contains("9010", Screen());
+            Tap("doubleLayout/negativeButton");
+            Assert.Contains("Add stone cancel", Screen());
+            Assert.True(FileManager.Exists("purchased.xml"));
+
+            server.SetPaid("GPA.0001");
+            Tap("doubleLayout/negativeButton");
+            Tap("singleLayout/positiveButton");
+            Host.Wait(60);
+            Assert.Contains("Add stone success", Screen());
+            Assert.False(FileManager.Exists("purchased.xml"));
+            Assert.Equal(50, AbstractManager<PlayerManager>.GetInstance().PlayerModel.Jewel);
+        }
     }
 }
