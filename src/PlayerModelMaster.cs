@@ -395,6 +395,8 @@ public class PlayerModelMaster
         UserCreated = login.UserCreated;
         ClearedDungeonMaxId = login.DungeonProgress;
         MissionSegment = login.MissionProgress;
+        // The server keeps the tutorial steps played, so a user taken over on another device goes on from them.
+        TutorialFlag |= login.TutorialId;
 
         Inventories = new SerializableDictionary<int, InventoryModel>();
         foreach (var monster in login.MonsterList.MonsterList)

@@ -57,5 +57,11 @@ public class SceneManager : AbstractManager<SceneManager>
 		ISceneGift gift = nextGift;
 		nextGift = null;
 		sceneController.ReceiveGift(gift);
+
+		// A scene whose controller is itself a view (the tutorial's) is shown once it is registered.
+		UIViewController view = sceneController as UIViewController;
+		if (view != null) {
+			view.Show(null);
+		}
 	}
 }

@@ -55,6 +55,11 @@ public class TitleSceneController : MonoBehaviour, ISceneController
 	}
 
 	private void OnFinishedLogin() {
+		// Until the tutorial's epilogue has played, login goes on with the tutorial from the step saved.
+		if (!AbstractManager<TutorialManager>.GetInstance().IsAchieve(TutorialManager.eTutorialFlag.Epilogue)) {
+			AbstractManager<SceneManager>.GetInstance().ChangeScene(SceneManager.eSceneType.Tutorial);
+			return;
+		}
 		this.titleController.Hide(delegate() {
 			this.homeController.Show(null);
 		});
@@ -77,7 +82,7 @@ public class TitleSceneController : MonoBehaviour, ISceneController
 	}
 
 	/// <summary>
-	/// 入力した名前でユーザーを作り、チュートリアルへ進む.
+	/// 入力した名前でユーザーを作り、タイトルに戻る.
 	/// </summary>
 	private void OnEnterName(string name) {
 		CreateUserPost post = new CreateUserPost();
@@ -97,8 +102,9 @@ public class TitleSceneController : MonoBehaviour, ISceneController
 		playerManager.CreateUser(created.UserID, created.AuthKey);
 		playerManager.Save();
 
+		// The title shows the new user's ID; its button then logs in and downloads the masters the tutorial needs.
 		this.inputNameViewController.Hide(delegate() {
-			AbstractManager<SceneManager>.GetInstance().ChangeScene(SceneManager.eSceneType.Tutorial);
+			this.titleController.Show(null);
 		});
 	}
 }

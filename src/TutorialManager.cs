@@ -196,7 +196,7 @@ public class TutorialManager : AbstractManager<TutorialManager>
 		                ""attack"": 200,
 		                ""defence"": 0,
 		                ""hp"": 35000
-		            }
+		            },
 		            {
 		                ""plus"": 0,
 		                ""monster_id"": 990012,

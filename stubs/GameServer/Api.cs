@@ -203,6 +203,7 @@ namespace StandIn
             user.AuthKey = Guid.NewGuid().ToString("N");
             user.Name = name;
             user.TransferCode = null;
+            user.TutorialId = 0;
             user.Created = Date(TimeSpan.Zero);
             user.PreviousRecoveryTime = Now;
             state.Users.Add(user);

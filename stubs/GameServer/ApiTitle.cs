@@ -19,7 +19,7 @@ namespace StandIn
             routes["login/create_user.php"] = CreateUser;
             routes["login/login.php"] = Login;
             routes["login/get_notice.php"] = call => new JsonObject { ["information_list"] = samples["notices"].DeepClone() };
-            routes["login/set_tutorial_position.php"] = call => { call.Me.TutorialId = call.Int("position"); return null; };
+            routes["login/set_tutorial_position.php"] = call => { call.Me.TutorialId |= call.Int("position"); return null; };
             routes["downloads/client_download_list.php"] = call => new JsonObject { ["download_url"] = url, ["message"] = "最新のバージョンをダウンロードしてください" };
             routes["downloads/get_data_base.php"] = call => new JsonObject
             {

@@ -24,11 +24,12 @@ namespace Player
                 typeof(DialogManager), typeof(FadeManager), typeof(SceneManager), typeof(AdManager),
                 typeof(TemporaryManager), typeof(ThreadManager), typeof(ValidFuncManager), typeof(PurchaseManager),
                 typeof(PoolManager), typeof(SkillFactory), typeof(MonsterFactory), typeof(MonsterIconFactory), typeof(MonsterAssetFactory),
+                typeof(DungeonFactory),
             },
             ["Title"] = new[] { typeof(TitleManager), typeof(TitleSceneController) },
             ["Game"] = new[]
             {
-                typeof(GameManager), typeof(EffectFactory), typeof(BallFactory), typeof(DungeonFactory), typeof(GimmickFactory),
+                typeof(GameManager), typeof(EffectFactory), typeof(BallFactory), typeof(GimmickFactory),
                 typeof(MonsterHPBarFactory), typeof(GameController),
             },
             ["Tutorial"] = new[] { typeof(TutorialEventController) },
@@ -60,11 +61,16 @@ namespace Player
             foreach (string folder in new[] { Application.persistentDataPath, Application.temporaryCachePath, Application.dataPath })
                 Directory.CreateDirectory(folder);
             Resources.root = resources;
+            Application.streamingAssetsPath = Path.Combine(Path.GetDirectoryName(resources), "StreamingAssets");
             Engine.SceneNames = Enum.GetNames(typeof(SceneManager.eSceneType)).ToList();
             // The animator's states are named in its controller asset, which is not here: blank names, as many as the game plays.
             Placeholders.Given[(typeof(AnimatorPlayer), nameof(AnimatorPlayer.TagNames))] = () => Enumerable.Range(0, 16).Select(i => "State" + i).ToArray();
             // The home's tab pages, at the indexes the game selects them by (eTitleMainTabID).
             Placeholders.Given[(typeof(UITabController), nameof(UITabController.TabPrefabs))] = () => HomeTabs.Select(Prefab).ToArray();
+            // The events the tutorial's prologue and epilogue clips call, in their prefabs' animations.
+            Animator.ClipEvent = (animator, trigger) => trigger == "EndCoupling" ? "ToTitle" : trigger != "" ? null
+                : animator.GetComponents<TutorialPrologueController>().Length > 0 ? "ToGame"
+                : animator.GetComponents<TutorialEpilogueController>().Length > 0 ? "OpenCoupling" : null;
             Engine.SceneBuilder = BuildScene;
         }
 

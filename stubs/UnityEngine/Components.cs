@@ -337,13 +337,23 @@ namespace UnityEngine
     public class Animator : Behaviour
     {
         static readonly List<Animator> finishing = new List<Animator>();
-        internal void Schedule() { if (!finishing.Contains(this)) finishing.Add(this); }
+        /// <summary>The method a clip of the game's prefab data calls at its end, which the start gives: for an
+        /// animator and the trigger that started the clip ("" for the default state played when it is enabled), the
+        /// method's name, or null.</summary>
+        public static Func<Animator, string, string> ClipEvent;
+        string started;
+        internal void Schedule(string trigger = null) { started = trigger; if (!finishing.Contains(this)) finishing.Add(this); }
         internal static void SendFinished()
         {
             var due = finishing.ToList();
             finishing.Clear();
             foreach (Animator a in due)
-                if (a && a.isActiveAndEnabled) a.gameObject.SendMessage("OnFinish", SendMessageOptions.DontRequireReceiver);
+            {
+                if (!a || !a.isActiveAndEnabled) continue;
+                a.gameObject.SendMessage("OnFinish", SendMessageOptions.DontRequireReceiver);
+                string clipEvent = a.started != null && ClipEvent != null ? ClipEvent(a, a.started) : null;
+                if (clipEvent != null) a.gameObject.SendMessage(clipEvent, SendMessageOptions.DontRequireReceiver);
+            }
         }
         internal static void Clear() { finishing.Clear(); }
         readonly Dictionary<int, object> parameters = new Dictionary<int, object>();
@@ -368,7 +378,7 @@ namespace UnityEngine
         public void Play(int stateNameHash, int layer, float normalizedTime) { state = stateNameHash; stateStart = Time.time; Schedule(); }
         public void CrossFade(string stateName, float duration) { Play(stateName); }
         public void CrossFade(int stateNameHash, float duration) { Play(stateNameHash); }
-        public void SetTrigger(string name) { triggers.Add(StringToHash(name)); Schedule(); }
+        public void SetTrigger(string name) { triggers.Add(StringToHash(name)); Schedule(name); }
         public void SetTrigger(int id) { triggers.Add(id); Schedule(); }
         public void ResetTrigger(string name) { triggers.Remove(StringToHash(name)); }
         public void ResetTrigger(int id) { triggers.Remove(id); }

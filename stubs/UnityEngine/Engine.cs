@@ -162,7 +162,7 @@ namespace UnityEngine.StandIn
         internal static void Enable(Component c)
         {
             if (c is Collider2D col) Physics2D.Add(col);
-            if (c is Animator animator) animator.Schedule();
+            if (c is Animator animator) animator.Schedule("");
             if (c is MonoBehaviour) Messages.Call(c, "OnEnable", null);
         }
 

@@ -43,6 +43,14 @@ namespace UnityEngine
         public WWW(string url, byte[] postData, Dictionary<string, string> headers)
         {
             this.url = url;
+            // A file URL or path (the app's streaming assets) is read from disk.
+            if (Uri.TryCreate(url, UriKind.Absolute, out Uri uri) && uri.IsFile)
+            {
+                if (File.Exists(uri.LocalPath)) body = File.ReadAllBytes(uri.LocalPath);
+                else { failure = "not found: " + uri.LocalPath; body = new byte[0]; }
+                request = Task.FromResult<HttpResponseMessage>(null);
+                return;
+            }
             var message = new HttpRequestMessage(postData == null ? HttpMethod.Get : HttpMethod.Post, url);
             if (postData != null)
             {

@@ -121,7 +121,7 @@ namespace UnityEngine
         public static string persistentDataPath { get; set; } = Path.Combine(Path.GetTempPath(), "standin", "persistent");
         public static string temporaryCachePath { get; set; } = Path.Combine(Path.GetTempPath(), "standin", "cache");
         public static string dataPath { get; set; } = Path.Combine(Path.GetTempPath(), "standin", "data");
-        public static string streamingAssetsPath { get { return Path.Combine(dataPath, "StreamingAssets"); } }
+        public static string streamingAssetsPath { get; set; }
         public static RuntimePlatform platform { get; set; } = RuntimePlatform.Android;
         public static bool isEditor { get { return false; } }
         public static bool isMobilePlatform { get { return true; } }

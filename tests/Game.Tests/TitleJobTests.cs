@@ -39,9 +39,9 @@ namespace Game.Tests
             Tap("inputNameViewController/enterButton");
             Host.Wait(60);
 
-            Assert.Equal("Tutorial", Engine.SceneName);
             Assert.True(SerializeHelper.Load(out UserData saved, "ud.bin"));
             Assert.NotEqual(-1, saved.UID);
+            Assert.Contains("ID:" + GameDefines.GetFakeId(saved.UID), Screen());
             Assert.Contains("\"Tester\"", File.ReadAllText(Path.Combine(DataFolder, "server.json")));
         }
 
