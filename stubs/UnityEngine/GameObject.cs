@@ -108,7 +108,8 @@ namespace UnityEngine
                 Component c = t.gameObject.Find(type);
                 if (c != null) return c;
             }
-            return null;
+            // A placeholder asked for a component none of its objects has gets it itself.
+            return placeholder ? GetComponent(type) : null;
         }
         public T GetComponentInChildren<T>() { return (T)(object)GetComponentInChildren(typeof(T), false); }
         public T GetComponentInChildren<T>(bool includeInactive) { return (T)(object)GetComponentInChildren(typeof(T), includeInactive); }
@@ -129,7 +130,8 @@ namespace UnityEngine
                 Component c = t.gameObject.Find(type);
                 if (c != null) return c;
             }
-            return null;
+            // A placeholder asked for a component none of its objects has gets it itself.
+            return placeholder ? GetComponent(type) : null;
         }
         public T GetComponentInParent<T>() { return (T)(object)GetComponentInParent(typeof(T)); }
         public Component[] GetComponentsInParent(Type type, bool includeInactive = false)

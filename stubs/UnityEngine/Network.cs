@@ -121,7 +121,7 @@ namespace UnityEngine
         readonly byte[] data;
         readonly Dictionary<string, Object> loaded = new Dictionary<string, Object>();
         internal AssetBundle(string name, byte[] data) { this.name = name; this.data = data; }
-        public Object mainAsset { get { return new TextAsset(data) { name = name }; } }
+        public Object mainAsset { get { return Load(Path.GetFileNameWithoutExtension(name)); } }
         public bool Contains(string name) { return true; }
         public Object Load(string name) { return Load(name, typeof(GameObject)); }
         public Object Load(string name, Type type)
