@@ -500,6 +500,8 @@ public class TitleController : UIConnectionViewController {
 		LoginReceived loginReceived = received as LoginReceived;
 
 		AbstractManager<PlayerManager>.GetInstance().PlayerModel.Initialize(loginReceived);
+		// Kept for the home, which shows the calendar once it opens (HomeViewController.ShowTask).
+		if (loginReceived.LoginBonus.IsBonus) AbstractManager<TemporaryManager>.GetInstance().SetLoginBonus(loginReceived.LoginBonus);
 		downloader = MasterDownloader.Factory();
 		// The downloader is destroyed and cleared whatever the result, which re-enables the
 		// button's downloader check.

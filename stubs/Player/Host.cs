@@ -65,6 +65,9 @@ namespace Player
             Placeholders.Given[(typeof(AnimatorPlayer), nameof(AnimatorPlayer.TagNames))] = () => Enumerable.Range(0, 16).Select(i => "State" + i).ToArray();
             // The home's tab pages, at the indexes the game selects them by (eTitleMainTabID).
             Placeholders.Given[(typeof(UITabController), nameof(UITabController.TabPrefabs))] = () => HomeTabs.Select(Prefab).ToArray();
+            // How many of its prefab a sub view list lays out: as many as the widest the game indexes (the login
+            // bonus calendar's week).
+            Placeholders.Given[(typeof(UISubViewPrefabList), "objectCount")] = () => 7;
             Engine.SceneBuilder = BuildScene;
         }
 
