@@ -60,6 +60,7 @@ namespace StandIn
         readonly string url;
         readonly ServerState state;
         readonly byte[] masterFile, areaBundle;
+        readonly string bannerFolder;
         /// <summary>data/user.json: the sample user every new user starts as.</summary>
         readonly string sampleUser;
         readonly JsonObject master, samples;
@@ -74,6 +75,7 @@ namespace StandIn
             master = JsonNode.Parse(masterFile).AsObject();
             samples = JsonNode.Parse(File.ReadAllText(Path.Combine(data, "samples.json"))).AsObject();
             areaBundle = File.ReadAllBytes(Path.Combine(data, "area.unity3d"));
+            bannerFolder = Path.Combine(data, "banner");
             sampleUser = File.ReadAllText(Path.Combine(data, "user.json"));
             TitleRoutes();
             MonsterRoutes();
@@ -90,6 +92,7 @@ namespace StandIn
             if (path == "downloads/master.json") return masterFile;
             if (path == "downloads/daily.json") return Encoding.UTF8.GetBytes("{}");
             if (path.StartsWith("asset/bundle/", StringComparison.Ordinal)) return areaBundle;
+            if (path.StartsWith("banner/", StringComparison.Ordinal)) return File.ReadAllBytes(Path.Combine(bannerFolder, Path.GetFileName(path)));
 
             type = "application/json";
             var reply = new JsonObject { ["res"] = 0, ["servertime"] = Now, ["msg"] = string.Empty, ["master_update"] = 0 };

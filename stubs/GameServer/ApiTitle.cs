@@ -43,7 +43,11 @@ namespace StandIn
             routes["other/user_reviewed_app.php"] = call => null;
             // The client posts the monster master id under primary_id and reads it back as avatar.
             routes["other/set_avatar.php"] = call => { call.Me.Avatar = call.Int("primary_id"); return null; };
-            routes["other/get_campaign_banner.php"] = call => new JsonObject { ["banners"] = samples["banners"].DeepClone() };
+            // The images are in data/banner, on this server's address.
+            routes["other/get_campaign_banner.php"] = call => new JsonObject
+            {
+                ["banners"] = new JsonArray(Sample("banners").Select(b => { var c = (JsonObject)b.DeepClone(); c["url"] = url + (string)b["url"]; return (JsonNode)c; }).ToArray()),
+            };
             routes["other/get_playing_info.php"] = call => new JsonObject
             {
                 ["friend_request_count"] = call.Me.Requests.Count,

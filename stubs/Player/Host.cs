@@ -68,6 +68,8 @@ namespace Player
             // How many of its prefab a sub view list lays out: as many as the widest the game indexes (the login
             // bonus calendar's week).
             Placeholders.Given[(typeof(UISubViewPrefabList), "objectCount")] = () => 7;
+            // A page view (the home's banners) pages sideways.
+            Placeholders.Given[(typeof(UIPageViewController), nameof(UIScrollViewController.ScrollDirection))] = () => eScrollDirection.Horizon;
             Engine.SceneBuilder = BuildScene;
         }
 
