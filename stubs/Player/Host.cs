@@ -87,6 +87,27 @@ namespace Player
                 return;
             }
             foreach (Type root in roots) Placeholders.CreateRoot(root);
+            var tabs = Object.FindObjectOfType<HomeTabController>();
+            if (tabs == null) return;
+            // The home's footer (prefab data): a button for each main tab (eTitleMainTabID, and the home at 0) that sends
+            // Select with the tab's index to the tab controller, and a back button that sends it OnTabBack.
+            var footer = new GameObject("footer");
+            footer.transform.SetParent(tabs.transform.parent, false);
+            FooterButton(footer, "home", tabs.gameObject, "Select", 0);
+            foreach (eTitleMainTabID tab in Enum.GetValues(typeof(eTitleMainTabID)))
+                FooterButton(footer, tab.ToString(), tabs.gameObject, "Select", (int)tab);
+            FooterButton(footer, "back", tabs.gameObject, "OnTabBack", 0);
+        }
+
+        static void FooterButton(GameObject footer, string name, GameObject target, string message, int tag)
+        {
+            var go = new GameObject(name);
+            go.transform.SetParent(footer.transform, false);
+            go.AddComponent<BoxCollider2D>();
+            var button = go.AddComponent<tk2dButtonPhysics2D>();
+            button.targetObject = target;
+            button.messageName = message;
+            button.TagID = tag;
         }
 
         /// <summary>Loads the first scene and lets it settle.</summary>
