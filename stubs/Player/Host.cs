@@ -5,6 +5,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Text.RegularExpressions;
 using UnityEngine;
 using UnityEngine.StandIn;
@@ -68,6 +69,9 @@ namespace Player
             // How many of its prefab a sub view list lays out: as many as the widest the game indexes (the login
             // bonus calendar's week).
             Placeholders.Given[(typeof(UISubViewPrefabList), "objectCount")] = () => 7;
+            // The login calendar's state checker is on the object its animation plays, which gets the clip's finish.
+            Placeholders.Given[(typeof(LoginBonusCalendarController), "stateChecker")] = () => ((Component)typeof(LoginBonusCalendarController)
+                .GetField("animationPlayer", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Placeholders.Filling)).gameObject.GetComponent<AnimatorStateChecker>();
             // A page view (the home's banners) pages sideways.
             Placeholders.Given[(typeof(UIPageViewController), nameof(UIScrollViewController.ScrollDirection))] = () => eScrollDirection.Horizon;
             Engine.SceneBuilder = BuildScene;

@@ -256,7 +256,8 @@ namespace UnityEngine
         public float normalizedSpeed { get { return length > 0f ? speed / length : speed; } set { speed = value * length; } }
     }
 
-    /// <summary>Legacy animation: its clips come from the prefab (not here), so each plays for its length, zero by default.</summary>
+    /// <summary>Legacy animation: its clips come from the prefab (not here), so each plays for its length, zero by default,
+    /// and ends, on the next frame, with the finish event the game's clips send (as Animator's).</summary>
     public class Animation : Behaviour, IEnumerable
     {
         readonly List<AnimationState> states = new List<AnimationState>();
@@ -282,6 +283,7 @@ namespace UnityEngine
             foreach (AnimationState other in states) other.enabled = false;
             AnimationState s = State(name);
             s.enabled = true; s.time = s.speed < 0f ? s.length : 0f; started = Time.time;
+            Animator.Schedule(this);
             return true;
         }
         float started;
@@ -336,13 +338,14 @@ namespace UnityEngine
     /// (the message OnFinish to the animated object).</summary>
     public class Animator : Behaviour
     {
-        static readonly List<Animator> finishing = new List<Animator>();
-        internal void Schedule() { if (!finishing.Contains(this)) finishing.Add(this); }
+        static readonly List<Behaviour> finishing = new List<Behaviour>();
+        internal void Schedule() { Schedule(this); }
+        internal static void Schedule(Behaviour b) { if (!finishing.Contains(b)) finishing.Add(b); }
         internal static void SendFinished()
         {
             var due = finishing.ToList();
             finishing.Clear();
-            foreach (Animator a in due)
+            foreach (Behaviour a in due)
                 if (a && a.isActiveAndEnabled) a.gameObject.SendMessage("OnFinish", SendMessageOptions.DontRequireReceiver);
         }
         internal static void Clear() { finishing.Clear(); }

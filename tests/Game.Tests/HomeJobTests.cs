@@ -40,11 +40,12 @@ namespace Game.Tests
             Assert.Contains("MessageText: Login bonus item: Item bonus stone: 1", home);
             Tap("singleLayout/positiveButton");
             Host.Wait(120);
-            Assert.Contains("loginBonusSubView/viewPrefab(Clone)/nextButton", Screen());
             Assert.Equal(4, Regex.Matches(Screen(), "homeBannerPrefab\\(Clone\\)/button").Count);
+            Tap("loginBonusSubView/viewPrefab(Clone)/nextButton");
+            Assert.Contains("MessageText: Login continu bonus: 1 3", Screen());
+            Tap("singleLayout/positiveButton");
 
-            Tap("infoButton");
-            Host.Wait(30);
+            // After the bonus, the notices.
             Assert.Contains("titleText: Welcome", Screen());
             Assert.Contains("titleText: Maintenance done", Screen());
             Tap("footer/back");
