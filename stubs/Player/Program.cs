@@ -28,6 +28,8 @@ namespace Player
                     foreach (string shown in Host.Command(line)) Console.WriteLine(shown);
                 }
             }
+            // The game ends with the input, its own threads too (ThreadManager's worker is a foreground thread).
+            Environment.Exit(0);
             return 0;
         }
     }
