@@ -5,6 +5,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Text.RegularExpressions;
 using UnityEngine;
 using UnityEngine.StandIn;
@@ -71,6 +72,14 @@ namespace Player
             Animator.ClipEvent = (animator, trigger) => trigger == "EndCoupling" ? "ToTitle" : trigger != "" ? null
                 : animator.GetComponents<TutorialPrologueController>().Length > 0 ? "ToGame"
                 : animator.GetComponents<TutorialEpilogueController>().Length > 0 ? "OpenCoupling" : null;
+            // How many of its prefab a sub view list lays out: as many as the widest the game indexes (the login
+            // bonus calendar's week).
+            Placeholders.Given[(typeof(UISubViewPrefabList), "objectCount")] = () => 7;
+            // The login calendar's state checker is on the object its animation plays, which gets the clip's finish.
+            Placeholders.Given[(typeof(LoginBonusCalendarController), "stateChecker")] = () => ((Component)typeof(LoginBonusCalendarController)
+                .GetField("animationPlayer", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Placeholders.Filling)).gameObject.GetComponent<AnimatorStateChecker>();
+            // A page view (the home's banners) pages sideways.
+            Placeholders.Given[(typeof(UIPageViewController), nameof(UIScrollViewController.ScrollDirection))] = () => eScrollDirection.Horizon;
             Engine.SceneBuilder = BuildScene;
         }
 
@@ -88,6 +97,27 @@ namespace Player
                 return;
             }
             foreach (Type root in roots) Placeholders.CreateRoot(root);
+            var tabs = Object.FindObjectOfType<HomeTabController>();
+            if (tabs == null) return;
+            // The home's footer (prefab data): a button for each main tab (eTitleMainTabID, and the home at 0) that sends
+            // Select with the tab's index to the tab controller, and a back button that sends it OnTabBack.
+            var footer = new GameObject("footer");
+            footer.transform.SetParent(tabs.transform.parent, false);
+            FooterButton(footer, "home", tabs.gameObject, "Select", 0);
+            foreach (eTitleMainTabID tab in Enum.GetValues(typeof(eTitleMainTabID)))
+                FooterButton(footer, tab.ToString(), tabs.gameObject, "Select", (int)tab);
+            FooterButton(footer, "back", tabs.gameObject, "OnTabBack", 0);
+        }
+
+        static void FooterButton(GameObject footer, string name, GameObject target, string message, int tag)
+        {
+            var go = new GameObject(name);
+            go.transform.SetParent(footer.transform, false);
+            go.AddComponent<BoxCollider2D>();
+            var button = go.AddComponent<tk2dButtonPhysics2D>();
+            button.targetObject = target;
+            button.messageName = message;
+            button.TagID = tag;
         }
 
         /// <summary>Loads the first scene and lets it settle.</summary>

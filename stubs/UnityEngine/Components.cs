@@ -256,7 +256,8 @@ namespace UnityEngine
         public float normalizedSpeed { get { return length > 0f ? speed / length : speed; } set { speed = value * length; } }
     }
 
-    /// <summary>Legacy animation: its clips come from the prefab (not here), so each plays for its length, zero by default.</summary>
+    /// <summary>Legacy animation: its clips come from the prefab (not here), so each plays for its length, zero by default,
+    /// and ends, on the next frame, with the finish event the game's clips send (as Animator's).</summary>
     public class Animation : Behaviour, IEnumerable
     {
         readonly List<AnimationState> states = new List<AnimationState>();
@@ -282,6 +283,7 @@ namespace UnityEngine
             foreach (AnimationState other in states) other.enabled = false;
             AnimationState s = State(name);
             s.enabled = true; s.time = s.speed < 0f ? s.length : 0f; started = Time.time;
+            Animator.Schedule(this);
             return true;
         }
         float started;
@@ -336,22 +338,24 @@ namespace UnityEngine
     /// (the message OnFinish to the animated object).</summary>
     public class Animator : Behaviour
     {
-        static readonly List<Animator> finishing = new List<Animator>();
+        static readonly List<Behaviour> finishing = new List<Behaviour>();
         /// <summary>The method a clip of the game's prefab data calls at its end, which the start gives: for an
         /// animator and the trigger that started the clip ("" for the default state played when it is enabled), the
         /// method's name, or null.</summary>
         public static Func<Animator, string, string> ClipEvent;
         string started;
-        internal void Schedule(string trigger = null) { started = trigger; if (!finishing.Contains(this)) finishing.Add(this); }
+        internal void Schedule(string trigger = null) { started = trigger; Schedule(this); }
+        internal static void Schedule(Behaviour b) { if (!finishing.Contains(b)) finishing.Add(b); }
         internal static void SendFinished()
         {
             var due = finishing.ToList();
             finishing.Clear();
-            foreach (Animator a in due)
+            foreach (Behaviour b in due)
             {
-                if (!a || !a.isActiveAndEnabled) continue;
-                a.gameObject.SendMessage("OnFinish", SendMessageOptions.DontRequireReceiver);
-                string clipEvent = a.started != null && ClipEvent != null ? ClipEvent(a, a.started) : null;
+                if (!b || !b.isActiveAndEnabled) continue;
+                b.gameObject.SendMessage("OnFinish", SendMessageOptions.DontRequireReceiver);
+                Animator a = b as Animator;
+                string clipEvent = a != null && a.started != null && ClipEvent != null ? ClipEvent(a, a.started) : null;
                 if (clipEvent != null) a.gameObject.SendMessage(clipEvent, SendMessageOptions.DontRequireReceiver);
             }
         }

@@ -12,13 +12,14 @@ namespace Game.Tests
         {
             var list = Placeholders.CreateRoot<UISubViewPrefabList>();
             list.blockCount = 2;
+            int onAwake = list.InstanceList.Count;
             list.Create(3);
 
             var made = list.InstanceList;
-            Assert.Equal(4, made.Count);   // one made on Awake, three asked for
+            Assert.Equal(onAwake + 3, made.Count);
             Assert.All(made, m => Assert.Same(list.transform, m.transform.parent));
-            Assert.Equal(new[] { -0.5f, 0.5f, -0.5f }, made.Skip(1).Select(m => m.transform.localPosition.x));
-            Assert.Equal(new[] { 0f, 0f, -1f }, made.Skip(1).Select(m => m.transform.localPosition.y));
+            Assert.Equal(new[] { -0.5f, 0.5f, -0.5f }, made.Skip(onAwake).Select(m => m.transform.localPosition.x));
+            Assert.Equal(new[] { 0f, 0f, -1f }, made.Skip(onAwake).Select(m => m.transform.localPosition.y));
         }
 
         [Fact]
