@@ -13,7 +13,11 @@ namespace StandIn
     {
         void FriendRoutes()
         {
-            routes["friend/get_friend_list.php"] = call => new JsonObject { ["friend_list"] = Profiles(call.Me.Friends, 0) };
+            // One list, told apart by type as FriendCellController numbers it: 1 friend, 2 request sent, 3 request received.
+            routes["friend/get_friend_list.php"] = call => new JsonObject
+            {
+                ["friend_list"] = new JsonArray(Profiles(call.Me.Friends, 1).Concat(Profiles(call.Me.SentRequests, 2)).Concat(Profiles(call.Me.Requests, 3)).Select(p => p.DeepClone()).ToArray()),
+            };
             routes["friend/get_friend_request.php"] = call => new JsonObject { ["request_list"] = Profiles(call.Me.Requests, 0) };
             routes["friend/approve_friend.php"] = ApproveFriend;
             routes["friend/denial_friend_request.php"] = call =>
@@ -89,7 +93,7 @@ namespace StandIn
         }
 
         /// <summary>
-        /// A player as FriendMaster reads it (type 0 friend, 1 just approved, 2 helper), or null for
+        /// A player as FriendMaster reads it (type as the friend list gives it, 1 a friend just approved, 2 helper), or null for
         /// an unknown id. get_user_info reads login_time as a date, the others as server time.
         /// </summary>
         JsonObject Profile(int id, int type, bool loginAsDate = false)

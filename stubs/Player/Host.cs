@@ -39,7 +39,7 @@ namespace Player
         static readonly Type[] HomeTabs =
         {
             typeof(HomeViewController), typeof(ResultViewController), typeof(MonsterViewController), typeof(PurchaseViewController),
-            typeof(GachaViewController), typeof(MonsterInfoViewController), typeof(CampaignTabController), null, null, typeof(ScoutTabViewController),
+            typeof(GachaViewController), typeof(FriendTabViewController), typeof(CampaignTabController), typeof(MonsterInfoViewController), null, typeof(ScoutTabViewController),
         };
 
         /// <summary>A blank prefab holding one component.</summary>

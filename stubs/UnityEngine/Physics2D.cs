@@ -171,6 +171,12 @@ namespace UnityEngine
         public static Collider2D OverlapPoint(Vector2 point) { return OverlapPoint(point, DefaultRaycastLayers); }
         public static Collider2D OverlapPoint(Vector2 point, int layerMask)
         {
+            // The area a tapped collider lies in is in front of it (the game's scroll lists check that their own
+            // collider is the front-most at a touch on a cell): the nearest such area, else the tapped collider.
+            if (touchTarget != null)
+                for (Transform t = touchTarget.transform.parent; t != null; t = t.parent)
+                    foreach (Collider2D c in t.GetComponents<Collider2D>())
+                        if (c.isActiveAndEnabled) return c;
             if (touchTarget != null) return touchTarget.isActiveAndEnabled ? touchTarget : null;
             return Live(layerMask).LastOrDefault(c => c.Contains(point));
         }
