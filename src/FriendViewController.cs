@@ -5,7 +5,7 @@ using UnityEngine;
 /// フレンド一覧. get_friend_list gives friends, requests sent and requests received, told apart by
 /// their FriendType; each cell's buttons release a friend, take back a request, or approve or deny
 /// one received, and the list is asked for again after each. The search, introduce and a friend's
-/// event dungeons are pushed from here.
+/// event dungeons are opened from here.
 /// </summary>
 public class FriendViewController : UIConnectionViewController
 {
@@ -24,18 +24,11 @@ public class FriendViewController : UIConnectionViewController
 	[SerializeField]
 	private tk2dButtonPhysics2D introduceButton;
 
-	[SerializeField]
-	private UISubViewPrefab friendRequestPrefab;
+	// The tab pushes the pages these open (as HomeViewController does for the home's top).
+	public System.Action ToSearchViewEvent;
+	public System.Action ToIntroduceViewEvent;
+	public System.Action<FriendMaster> ToFriendDungeonViewEvent;
 
-	[SerializeField]
-	private UISubViewPrefab friendIntroducePrefab;
-
-	[SerializeField]
-	private UISubViewPrefab friendDungeonPrefab;
-
-	private FriendRequestViewController friendRequestViewController;
-	private FriendIntroduceViewController friendIntroduceViewController;
-	private FriendDungeonViewController friendDungeonViewController;
 	private List<UIScrollCellController> friendList = new List<UIScrollCellController>();
 	private bool isLoading;
 
@@ -45,18 +38,9 @@ public class FriendViewController : UIConnectionViewController
 	protected override void Awake()
 	{
 		AbstractManager<PoolManager>.GetInstance().AddPool(PoolManager.ePoolTags.FriendCell, this.friendCellPrefab, 10);
-		this.friendRequestViewController = this.friendRequestPrefab.Instance.GetComponent<FriendRequestViewController>();
-		this.friendIntroduceViewController = this.friendIntroducePrefab.Instance.GetComponent<FriendIntroduceViewController>();
-		this.friendDungeonViewController = this.friendDungeonPrefab.Instance.GetComponent<FriendDungeonViewController>();
-		this.searchButton.ButtonPressedEvent += button => this.PushPage(this.friendRequestViewController);
-		this.introduceButton.ButtonPressedEvent += button => this.PushPage(this.friendIntroduceViewController);
+		this.searchButton.ButtonPressedEvent += button => this.ToSearchViewEvent();
+		this.introduceButton.ButtonPressedEvent += button => this.ToIntroduceViewEvent();
 		base.Awake();
-	}
-
-	private void PushPage(UIViewController page)
-	{
-		AbstractManager<SoundManager>.GetInstance().PlayDecide();
-		this.navigationController.Push(page, null, 0);
 	}
 
 	public override void Show(FinishedShowDelegate finishedEvent, int hashTag = 0)
@@ -131,8 +115,7 @@ public class FriendViewController : UIConnectionViewController
 
 	private void OnFriendDungeon(FriendCellController cell)
 	{
-		this.friendDungeonViewController.SetFriendMaster(cell.Friend);
-		this.navigationController.Push(this.friendDungeonViewController, null, 0);
+		this.ToFriendDungeonViewEvent(cell.Friend);
 	}
 
 	private void OnRelease(FriendCellController cell)

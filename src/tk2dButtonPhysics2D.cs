@@ -4,7 +4,8 @@ using UnityEngine;
 /// 2D物理のコライダで押下を判定するボタン.
 /// A press that starts on the collider raises ButtonDownEvent; releasing it over the collider raises
 /// ButtonUpEvent and then ButtonPressedEvent. Held over the collider for LongPressTime, it raises
-/// ButtonLongPressedEvent once instead, and that release raises nothing more.
+/// ButtonLongPressedEvent once instead, and that release raises nothing more. It need not be the front-most collider
+/// at the touch: a scroll list's area lies in front of its cells' buttons (UIScrollViewController checks its own).
 /// </summary>
 public class tk2dButtonPhysics2D : MonoBehaviour
 {
@@ -75,7 +76,7 @@ public class tk2dButtonPhysics2D : MonoBehaviour
 
 		if (!this.isDown)
 		{
-			if (Physics2DHelper.IsContainsJustTouch(this.buttonCollider, this.viewCamera))
+			if (Physics2DHelper.IsContainsJustTouch(this.buttonCollider, this.viewCamera, false))
 			{
 				this.isDown = true;
 				this.isLongPressed = false;
@@ -91,7 +92,7 @@ public class tk2dButtonPhysics2D : MonoBehaviour
 		if (Input.GetMouseButton(0))
 		{
 			// Sliding off the collider cancels the long press; the time counts from the press.
-			if (!this.isLongPressed && Physics2DHelper.IsContainsTouch(this.buttonCollider, this.viewCamera)
+			if (!this.isLongPressed && Physics2DHelper.IsContainsTouch(this.buttonCollider, this.viewCamera, false)
 				&& LongPressTime <= Time.realtimeSinceStartup - this.downTime)
 			{
 				this.isLongPressed = true;
@@ -105,7 +106,7 @@ public class tk2dButtonPhysics2D : MonoBehaviour
 
 		// 離された: counts as a press only when released over the collider and not after a long press.
 		this.isDown = false;
-		if (this.isLongPressed || !Physics2DHelper.IsContains(this.buttonCollider, this.viewCamera))
+		if (this.isLongPressed || !Physics2DHelper.IsContains(this.buttonCollider, this.viewCamera, false))
 		{
 			return;
 		}
