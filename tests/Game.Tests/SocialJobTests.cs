@@ -1,0 +1,108 @@
+using System.IO;
+using System.Linq;
+using System.Text.Json.Nodes;
+using Player;
+using Xunit;
+
+namespace Game.Tests
+{
+    public class SocialJobTests : PlayerTest
+    {
+        const string Friends = "FriendTabViewController(Clone)/";
+
+        void Login()
+        {
+            SerializeHelper.Save(new UserData { UID = 1, AuthKey = "sample-auth-key" }, "ud.bin");
+            Host.Boot();
+            Tap("titleController/button");
+            Host.Wait(120);
+        }
+
+        JsonNode Me() { return JsonNode.Parse(File.ReadAllText(Path.Combine(DataFolder, "server.json")))["users"].AsArray().First(u => (int)u["user_id"] == 1); }
+
+        int[] Ids(string list) { return Me()[list].AsArray().Select(n => (int)n).ToArray(); }
+
+        /// <summary>The shown cell (its path up to the cell) whose friendName is name.</summary>
+        string Cell(string name)
+        {
+            string line = Screen().Split('\n').First(l => l.EndsWith("/friendName: " + name));
+            return line.Substring(7, line.Length - 7 - ("/friendName: " + name).Length);
+        }
+
+        [Fact]
+        public void FriendsListedApprovedDeniedReleasedIntroducedAndAFriendsDungeonsOpened()
+        {
+            Login();
+            Tap("friendButton");
+            Assert.Contains(Cell("Aoi") + "/deleteButton", Screen());
+            Assert.Contains(Cell("Sora") + "/approvalButton", Screen());
+
+            Tap(Cell("Sora") + "/approvalButton");
+            Tap(Cell("Kai") + "/rejectionButton");
+            Tap(Cell("Aoi") + "/deleteButton");
+            Assert.Equal(new[] { 102, 103, 104 }, Ids("friends").OrderBy(i => i));
+            Assert.Empty(Ids("requests"));
+            Assert.DoesNotContain("friendName: Aoi", Screen());
+            Assert.Contains(Cell("Sora") + "/deleteButton", Screen());
+
+            Tap(Cell("Ren") + "/guerillaButton");
+            Assert.Contains(Friends + "friendDungeonView/viewPrefab(Clone)/backButton", Screen());
+            Tap("friendDungeonView/viewPrefab(Clone)/backButton");
+
+            Tap("friendView/viewPrefab(Clone)/introduceButton");
+            Tap(Cell("Haru") + "/introduceButton");
+            Assert.Contains("Friend request success", Screen());
+            Assert.Equal(new[] { 107 }, Ids("sent_requests"));
+        }
+
+        [Fact]
+        public void SearchRefusesAnIdNotNineDigitsThenSendsARequest()
+        {
+            Login();
+            Tap("friendButton");
+            Tap("friendView/viewPrefab(Clone)/searchButton");
+            Tap("friendIdArea");
+            Host.Type("12345");
+            Assert.Contains("Friend request id not length", Screen());
+            Tap("singleLayout/positiveButton");
+
+            Tap("friendIdArea");
+            Host.Type(GameDefines.GetFakeId(106).ToString());
+            Tap("friendRequestView/viewPrefab(Clone)/searchButton");
+            Tap("friendRequestCheckPrefab/viewPrefab(Clone)/positiveButton");
+            Assert.Contains("Friend request success", Screen());
+            Assert.Equal(new[] { 106 }, Ids("sent_requests"));
+        }
+
+        [Fact]
+        public void MissionsListedAndARewardReceived()
+        {
+            Login();
+            Tap("missionButton");
+            Tap("dailyButton/mainButton");
+            Assert.Contains("missionTitleText: Clear a dungeon", Screen());
+            int stones = (int)Me()["stone"];
+
+            Tap("row0/missionCellPrefab(Clone)/button");
+            Assert.Contains("Mission report success", Screen());
+            Assert.DoesNotContain("Clear a dungeon", Screen());
+            Assert.Equal(stones + 1, (int)Me()["stone"]);
+            Assert.Contains(1, Ids("received_missions"));
+        }
+
+        [Fact]
+        public void MailsListedAndAPresentReceived()
+        {
+            Login();
+            Tap("mailButton");
+            Assert.Contains("mailCount: Mail count: 4", Screen());
+            int stones = (int)Me()["stone"];
+
+            Tap("row0/mailCellPrefab(Clone)/button");
+            Assert.Contains("Item bonus stone: 5", Screen());
+            Assert.Contains("mailCount: Mail count: 3", Screen());
+            Assert.Equal(stones + 5, (int)Me()["stone"]);
+            Assert.Equal(new[] { 1 }, Ids("received_mails"));
+        }
+    }
+}
