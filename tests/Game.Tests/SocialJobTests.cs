@@ -10,10 +10,12 @@ namespace Game.Tests
     {
         const string Friends = "FriendTabViewController(Clone)/";
 
+        /// <summary>The sample user, past the tutorial, logs in.</summary>
         void Login()
         {
             SerializeHelper.Save(new UserData { UID = 1, AuthKey = "sample-auth-key" }, "ud.bin");
             Host.Boot();
+            PlayerManager.Instance.PlayerModel.TutorialFlag = (int)TutorialManager.eTutorialFlag.All;
             Tap("titleController/button");
             Host.Wait(120);
         }
