@@ -11,11 +11,12 @@ namespace Game.Tests
         const string Friends = "FriendTabViewController(Clone)/";
 
         /// <summary>The sample user, past the tutorial, logs in.</summary>
-        void Login()
+        void Login(System.Action atTitle = null)
         {
             SerializeHelper.Save(new UserData { UID = 1, AuthKey = "sample-auth-key" }, "ud.bin");
             Host.Boot();
             PlayerManager.Instance.PlayerModel.TutorialFlag = (int)TutorialManager.eTutorialFlag.All;
+            atTitle?.Invoke();
             Tap("titleController/button");
             Host.Wait(120);
         }
@@ -55,6 +56,15 @@ namespace Game.Tests
             Tap(Cell("Haru") + "/introduceButton");
             Assert.Contains("Friend request success", Screen());
             Assert.Equal(new[] { 107 }, Ids("sent_requests"));
+        }
+
+        [Fact]
+        public void AnInviteLinkOpenedBeforeLoginIsSentWithTheFirstPlayingInfo()
+        {
+            // The device hands the game the link's query (Android's intent, as URLSchemeReceiver reads it).
+            Login(() => UnityEngine.Object.FindObjectOfType<URLSchemeReceiver>().ReceiveQuery("fi=" + GameDefines.GetFakeId(101) + "&ti=1418000000"));
+            Host.Wait(120);
+            Assert.True(PlayerManager.Instance.PlayerModel.IsInvited);
         }
 
         [Fact]
