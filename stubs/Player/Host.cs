@@ -41,7 +41,7 @@ namespace Player
         static readonly Type[] HomeTabs =
         {
             typeof(HomeViewController), typeof(ResultViewController), typeof(MonsterViewController), typeof(PurchaseViewController),
-            typeof(GachaViewController), typeof(MonsterInfoViewController), typeof(CampaignTabController), null, null, typeof(ScoutTabViewController),
+            typeof(GachaViewController), typeof(FriendTabViewController), typeof(CampaignTabController), typeof(MonsterInfoViewController), null, typeof(ScoutTabViewController),
         };
 
         /// <summary>A blank prefab holding one component.</summary>
@@ -62,7 +62,6 @@ namespace Player
             foreach (string folder in new[] { Application.persistentDataPath, Application.temporaryCachePath, Application.dataPath })
                 Directory.CreateDirectory(folder);
             Resources.root = resources;
-            Application.streamingAssetsPath = Path.Combine(Path.GetDirectoryName(resources), "StreamingAssets");
             Engine.SceneNames = Enum.GetNames(typeof(SceneManager.eSceneType)).ToList();
             // The animator's states are named in its controller asset, which is not here: blank names, as many as the game plays.
             Placeholders.Given[(typeof(AnimatorPlayer), nameof(AnimatorPlayer.TagNames))] = () => Enumerable.Range(0, 16).Select(i => "State" + i).ToArray();
