@@ -120,7 +120,8 @@ public class TutorialManager : AbstractManager<TutorialManager>
         post.SetPosition((int)playedFlag);
 		client.IsDontRetry = true;
 		client.AllowFailure = true;
-		client.WWWPost(post, post);
+		// No connection dialog: the post reads no reply, so nothing would close it.
+		client.WWWPost(post, post, false);
 
 		this.CheckAd(playedFlag);
     }
