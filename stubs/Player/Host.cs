@@ -24,11 +24,12 @@ namespace Player
                 typeof(DialogManager), typeof(FadeManager), typeof(SceneManager), typeof(AdManager),
                 typeof(TemporaryManager), typeof(ThreadManager), typeof(ValidFuncManager), typeof(PurchaseManager),
                 typeof(PoolManager), typeof(SkillFactory), typeof(MonsterFactory), typeof(MonsterIconFactory), typeof(MonsterAssetFactory),
+                typeof(DungeonFactory),
             },
             ["Title"] = new[] { typeof(TitleManager), typeof(TitleSceneController) },
             ["Game"] = new[]
             {
-                typeof(GameManager), typeof(EffectFactory), typeof(BallFactory), typeof(DungeonFactory), typeof(GimmickFactory),
+                typeof(GameManager), typeof(EffectFactory), typeof(BallFactory), typeof(GimmickFactory),
                 typeof(MonsterHPBarFactory), typeof(GameController),
             },
             ["Tutorial"] = new[] { typeof(TutorialEventController) },
@@ -38,8 +39,8 @@ namespace Player
 
         static readonly Type[] HomeTabs =
         {
-            typeof(HomeViewController), typeof(ResultViewController), typeof(MonsterViewController), typeof(PurchaseViewController),
-            typeof(GachaViewController), typeof(MonsterInfoViewController), typeof(CampaignTabController), null, null, typeof(ScoutTabViewController),
+            typeof(HomeViewController), typeof(TargetViewController), typeof(MonsterViewController), typeof(PurchaseViewController),
+            typeof(GachaViewController), typeof(MonsterInfoViewController), typeof(CampaignTabController), typeof(ResultViewController), null, typeof(ScoutTabViewController),
         };
 
         /// <summary>A blank prefab holding one component.</summary>
@@ -65,6 +66,8 @@ namespace Player
             Placeholders.Given[(typeof(AnimatorPlayer), nameof(AnimatorPlayer.TagNames))] = () => Enumerable.Range(0, 16).Select(i => "State" + i).ToArray();
             // The home's tab pages, at the indexes the game selects them by (eTitleMainTabID).
             Placeholders.Given[(typeof(UITabController), nameof(UITabController.TabPrefabs))] = () => HomeTabs.Select(Prefab).ToArray();
+            // The sortie's team cells index their icon slots, one per team member.
+            Placeholders.Given[(typeof(SortieTeamCellController), "subMonsters")] = () => Enumerable.Range(0, 4).Select(i => Prefab(typeof(UISubViewPrefab)).GetComponent<UISubViewPrefab>()).ToArray();
             Engine.SceneBuilder = BuildScene;
         }
 

@@ -108,7 +108,8 @@ namespace UnityEngine
                 Component c = t.gameObject.Find(type);
                 if (c != null) return c;
             }
-            return null;
+            // A placeholder lacking it adds it to itself, as GetComponent does.
+            return placeholder && (includeInactive || activeInHierarchy) ? GetComponent(type) : null;
         }
         public T GetComponentInChildren<T>() { return (T)(object)GetComponentInChildren(typeof(T), false); }
         public T GetComponentInChildren<T>(bool includeInactive) { return (T)(object)GetComponentInChildren(typeof(T), includeInactive); }
