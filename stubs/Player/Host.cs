@@ -67,7 +67,7 @@ namespace Player
             // The home's tab pages, at the indexes the game selects them by (eTitleMainTabID).
             Placeholders.Given[(typeof(UITabController), nameof(UITabController.TabPrefabs))] = () => HomeTabs.Select(Prefab).ToArray();
             // The sortie's team cells index their icon slots, one per team member.
-            Placeholders.Given[(typeof(SortieTeamCellController), "subMonsters")] = () => Enumerable.Range(0, 4).Select(i => Prefab(typeof(UISubViewPrefab)).GetComponent<UISubViewPrefab>()).ToArray();
+            Placeholders.Given[(typeof(SortieTeamCellController), "subMonsters")] = () => Enumerable.Range(0, 4).Select(i => Prefab(typeof(UISubViewPrefab))).Select(p => { p.SetActive(false); return p.GetComponent<UISubViewPrefab>(); }).ToArray();
             Engine.SceneBuilder = BuildScene;
         }
 

@@ -43,6 +43,14 @@ namespace UnityEngine
         public WWW(string url, byte[] postData, Dictionary<string, string> headers)
         {
             this.url = url;
+            // A local file (the streaming assets shipped with the app, not here) answers its bytes, or none: a blank bundle.
+            if (!url.StartsWith("http"))
+            {
+                string file = url.StartsWith("file://") ? url.Substring(7) : url;
+                body = File.Exists(file) ? File.ReadAllBytes(file) : new byte[0];
+                request = Task.FromResult<HttpResponseMessage>(null);
+                return;
+            }
             var message = new HttpRequestMessage(postData == null ? HttpMethod.Get : HttpMethod.Post, url);
             if (postData != null)
             {
@@ -113,7 +121,7 @@ namespace UnityEngine
         readonly byte[] data;
         readonly Dictionary<string, Object> loaded = new Dictionary<string, Object>();
         internal AssetBundle(string name, byte[] data) { this.name = name; this.data = data; }
-        public Object mainAsset { get { return new TextAsset(data) { name = name }; } }
+        public Object mainAsset { get { return Load(name); } }
         public bool Contains(string name) { return true; }
         public Object Load(string name) { return Load(name, typeof(GameObject)); }
         public Object Load(string name, Type type)
