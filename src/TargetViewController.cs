@@ -88,7 +88,7 @@ public class TargetViewController : UITabViewController
 		this.selectedDungeon = dungeon;
 		this.ClearCells();
 		this.helperSearch.SetDungeonData(dungeon);
-		this.navigationController.Push(this.helperSearch);
+		this.navigationController.SetRoot(this.helperSearch);
 	}
 
 	private void OnSelectHelper(FriendMaster helper)
@@ -96,7 +96,8 @@ public class TargetViewController : UITabViewController
 		this.selectedHelper = helper;
 		this.sortie.SetDungeonData(this.selectedDungeon.DungeonType, this.selectedDungeon.MasterID, AbstractManager<PlayerManager>.GetInstance().UserData.UID);
 		this.sortie.SetHelperData(helper);
-		this.navigationController.Push(this.sortie);
+		// The helper search has hidden itself before it calls back.
+		this.navigationController.SetRoot(this.sortie);
 	}
 
 	/// <summary>

@@ -69,7 +69,7 @@ namespace UnityEngine
         public bool OverlapPoint(Vector2 point)
         {
             Collider2D target = Physics2D.touchTarget;
-            if (target != null) return target == this || target.transform.IsChildOf(transform);
+            if (target != null) return (Physics2D.asked = target == this || target.transform.IsChildOf(transform) ? this : null) != null;
             return Contains(point);
         }
         internal virtual bool Contains(Vector2 p) { return false; }
@@ -152,6 +152,7 @@ namespace UnityEngine
         public static int positionIterations { get; set; } = 3;
         /// <summary>The collider a tap of the start is on; while set, the hit tests answer it.</summary>
         public static Collider2D touchTarget;
+        internal static Collider2D asked;
 
         static readonly List<Collider2D> colliders = new List<Collider2D>();
         static readonly HashSet<(Collider2D, Collider2D)> ignored = new HashSet<(Collider2D, Collider2D)>();
@@ -171,7 +172,8 @@ namespace UnityEngine
         public static Collider2D OverlapPoint(Vector2 point) { return OverlapPoint(point, DefaultRaycastLayers); }
         public static Collider2D OverlapPoint(Vector2 point, int layerMask)
         {
-            if (touchTarget != null) return touchTarget.isActiveAndEnabled ? touchTarget : null;
+            // The tap's colliders overlap (a scroll view's area around its cell): the one just asked about is in front.
+            if (touchTarget != null) return touchTarget.isActiveAndEnabled ? asked ?? touchTarget : null;
             return Live(layerMask).LastOrDefault(c => c.Contains(point));
         }
         public static Collider2D[] OverlapPointAll(Vector2 point, int layerMask = DefaultRaycastLayers)
