@@ -5,6 +5,7 @@ using System.Linq;
 /// <summary>
 /// ゲーム進行中にしか使われない
 /// ゲーム内での状態すべて
+/// The save is XmlSerializer's, which writes and reads back only properties with public setters.
 /// </summary>
 public class GameTemporaryMaster
 {
@@ -147,12 +148,12 @@ public class GameTemporaryMaster
     [Serializable]
     public class PlayerMonsterData
     {
-        public int HP { get; private set; }
-        public int SkillPoint { get; private set; }
-        public int UniqueIndex { get; private set; }
-        public int DamagedCount { get; private set; }
-        public int DamagedValue { get; private set; }
-        public int DeadCount { get; private set; }
+        public int HP { get; set; }
+        public int SkillPoint { get; set; }
+        public int UniqueIndex { get; set; }
+        public int DamagedCount { get; set; }
+        public int DamagedValue { get; set; }
+        public int DeadCount { get; set; }
         public List<MonsterStatusObject> Statistics = new List<MonsterStatusObject>();
 
         // 墓石耐久
@@ -182,19 +183,19 @@ public class GameTemporaryMaster
     [Serializable]
     public class EnemyMonsterData
     {
-        public int HP { get; private set; }
-        public int Turn { get; private set; }
-        public int TeamIndex { get; private set; }
-        public int DamagedCount { get; private set; }
-        public int DamagedValue { get; private set; }
-        public int DeadCount { get; private set; }
+        public int HP { get; set; }
+        public int Turn { get; set; }
+        public int TeamIndex { get; set; }
+        public int DamagedCount { get; set; }
+        public int DamagedValue { get; set; }
+        public int DeadCount { get; set; }
         public List<MonsterStatusObject> Statistics = new List<MonsterStatusObject>();
         // ストーリー演出のために必要なもの
-        public int ThinkScriptCounter { get; private set; }
-        public bool IsAngry { get; private set; }
-        public int ElapsedTotalTurn { get; private set; }
+        public int ThinkScriptCounter { get; set; }
+        public bool IsAngry { get; set; }
+        public int ElapsedTotalTurn { get; set; }
 		// 攻撃回数を増やすかどうか
-		public bool IsAppendedAttackCount { get; private set; }
+		public bool IsAppendedAttackCount { get; set; }
 
         public void Save(EnemyController ec)
         {
@@ -256,16 +257,16 @@ public class GameTemporaryMaster
     public FeverData Fever = new FeverData();
 
     // プロパティ
-    public bool InGame { get; private set; }                // ゲームを加えるか加えないかの2択
+    public bool InGame { get; set; }                // ゲームを加えるか加えないかの2択
     // ゲームの結果
-    public bool IsGameClear { get; private set; }
-    public bool IsGameOver { get; private set; }
-    public bool IsBonusGame { get; private set; }
+    public bool IsGameClear { get; set; }
+    public bool IsGameOver { get; set; }
+    public bool IsBonusGame { get; set; }
 
-    public int AreaId { get; private set; }
-    public int DungeonType { get; private set; }
-    public int DungeonId { get; private set; }
-    public string MasterJson { get; private set; }      // その状態の識別子で、使われる状態
+    public int AreaId { get; set; }
+    public int DungeonType { get; set; }
+    public int DungeonId { get; set; }
+    public string MasterJson { get; set; }      // その状態の識別子で、使われる状態
     public void SetMasterJson(int _areaId , int _dungeonId , int _dungeonType, string _json)
     {
         this.AreaId = _areaId;
