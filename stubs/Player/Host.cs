@@ -5,6 +5,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Text.RegularExpressions;
 using UnityEngine;
 using UnityEngine.StandIn;
@@ -68,6 +69,18 @@ namespace Player
             Placeholders.Given[(typeof(UITabController), nameof(UITabController.TabPrefabs))] = () => HomeTabs.Select(Prefab).ToArray();
             // The sortie's team cells index their icon slots, one per team member.
             Placeholders.Given[(typeof(SortieTeamCellController), "subMonsters")] = () => Enumerable.Range(0, 4).Select(i => Prefab(typeof(UISubViewPrefab))).Select(p => { p.SetActive(false); return p.GetComponent<UISubViewPrefab>(); }).ToArray();
+            // The ball prefabs, each of the type the ball factory keys its pools by.
+            string[] balls = { "NormalBall", "RushBall", "AntiMinionBall", "SlowBall", "DownBall", "BlueberryBall", "HelperBall" };
+            for (int i = 0; i < balls.Length; i++)
+            {
+                var tag = (BallFactory.eBallTag)(i + 1);
+                Placeholders.Given[(typeof(BallFactory), balls[i])] = () =>
+                {
+                    GameObject ball = Prefab(typeof(BallController));
+                    typeof(BallController).GetField("ballType", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(ball.GetComponent<BallController>(), tag);
+                    return new PooledObject { Prefab = ball, PoolSize = 1 };
+                };
+            }
             Engine.SceneBuilder = BuildScene;
         }
 
