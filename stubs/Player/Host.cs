@@ -67,8 +67,10 @@ namespace Player
             Placeholders.Given[(typeof(AnimatorPlayer), nameof(AnimatorPlayer.TagNames))] = () => Enumerable.Range(0, 16).Select(i => "State" + i).ToArray();
             // The home's tab pages, at the indexes the game selects them by (eTitleMainTabID).
             Placeholders.Given[(typeof(UITabController), nameof(UITabController.TabPrefabs))] = () => HomeTabs.Select(Prefab).ToArray();
-            // The sortie's team cells index their icon slots, one per team member.
-            Placeholders.Given[(typeof(SortieTeamCellController), "subMonsters")] = () => Enumerable.Range(0, 4).Select(i => Prefab(typeof(UISubViewPrefab))).Select(p => { p.SetActive(false); return p.GetComponent<UISubViewPrefab>(); }).ToArray();
+            // Prefab arrays the game indexes: the sortie team cell's icon slots, the battle's four card slots and the helper's.
+            Placeholders.GivenLength[(typeof(SortieTeamCellController), "subMonsters")] = 4;
+            Placeholders.GivenLength[(typeof(PlayerTeamController), "cardsObject")] = 5;
+            Placeholders.GivenLength[(typeof(PlayerTeamController), "cardTargets")] = 5;
             // The ball prefabs, each of the type the ball factory keys its pools by.
             string[] balls = { "NormalBall", "RushBall", "AntiMinionBall", "SlowBall", "DownBall", "BlueberryBall", "HelperBall" };
             for (int i = 0; i < balls.Length; i++)
