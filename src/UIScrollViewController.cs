@@ -606,7 +606,6 @@ public class UIScrollViewController : MonoBehaviour
 
 	private void OnUpCell(UIScrollCellController cell)
 	{
-		System.Console.WriteLine("DBG up " + flickController.IsMove + " " + isScrolling + " " + Physics2DHelper.IsContains(this.boxCollider, ScrollViewCamera.camera, false) + " " + Physics2DHelper.IsContains(this.boxCollider, ScrollViewCamera.camera));
 		if(!flickController.IsMove && !isScrolling && Physics2DHelper.IsContains(this.boxCollider, ScrollViewCamera.camera))
 		{
 			if (OnUpCellHandler != null)
