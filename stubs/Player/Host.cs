@@ -71,6 +71,9 @@ namespace Player
             Placeholders.GivenLength[(typeof(SortieTeamCellController), "subMonsters")] = 4;
             Placeholders.GivenLength[(typeof(PlayerTeamController), "cardsObject")] = 5;
             Placeholders.GivenLength[(typeof(PlayerTeamController), "cardTargets")] = 5;
+            // The enemies' HP bars, one per size (S, M, L, LL); the attacker gimmick, made by its model.
+            Placeholders.GivenLength[(typeof(MonsterHPBarFactory), nameof(MonsterHPBarFactory.HPBars))] = 4;
+            Placeholders.GivenWith[typeof(AttackerController)] = typeof(AttackerModel);
             // The ball prefabs, each of the type the ball factory keys its pools by.
             string[] balls = { "NormalBall", "RushBall", "AntiMinionBall", "SlowBall", "DownBall", "BlueberryBall", "HelperBall" };
             for (int i = 0; i < balls.Length; i++)

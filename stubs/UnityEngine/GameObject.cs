@@ -90,7 +90,8 @@ namespace UnityEngine
         public Component GetComponent(Type type)
         {
             Component c = Find(type);
-            if (c == null && placeholder && typeof(Component).IsAssignableFrom(type) && !type.IsAbstract && !destroyed) c = AddComponent(type);
+            if (c == null && placeholder && typeof(Component).IsAssignableFrom(type) && !type.IsAbstract && !destroyed)
+                c = Placeholders.GivenWith.TryGetValue(type, out Type with) ? AddComponent(with).gameObject.Find(type) ?? AddComponent(type) : AddComponent(type);
             return c;
         }
         public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
