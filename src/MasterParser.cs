@@ -293,6 +293,17 @@ public class MasterParser
         {
             var enemy = new EnemyMonsterModelMaster();
             enemy.Cost = GetInt(row, "enemy_cost");
+            // think_scripts: the enemy's think script, one row a slot; slots past it stay ID 0 (none).
+            IList scripts = WWWReceivedBaseModel.GetList(row, "think_scripts");
+            for (int i = 0; i < EnemyMonsterModelMaster.ThinkScriptCount; i++)
+            {
+                IDictionary script = scripts != null && i < scripts.Count ? scripts[i] as IDictionary : null;
+                enemy.ThinkScriptMasters[i] = script == null ? new EnemyThinkScriptMaster() : new EnemyThinkScriptMaster
+                {
+                    ID = GetInt(script, "id"), SkillID = GetInt(script, "skill_id"), Arg = GetInt(script, "arg"),
+                    AfterID = GetInt(script, "after_id"), JumpIndex = GetInt(script, "jump_index"),
+                };
+            }
             monster.EnemyModel = enemy;
         }
         return monster;
