@@ -73,6 +73,9 @@ namespace Player
             Placeholders.GivenLength[(typeof(PlayerTeamController), "cardTargets")] = 5;
             // The enemies' HP bars, one per size (S, M, L, LL); the attacker gimmick, made by its model.
             Placeholders.GivenLength[(typeof(MonsterHPBarFactory), nameof(MonsterHPBarFactory.HPBars))] = 4;
+            // The enemies' positions: six, and the half steps between them.
+            Placeholders.GivenLength[(typeof(EnemyLayoutController), nameof(EnemyLayoutController.Alignment))] = 6;
+            Placeholders.GivenLength[(typeof(EnemyLayoutController), nameof(EnemyLayoutController.HalfAlignment))] = 6;
             Placeholders.GivenWith[typeof(AttackerController)] = typeof(AttackerModel);
             // The ball prefabs, each of the type the ball factory keys its pools by.
             string[] balls = { "NormalBall", "RushBall", "AntiMinionBall", "SlowBall", "DownBall", "BlueberryBall", "HelperBall" };
