@@ -31,7 +31,7 @@ namespace Player
             ["Game"] = new[]
             {
                 typeof(GameManager), typeof(EffectFactory), typeof(BallFactory), typeof(GimmickFactory),
-                typeof(MonsterHPBarFactory), typeof(GameController),
+                typeof(MonsterHPBarFactory), typeof(GameController), typeof(GameSceneController),
             },
             ["Tutorial"] = new[] { typeof(TutorialEventController) },
         };
