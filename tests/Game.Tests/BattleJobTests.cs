@@ -1,34 +1,52 @@
 using Player;
+using UnityEngine.StandIn;
 using Xunit;
 
 namespace Game.Tests
 {
     public class BattleJobTests : PlayerTest
     {
-        /// <summary>The sample user logged in, at the home.</summary>
+        /// <summary>The sample user taken over with its ID and code, logged in, at the home.</summary>
         void Login()
         {
-            SerializeHelper.Save(new UserData { UID = 1, AuthKey = "sample-auth-key" }, "ud.bin");
             Host.Boot();
+            Tap("titleController/transferButton");
+            Tap("inputUserIdButton");
+            Host.Type(GameDefines.GetFakeId(1).ToString());
+            Tap("emitPrefab/viewPrefab(Clone)/inputButton");
+            Host.Type("SAMPLE01");
+            Tap("emitPrefab/viewPrefab(Clone)/positiveButton");
+            Host.Wait(120);
+            Tap("singleLayout/positiveButton");
             Tap("titleController/button");
             Host.Wait(120);
         }
 
         [Fact]
-        public void SortieListsTheAreaItsDungeonsAndTheHelpers()
+        public void SortieChoosesAreaDungeonAndHelperThenEntersTheBattle()
         {
             Login();
             Tap("dungeonButton");
             Host.Wait(30);
             Assert.Contains("area1/Name: Green Meadow", Screen());
-
             Tap("area1/button");
             Assert.Contains("dungeon1: Meadow Path", Screen());
-
             Tap("dungeon1/button");
             Host.Wait(60);
             Assert.Contains("helperName: Yuki", Screen());
-            Assert.Contains("noHelperCellPrefab(Clone)/button", Screen());
+
+            Tap("noHelperCellPrefab(Clone)/button");
+            Assert.Contains("sortieSubView/viewPrefab(Clone)/dungeonName: Meadow Path", Screen());
+            Tap("sortieButton");
+            Host.Wait(200);
+
+            Assert.True("Game" == Engine.SceneName, Screen());
+            Assert.Contains("Alignment0/Monster_200100", Screen());
+            Assert.Contains("Alignment1/Monster_200200", Screen());
+            PlayerModelMaster player = AbstractManager<PlayerManager>.GetInstance().PlayerModel;
+            Assert.Equal(1, player.SelectedDungeonId);
+            Assert.False(string.IsNullOrEmpty(player.DungeonKey));
+            Assert.True(GameTemporaryMaster.Exists());
         }
     }
 }
