@@ -131,7 +131,9 @@ namespace UnityEngine
                 Component c = t.gameObject.Find(type);
                 if (c != null) return c;
             }
-            return null;
+            // A placeholder's scene root, lacking it, adds it (the camera a scene's objects lie under).
+            GameObject root = transform.root.gameObject;
+            return placeholder && root.placeholder ? root.GetComponent(type) : null;
         }
         public T GetComponentInParent<T>() { return (T)(object)GetComponentInParent(typeof(T)); }
         public Component[] GetComponentsInParent(Type type, bool includeInactive = false)
