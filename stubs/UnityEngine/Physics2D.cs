@@ -70,7 +70,7 @@ namespace UnityEngine
         {
             Collider2D target = Physics2D.touchTarget;
             if (target != null) return (Physics2D.asked = target == this || target.transform.IsChildOf(transform) ? this : null) != null;
-            return Contains(point);
+            return (Physics2D.asked = Contains(point) ? this : null) != null;
         }
         internal virtual bool Contains(Vector2 p) { return false; }
         public bool IsTouching(Collider2D other) { return Physics2D.Touching(this, other); }
@@ -174,7 +174,10 @@ namespace UnityEngine
         {
             // The tap's colliders overlap (a scroll view's area around its cell): the one just asked about is in front.
             if (touchTarget != null) return touchTarget.isActiveAndEnabled ? asked ?? touchTarget : null;
-            return Live(layerMask).LastOrDefault(c => c.Contains(point));
+            // Colliders at one point (placeholders lie at their parents' origin): the one just asked about is in front.
+            Collider2D front = asked != null && asked.isActiveAndEnabled && asked.Contains(point) ? asked : Live(layerMask).LastOrDefault(c => c.Contains(point));
+            asked = null;
+            return front;
         }
         public static Collider2D[] OverlapPointAll(Vector2 point, int layerMask = DefaultRaycastLayers)
         {
