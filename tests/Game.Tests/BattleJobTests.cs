@@ -22,6 +22,19 @@ namespace Game.Tests
             Host.Wait(120);
         }
 
+        /// <summary>From the home: area, dungeon, no helper, sortie.</summary>
+        void Sortie()
+        {
+            Tap("dungeonButton");
+            Host.Wait(30);
+            Tap("area1/button");
+            Tap("dungeon1/button");
+            Host.Wait(60);
+            Tap("noHelperCellPrefab(Clone)/button");
+            Tap("sortieButton");
+            Host.Wait(200);
+        }
+
         [Fact]
         public void SortieChoosesAreaDungeonAndHelperThenEntersTheBattle()
         {
@@ -47,6 +60,30 @@ namespace Game.Tests
             Assert.Equal(1, player.SelectedDungeonId);
             Assert.False(string.IsNullOrEmpty(player.DungeonKey));
             Assert.True(GameTemporaryMaster.Exists());
+        }
+
+        [Fact]
+        public void ARestartOffersToResumeTheBattleAndTheMenuRetiresIt()
+        {
+            Login();
+            Sortie();
+
+            Host.Boot();
+            Tap("titleController/button");
+            Host.Wait(120);
+            Assert.Contains("MessageText: Dungeon retry", Screen());
+            Tap("doubleLayout/positiveButton");
+            Host.Wait(200);
+            Assert.Equal("Game", Engine.SceneName);
+            Assert.Contains("Alignment0/Monster_200100", Screen());
+
+            Tap("GameMenu/menuButton");
+            Tap("giveUpButton");
+            Assert.Contains("MessageText: Give up confirm", Screen());
+            Tap("doubleLayout/positiveButton");
+            Host.Wait(120);
+            Assert.Equal("Title", Engine.SceneName);
+            Assert.Contains("dungeonButton", Screen());
         }
     }
 }
