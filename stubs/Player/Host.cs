@@ -74,7 +74,7 @@ namespace Player
             // The enemies' HP bars, one per size (S, M, L, LL); the attacker gimmick, made by its model.
             Placeholders.GivenLength[(typeof(MonsterHPBarFactory), nameof(MonsterHPBarFactory.HPBars))] = 4;
             // The game UI's player team is the scene's one, which GameController holds.
-            Placeholders.Given[(typeof(GameUIController), nameof(GameUIController.PlayerTeam))] = () => Object.FindObjectOfType<GameController>().PlayerTeamObject;
+            Placeholders.Given[(typeof(GameUIController), nameof(GameUIController.PlayerTeam))] = () => Object.FindObjectOfType<GameController>()?.PlayerTeamObject;
             // The enemies' positions: six, and the half steps between them.
             Placeholders.GivenLength[(typeof(EnemyLayoutController), nameof(EnemyLayoutController.Alignment))] = 6;
             Placeholders.GivenLength[(typeof(EnemyLayoutController), nameof(EnemyLayoutController.HalfAlignment))] = 6;
