@@ -31,7 +31,7 @@ namespace Player
             ["Game"] = new[]
             {
                 typeof(GameManager), typeof(EffectFactory), typeof(BallFactory), typeof(GimmickFactory),
-                typeof(MonsterHPBarFactory), typeof(GameController),
+                typeof(MonsterHPBarFactory), typeof(GameController), typeof(GameSceneController),
             },
             ["Tutorial"] = new[] { typeof(TutorialEventController) },
         };
@@ -40,8 +40,8 @@ namespace Player
 
         static readonly Type[] HomeTabs =
         {
-            typeof(HomeViewController), typeof(ResultViewController), typeof(MonsterViewController), typeof(PurchaseViewController),
-            typeof(GachaViewController), typeof(FriendTabViewController), typeof(CampaignTabController), typeof(MonsterInfoViewController), null, typeof(ScoutTabViewController),
+            typeof(HomeViewController), typeof(TargetViewController), typeof(MonsterViewController), typeof(PurchaseViewController),
+            typeof(GachaViewController), typeof(FriendTabViewController), typeof(CampaignTabController), typeof(MonsterInfoViewController), typeof(ResultViewController), typeof(ScoutTabViewController),
         };
 
         /// <summary>A blank prefab holding one component.</summary>
@@ -79,6 +79,30 @@ namespace Player
                 .GetField("animationPlayer", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Placeholders.Filling)).gameObject.GetComponent<AnimatorStateChecker>();
             // A page view (the home's banners) pages sideways.
             Placeholders.Given[(typeof(UIPageViewController), nameof(UIScrollViewController.ScrollDirection))] = () => eScrollDirection.Horizon;
+            // Prefab arrays the game indexes: the sortie team cell's icon slots, the battle's four card slots and the helper's.
+            Placeholders.GivenLength[(typeof(SortieTeamCellController), "subMonsters")] = 4;
+            Placeholders.GivenLength[(typeof(PlayerTeamController), "cardsObject")] = 5;
+            Placeholders.GivenLength[(typeof(PlayerTeamController), "cardTargets")] = 5;
+            // The enemies' HP bars, one per size (S, M, L, LL); the attacker gimmick, made by its model.
+            Placeholders.GivenLength[(typeof(MonsterHPBarFactory), nameof(MonsterHPBarFactory.HPBars))] = 4;
+            // The game UI's player team is the scene's one, which GameController holds.
+            Placeholders.Given[(typeof(GameUIController), nameof(GameUIController.PlayerTeam))] = () => Object.FindObjectOfType<GameController>()?.PlayerTeamObject;
+            // The enemies' positions: six, and the half steps between them.
+            Placeholders.GivenLength[(typeof(EnemyLayoutController), nameof(EnemyLayoutController.Alignment))] = 6;
+            Placeholders.GivenLength[(typeof(EnemyLayoutController), nameof(EnemyLayoutController.HalfAlignment))] = 6;
+            Placeholders.GivenWith[typeof(AttackerController)] = typeof(AttackerModel);
+            // The ball prefabs, each of the type the ball factory keys its pools by.
+            string[] balls = { "NormalBall", "RushBall", "AntiMinionBall", "SlowBall", "DownBall", "BlueberryBall", "HelperBall" };
+            for (int i = 0; i < balls.Length; i++)
+            {
+                var tag = (BallFactory.eBallTag)(i + 1);
+                Placeholders.Given[(typeof(BallFactory), balls[i])] = () =>
+                {
+                    GameObject ball = Prefab(typeof(BallController));
+                    typeof(BallController).GetField("ballType", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(ball.GetComponent<BallController>(), tag);
+                    return new PooledObject { Prefab = ball, PoolSize = 1 };
+                };
+            }
             Engine.SceneBuilder = BuildScene;
         }
 

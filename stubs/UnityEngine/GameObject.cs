@@ -90,7 +90,8 @@ namespace UnityEngine
         public Component GetComponent(Type type)
         {
             Component c = Find(type);
-            if (c == null && placeholder && typeof(Component).IsAssignableFrom(type) && !type.IsAbstract && !destroyed) c = AddComponent(type);
+            if (c == null && placeholder && typeof(Component).IsAssignableFrom(type) && !type.IsAbstract && !destroyed)
+                c = Placeholders.GivenWith.TryGetValue(type, out Type with) ? AddComponent(with).gameObject.Find(type) ?? AddComponent(type) : AddComponent(type);
             return c;
         }
         public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
@@ -130,8 +131,9 @@ namespace UnityEngine
                 Component c = t.gameObject.Find(type);
                 if (c != null) return c;
             }
-            // A placeholder asked for a component none of its objects has gets it itself.
-            return placeholder ? GetComponent(type) : null;
+            // A placeholder's scene root, lacking it, adds it (the camera a scene's objects lie under).
+            GameObject root = transform.root.gameObject;
+            return placeholder && root.placeholder ? root.GetComponent(type) : null;
         }
         public T GetComponentInParent<T>() { return (T)(object)GetComponentInParent(typeof(T)); }
         public Component[] GetComponentsInParent(Type type, bool includeInactive = false)

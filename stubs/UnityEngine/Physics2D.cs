@@ -69,8 +69,8 @@ namespace UnityEngine
         public bool OverlapPoint(Vector2 point)
         {
             Collider2D target = Physics2D.touchTarget;
-            if (target != null) return target == this || target.transform.IsChildOf(transform);
-            return Contains(point);
+            if (target != null) return (Physics2D.asked = target == this || target.transform.IsChildOf(transform) ? this : null) != null;
+            return (Physics2D.asked = Contains(point) ? this : null) != null;
         }
         internal virtual bool Contains(Vector2 p) { return false; }
         public bool IsTouching(Collider2D other) { return Physics2D.Touching(this, other); }
@@ -152,6 +152,7 @@ namespace UnityEngine
         public static int positionIterations { get; set; } = 3;
         /// <summary>The collider a tap of the start is on; while set, the hit tests answer it.</summary>
         public static Collider2D touchTarget;
+        internal static Collider2D asked;
 
         static readonly List<Collider2D> colliders = new List<Collider2D>();
         static readonly HashSet<(Collider2D, Collider2D)> ignored = new HashSet<(Collider2D, Collider2D)>();
@@ -171,14 +172,12 @@ namespace UnityEngine
         public static Collider2D OverlapPoint(Vector2 point) { return OverlapPoint(point, DefaultRaycastLayers); }
         public static Collider2D OverlapPoint(Vector2 point, int layerMask)
         {
-            // The area a tapped collider lies in is in front of it (the game's scroll lists check that their own
-            // collider is the front-most at a touch on a cell): the nearest such area, else the tapped collider.
-            if (touchTarget != null)
-                for (Transform t = touchTarget.transform.parent; t != null; t = t.parent)
-                    foreach (Collider2D c in t.GetComponents<Collider2D>())
-                        if (c.isActiveAndEnabled) return c;
-            if (touchTarget != null) return touchTarget.isActiveAndEnabled ? touchTarget : null;
-            return Live(layerMask).LastOrDefault(c => c.Contains(point));
+            // The tap's colliders overlap (a scroll view's area around its cell): the one just asked about is in front.
+            if (touchTarget != null) return touchTarget.isActiveAndEnabled ? asked ?? touchTarget : null;
+            // Colliders at one point (placeholders lie at their parents' origin): the one just asked about is in front.
+            Collider2D front = asked != null && asked.isActiveAndEnabled && asked.Contains(point) ? asked : Live(layerMask).LastOrDefault(c => c.Contains(point));
+            asked = null;
+            return front;
         }
         public static Collider2D[] OverlapPointAll(Vector2 point, int layerMask = DefaultRaycastLayers)
         {
