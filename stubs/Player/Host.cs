@@ -5,6 +5,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Text.RegularExpressions;
 using UnityEngine;
 using UnityEngine.StandIn;
@@ -48,7 +49,24 @@ namespace Player
             if (component == null) return null;
             GameObject prefab = Placeholders.CreateAsset(component.Name);
             prefab.GetComponent(component);
+            if (component == typeof(MonsterViewController)) MonsterTopCells(prefab);
             return prefab;
+        }
+
+        /// <summary>The monster top screen's prefab holds its menu's cells, each button tagged with its page (in the order of
+        /// MonsterTopViewController's page types).</summary>
+        static void MonsterTopCells(GameObject prefab)
+        {
+            var topView = prefab.transform.Find("monsterTopView").GetComponent<UISubViewPrefab>();
+            var view = (GameObject)typeof(UISubViewPrefab).GetField("viewPrefab", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(topView);
+            string[] pages = { "team", "training", "evolution", "coupling", "sell", "box", "limitBreak" };
+            for (int i = 0; i < pages.Length; i++)
+            {
+                GameObject cell = Placeholders.CreateAsset(pages[i] + "Cell");
+                cell.transform.SetParent(view.transform, false);
+                cell.GetComponent<UIScrollCellController>();
+                cell.GetComponent<tk2dButtonPhysics2D>().TagID = i;
+            }
         }
 
         /// <summary>Data folders, resources and the server; the server's URL comes from GAME_SERVER_URL.</summary>
@@ -65,6 +83,8 @@ namespace Player
             Placeholders.Given[(typeof(AnimatorPlayer), nameof(AnimatorPlayer.TagNames))] = () => Enumerable.Range(0, 16).Select(i => "State" + i).ToArray();
             // The home's tab pages, at the indexes the game selects them by (eTitleMainTabID).
             Placeholders.Given[(typeof(UITabController), nameof(UITabController.TabPrefabs))] = () => HomeTabs.Select(Prefab).ToArray();
+            // A sub-view's prefab is an asset of its own, as deep as any prefab (not nested under the screen that holds it).
+            Placeholders.Given[(typeof(UISubViewPrefab), "viewPrefab")] = () => Placeholders.CreateAsset("viewPrefab");
             Engine.SceneBuilder = BuildScene;
         }
 
@@ -82,6 +102,21 @@ namespace Player
                 return;
             }
             foreach (Type root in roots) Placeholders.CreateRoot(root);
+            // The home's footer (scene data): a button per main tab, sending Select with the tab's index to the tab controller.
+            var tabs = name == "Title" ? Object.FindObjectOfType<HomeTabController>() : null;
+            if (tabs == null) return;
+            var footer = new GameObject("footer");
+            footer.transform.SetParent(tabs.transform, false);
+            foreach (var (label, index) in new[] { ("homeButton", 0), ("monsterButton", (int)eTitleMainTabID.Creation) })
+            {
+                var go = new GameObject(label);
+                go.transform.SetParent(footer.transform, false);
+                go.AddComponent<BoxCollider2D>();
+                var button = go.AddComponent<tk2dButtonPhysics2D>();
+                button.targetObject = tabs.gameObject;
+                button.messageName = "Select";
+                button.TagID = index;
+            }
         }
 
         /// <summary>Loads the first scene and lets it settle.</summary>

@@ -108,7 +108,8 @@ namespace UnityEngine
                 Component c = t.gameObject.Find(type);
                 if (c != null) return c;
             }
-            return null;
+            // A placeholder holds what its prefab held: asked for a component none of its objects has, it adds it (as GetComponent).
+            return placeholder ? GetComponent(type) : null;
         }
         public T GetComponentInChildren<T>() { return (T)(object)GetComponentInChildren(typeof(T), false); }
         public T GetComponentInChildren<T>(bool includeInactive) { return (T)(object)GetComponentInChildren(typeof(T), includeInactive); }

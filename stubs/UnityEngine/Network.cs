@@ -53,7 +53,9 @@ namespace UnityEngine
                 foreach (var h in headers)
                     if (!message.Headers.TryAddWithoutValidation(h.Key, h.Value) && message.Content != null)
                     { message.Content.Headers.Remove(h.Key); message.Content.Headers.TryAddWithoutValidation(h.Key, h.Value); }
-            request = Send(message);
+            // The app's own files (streaming assets) are not here: such a URL finishes at once, blank.
+            if (url.StartsWith("http", StringComparison.Ordinal)) request = Send(message);
+            else { body = new byte[0]; request = Task.FromResult<HttpResponseMessage>(null); }
             Track(this);
         }
 
@@ -107,13 +109,13 @@ namespace UnityEngine
         internal static void Track(WWW w) { open.RemoveAll(x => x.isDone); open.Add(w); }
     }
 
-    /// <summary>A downloaded bundle: its assets are blank placeholders, except text assets of its own bytes.</summary>
+    /// <summary>A downloaded bundle: its assets (the main one a prefab) are blank placeholders, except text assets of its own bytes.</summary>
     public class AssetBundle : Object
     {
         readonly byte[] data;
         readonly Dictionary<string, Object> loaded = new Dictionary<string, Object>();
         internal AssetBundle(string name, byte[] data) { this.name = name; this.data = data; }
-        public Object mainAsset { get { return new TextAsset(data) { name = name }; } }
+        public Object mainAsset { get { return Load(name); } }
         public bool Contains(string name) { return true; }
         public Object Load(string name) { return Load(name, typeof(GameObject)); }
         public Object Load(string name, Type type)
