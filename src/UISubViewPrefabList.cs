@@ -36,8 +36,9 @@ public class UISubViewPrefabList : MonoBehaviour {
 	//--------------------------------
 	void Awake()
 	{
-		// With createOnAwake off, nothing is built until Create(count) is called.
-		if( createOnAwake == true ) { Create(); }
+		// With createOnAwake off, nothing is built until Create(count) is called; a list already built
+		// through InstanceList (read in another Awake first) is not built twice.
+		if( createOnAwake == true && instanceList.Count == 0 ) { Create(); }
 	}
 
 	// 生成

@@ -47,8 +47,7 @@ namespace Player
         static GameObject Prefab(Type component)
         {
             if (component == null) return null;
-            GameObject prefab = Placeholders.CreateAsset(component.Name);
-            prefab.GetComponent(component);
+            GameObject prefab = Placeholders.CreatePrefab(component);
             if (component == typeof(MonsterViewController)) MonsterTopCells(prefab);
             return prefab;
         }
@@ -83,6 +82,8 @@ namespace Player
             Placeholders.Given[(typeof(AnimatorPlayer), nameof(AnimatorPlayer.TagNames))] = () => Enumerable.Range(0, 16).Select(i => "State" + i).ToArray();
             // The home's tab pages, at the indexes the game selects them by (eTitleMainTabID).
             Placeholders.Given[(typeof(UITabController), nameof(UITabController.TabPrefabs))] = () => HomeTabs.Select(Prefab).ToArray();
+            // The monster info tab is made with the home (it is shown over the other tabs, after its Start).
+            Placeholders.Given[(typeof(UITabController), "defaultCreateList")] = () => new[] { Array.IndexOf(HomeTabs, typeof(MonsterInfoViewController)) };
             // A sub-view's prefab is an asset of its own, as deep as any prefab (not nested under the screen that holds it).
             Placeholders.Given[(typeof(UISubViewPrefab), "viewPrefab")] = () => Placeholders.CreateAsset("viewPrefab");
             Engine.SceneBuilder = BuildScene;

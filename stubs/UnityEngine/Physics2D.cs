@@ -69,7 +69,8 @@ namespace UnityEngine
         public bool OverlapPoint(Vector2 point)
         {
             Collider2D target = Physics2D.touchTarget;
-            if (target != null) return target == this || target.transform.IsChildOf(transform);
+            if (target != null && (target == this || target.transform.IsChildOf(transform))) { Physics2D.asked = this; return true; }
+            if (target != null) return false;
             return Contains(point);
         }
         internal virtual bool Contains(Vector2 p) { return false; }
@@ -152,6 +153,7 @@ namespace UnityEngine
         public static int positionIterations { get; set; } = 3;
         /// <summary>The collider a tap of the start is on; while set, the hit tests answer it.</summary>
         public static Collider2D touchTarget;
+        internal static Collider2D asked;
 
         static readonly List<Collider2D> colliders = new List<Collider2D>();
         static readonly HashSet<(Collider2D, Collider2D)> ignored = new HashSet<(Collider2D, Collider2D)>();
@@ -171,7 +173,11 @@ namespace UnityEngine
         public static Collider2D OverlapPoint(Vector2 point) { return OverlapPoint(point, DefaultRaycastLayers); }
         public static Collider2D OverlapPoint(Vector2 point, int layerMask)
         {
-            if (touchTarget != null) return touchTarget.isActiveAndEnabled ? touchTarget : null;
+            // Each camera maps the finger to its own point: the collider just asked about (a scroll area's, seen by its
+            // camera, or the cell's) is the one at its point.
+            Collider2D front = asked ?? touchTarget;
+            asked = null;
+            if (touchTarget != null) return front.isActiveAndEnabled ? front : null;
             return Live(layerMask).LastOrDefault(c => c.Contains(point));
         }
         public static Collider2D[] OverlapPointAll(Vector2 point, int layerMask = DefaultRaycastLayers)
