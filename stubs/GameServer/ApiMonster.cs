@@ -159,14 +159,14 @@ namespace StandIn
             return Inventory(user, new JsonObject { ["gold"] = user.Gold, ["is_success"] = 1 });
         }
 
-        /// <summary>user_monster_list_ids is "3,8,12"; each sells for its master's price.</summary>
+        /// <summary>user_monster_list_ids is "3,8,12"; each sells for a tenth of its master's price, as the client's sale check shows (GameDefines.CalcSellPrice).</summary>
         JsonObject Sell(Call call)
         {
             User user = call.Me;
             List<Monster> sold = call.Str("user_monster_list_ids").Split(',', StringSplitOptions.RemoveEmptyEntries)
                 .Select(id => Owned(user, int.TryParse(id, out int i) ? i : 0)).Distinct().ToList();
             if (sold.Count == 0) throw new Refused("売却するモンスターを選んでください");
-            int gold = sold.Sum(m => Int(MonsterMaster(m.MonsterMastersId), "price"));
+            int gold = sold.Sum(m => Int(MonsterMaster(m.MonsterMastersId), "price") / 10);
             user.Gold += gold;
             RemoveMonsters(user, sold);
             return Inventory(user, new JsonObject { ["user_gold"] = user.Gold, ["get_gold"] = gold });

@@ -82,6 +82,8 @@ namespace Player
             Placeholders.Given[(typeof(AnimatorPlayer), nameof(AnimatorPlayer.TagNames))] = () => Enumerable.Range(0, 16).Select(i => "State" + i).ToArray();
             // The home's tab pages, at the indexes the game selects them by (eTitleMainTabID).
             Placeholders.Given[(typeof(UITabController), nameof(UITabController.TabPrefabs))] = () => HomeTabs.Select(Prefab).ToArray();
+            // A prefab's list of sub-views holds as many as the longest list a screen fills (the monster sale's ten).
+            Placeholders.Given[(typeof(UISubViewPrefabList), "objectCount")] = () => 10;
             // The monster info tab is made with the home (it is shown over the other tabs, after its Start).
             Placeholders.Given[(typeof(UITabController), "defaultCreateList")] = () => new[] { Array.IndexOf(HomeTabs, typeof(MonsterInfoViewController)) };
             // A sub-view's prefab is an asset of its own, as deep as any prefab (not nested under the screen that holds it).
