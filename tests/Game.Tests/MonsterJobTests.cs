@@ -1,0 +1,88 @@
+using System.IO;
+using Player;
+using Xunit;
+
+namespace Game.Tests
+{
+    public class MonsterJobTests : PlayerTest
+    {
+        const string Icon = "monsterIconAndOptions/viewPrefab(Clone)/Button";
+
+        /// <summary>Logged in as the sample user, on the monster tab's top screen.</summary>
+        void OpenMonsterTab()
+        {
+            SerializeHelper.Save(new UserData { UID = 1, AuthKey = "sample-auth-key" }, "ud.bin");
+            Host.Boot();
+            Tap("titleController/button");
+            Host.Wait(120);
+            // The first home's two tutorial messages.
+            Tap("singleLayout/positiveButton");
+            Tap("singleLayout/positiveButton");
+            Tap("footer/monsterButton");
+            Host.Wait(30);
+        }
+
+        string ServerState() { return File.ReadAllText(Path.Combine(DataFolder, "server.json")); }
+
+        [Fact]
+        public void BoxListsTheMonstersSortsByLevelAndShowsOnesDetails()
+        {
+            OpenMonsterTab();
+            Tap("boxCell/button");
+            Host.Wait(30);
+            Assert.Contains("boxCountText: Monster box 7/50", Screen());
+            Assert.Contains("row3/monsterPrefab(Clone)/monsterIconAndOptions/viewPrefab(Clone)/levelText: Lv.2", Screen());
+
+            Tap("sortButton");
+            Host.Wait(30);
+            Tap("levelButton");
+            Host.Wait(60);
+            Assert.Contains("row0/monsterPrefab(Clone)/monsterIconAndOptions/viewPrefab(Clone)/levelText: Lv.2", Screen());
+
+            Tap("row0/monsterPrefab(Clone)/" + Icon);
+            Host.Wait(30);
+            string info = Screen();
+            Assert.Contains("monsterInfo/monsterName: Flame Pup", info);
+            Assert.Contains("monsterInfo/skillNameText: Fire Fang", info);
+            Assert.Contains("totalExp: 300", info);
+        }
+
+        [Fact]
+        public void InfoSetsTheLeaderOnTheServer()
+        {
+            OpenMonsterTab();
+            Tap("boxCell/button");
+            Host.Wait(30);
+            Tap("row3/monsterPrefab(Clone)/" + Icon);
+            Host.Wait(30);
+            Tap("leaderButton");
+            Host.Wait(30);
+            Assert.Contains("Ace set syccess", Screen());
+            Assert.Contains("\"leader\": 4", ServerState());
+        }
+
+        [Fact]
+        public void SaleRefusesAnEmptyChoiceThenSellsForThePriceShown()
+        {
+            OpenMonsterTab();
+            Tap("sellCell/button");
+            Host.Wait(30);
+            Tap("sellButton");
+            Assert.Contains("Sell no select monster", Screen());
+            Tap("singleLayout/positiveButton");
+
+            Tap("row4/monsterPrefab(Clone)/" + Icon);
+            Tap("row5/monsterPrefab(Clone)/" + Icon);
+            Assert.Contains("sellCountText: Sell select count: 2 10", Screen());
+            Tap("sellButton");
+            Host.Wait(30);
+            Assert.Contains("sellCheckedSubView/viewPrefab(Clone)/sellPriceText: 10Gold suffix", Screen());
+            Tap("sellCheckedSubView/viewPrefab(Clone)/positiveButton");
+            Host.Wait(60);
+
+            Assert.Contains("Monster sell success text", Screen());
+            Assert.Contains("\"gold\": 5010", ServerState());
+            Assert.DoesNotContain("\"monster_masters_id\": 900100", ServerState());
+        }
+    }
+}
