@@ -35,7 +35,7 @@ namespace UnityEngine.StandIn
         {
             foreach (GameObject go in objects.ToList()) if (!go.destroyed && go.transform.parent == null) DestroyNow(go);
             objects.Clear(); startQueue.Clear(); destroyQueue.Clear();
-            Coroutines.Clear(); Invokes.Clear(); Animator.Clear(); Physics2D.Clear(); Input.Clear();
+            Coroutines.Clear(); Invokes.Clear(); Animator.Clear(); Physics2D.Clear(); Input.Clear(); Placeholders.Given.Clear();
             sceneName = string.Empty; pendingScene = null; quitRequested = false; fixedAccumulator = 0f;
             Time.gameTime = 0f; Time.realTime = 0f; Time.frameCount = 0; Time.timeScale = 1f; levelLoadTime = 0f;
             PlayerPrefs.Reload();

@@ -162,7 +162,7 @@ namespace UnityEngine
 
         internal static void Add(Collider2D c) { if (!colliders.Contains(c)) colliders.Add(c); }
         internal static void Remove(Collider2D c) { colliders.Remove(c); }
-        internal static void Clear() { colliders.Clear(); ignored.Clear(); ignoredLayers.Clear(); touching.Clear(); touchTarget = null; }
+        internal static void Clear() { colliders.Clear(); ignored.Clear(); ignoredLayers.Clear(); touching.Clear(); touchTarget = null; asked = null; }
         internal static bool Touching(Collider2D a, Collider2D b) { return touching.Contains((a, b)) || touching.Contains((b, a)); }
 
         static IEnumerable<Collider2D> Live(int layerMask)
