@@ -48,9 +48,25 @@ namespace Player
         static GameObject Prefab(Type component)
         {
             if (component == null) return null;
-            GameObject prefab = Placeholders.CreateAsset(component.Name);
-            prefab.GetComponent(component);
+            GameObject prefab = Placeholders.CreatePrefab(component);
+            if (component == typeof(MonsterViewController)) MonsterTopCells(prefab);
             return prefab;
+        }
+
+        /// <summary>The monster top screen's prefab holds its menu's cells, each button tagged with its page (in the order of
+        /// MonsterTopViewController's page types).</summary>
+        static void MonsterTopCells(GameObject prefab)
+        {
+            var topView = prefab.transform.Find("monsterTopView").GetComponent<UISubViewPrefab>();
+            var view = (GameObject)typeof(UISubViewPrefab).GetField("viewPrefab", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(topView);
+            string[] pages = { "team", "training", "evolution", "coupling", "sell", "box", "limitBreak" };
+            for (int i = 0; i < pages.Length; i++)
+            {
+                GameObject cell = Placeholders.CreateAsset(pages[i] + "Cell");
+                cell.transform.SetParent(view.transform, false);
+                cell.GetComponent<UIScrollCellController>();
+                cell.GetComponent<tk2dButtonPhysics2D>().TagID = i;
+            }
         }
 
         /// <summary>Data folders, resources and the server; the server's URL comes from GAME_SERVER_URL.</summary>
@@ -71,9 +87,9 @@ namespace Player
             Animator.ClipEvent = (animator, trigger) => trigger == "EndCoupling" ? "ToTitle" : trigger != "" ? null
                 : animator.GetComponents<TutorialPrologueController>().Length > 0 ? "ToGame"
                 : animator.GetComponents<TutorialEpilogueController>().Length > 0 ? "OpenCoupling" : null;
-            // How many of its prefab a sub view list lays out: as many as the widest the game indexes (the login
-            // bonus calendar's week).
-            Placeholders.Given[(typeof(UISubViewPrefabList), "objectCount")] = () => 7;
+            // How many of its prefab a sub view list lays out: as many as the longest list a screen fills (the monster
+            // sale's ten; the login bonus calendar's week).
+            Placeholders.Given[(typeof(UISubViewPrefabList), "objectCount")] = () => 10;
             // The login calendar's state checker is on the object its animation plays, which gets the clip's finish.
             Placeholders.Given[(typeof(LoginBonusCalendarController), "stateChecker")] = () => ((Component)typeof(LoginBonusCalendarController)
                 .GetField("animationPlayer", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Placeholders.Filling)).gameObject.GetComponent<AnimatorStateChecker>();
@@ -103,6 +119,10 @@ namespace Player
                     return new PooledObject { Prefab = ball, PoolSize = 1 };
                 };
             }
+            // The monster info tab is made with the home (it is shown over the other tabs, after its Start).
+            Placeholders.Given[(typeof(UITabController), "defaultCreateList")] = () => new[] { Array.IndexOf(HomeTabs, typeof(MonsterInfoViewController)) };
+            // A sub-view's prefab is an asset of its own, as deep as any prefab (not nested under the screen that holds it).
+            Placeholders.Given[(typeof(UISubViewPrefab), "viewPrefab")] = () => Placeholders.CreateAsset("viewPrefab");
             Engine.SceneBuilder = BuildScene;
         }
 

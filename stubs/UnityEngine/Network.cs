@@ -61,7 +61,9 @@ namespace UnityEngine
                 foreach (var h in headers)
                     if (!message.Headers.TryAddWithoutValidation(h.Key, h.Value) && message.Content != null)
                     { message.Content.Headers.Remove(h.Key); message.Content.Headers.TryAddWithoutValidation(h.Key, h.Value); }
-            request = Send(message);
+            // The app's own files (streaming assets) are not here: such a URL finishes at once, blank.
+            if (url.StartsWith("http", StringComparison.Ordinal)) request = Send(message);
+            else { body = new byte[0]; request = Task.FromResult<HttpResponseMessage>(null); }
             Track(this);
         }
 
@@ -115,7 +117,7 @@ namespace UnityEngine
         internal static void Track(WWW w) { open.RemoveAll(x => x.isDone); open.Add(w); }
     }
 
-    /// <summary>A downloaded bundle: its assets are blank placeholders, except text assets of its own bytes.</summary>
+    /// <summary>A downloaded bundle: its assets (the main one a prefab) are blank placeholders, except text assets of its own bytes.</summary>
     public class AssetBundle : Object
     {
         readonly byte[] data;
