@@ -79,6 +79,8 @@ namespace Player
                 .GetField("animationPlayer", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Placeholders.Filling)).gameObject.GetComponent<AnimatorStateChecker>();
             // A page view (the home's banners) pages sideways.
             Placeholders.Given[(typeof(UIPageViewController), nameof(UIScrollViewController.ScrollDirection))] = () => eScrollDirection.Horizon;
+            // The gacha's unveiling picks one of its four rarity effects by the monster's rarity.
+            Placeholders.Given[(typeof(UnveilingController), "rareEffect")] = () => Enumerable.Range(0, 4).Select(i => Placeholders.CreateAsset("rareEffect" + i)).ToArray();
             Engine.SceneBuilder = BuildScene;
         }
 
