@@ -1,4 +1,5 @@
 using System.IO;
+using System.Text.RegularExpressions;
 using Player;
 using Xunit;
 
@@ -30,6 +31,29 @@ namespace Game.Tests
             Assert.Contains("MessageText: Purchase cancel finished", Screen());
             Assert.Equal(stones, PlayerManager.Instance.PlayerModel.Jewel);
             Assert.Contains("\"purchases\": []", File.ReadAllText(Path.Combine(DataFolder, "server.json")));
+        }
+
+        [Fact]
+        public void APurchaseTheStoreAndServerPassCreditsTheStones()
+        {
+            Shop();
+            int stones = PlayerManager.Instance.PlayerModel.Jewel;
+            GoogleIAB.TestAnswer = new GooglePurchase { orderId = "TEST-ORDER-1", purchaseToken = "t", originalJson = "{}", signature = "s" };
+            server.SetPaid("TEST-ORDER-1");
+            try
+            {
+                Tap("toShopButton");
+                Tap("ageCheckView/viewPrefab(Clone)/tier3");
+                Tap("row1/purchaseItemPrefab(Clone)/button");
+                Host.Wait(120);
+            }
+            finally { GoogleIAB.TestReset(); }
+            string state = File.ReadAllText(Path.Combine(DataFolder, "server.json"));
+            // The server's count, with the login bonus's stone, is the one the client takes.
+            Assert.Equal(int.Parse(Regex.Match(state, "\"stone\": (\\d+)").Groups[1].Value), PlayerManager.Instance.PlayerModel.Jewel);
+            Assert.True(PlayerManager.Instance.PlayerModel.Jewel >= stones + 6);
+            Assert.Contains("\"order_id\": \"TEST-ORDER-1\"", state);
+            Assert.False(SerializeHelper.Load(out PurchaseInfo stored, "purchased.xml"));
         }
 
         [Fact]
