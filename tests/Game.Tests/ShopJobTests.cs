@@ -75,9 +75,13 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void ItemViewListsTheTickets()
+        public void PurchaseHistoryAndTheItemViewShow()
         {
             Shop();
+            Tap("footer/home");
+            Tap("otherButton");
+            Tap("purchaseHistroyCell/button");
+            Assert.Contains("purchasedStoneText: 0個", Screen());
             Tap("footer/home");
             Tap("itemButton");
             Assert.Contains("row2/itemCellPrefab(Clone)/titleText: Gacha Ticket", Screen());
