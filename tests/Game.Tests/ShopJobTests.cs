@@ -57,7 +57,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void StaminaHealRefusedAtFullAndBoxExpandedWithATicket()
+        public void StaminaHealRefusedAtFullBoxExpandedWithATicketAndRefusedForTooFewStones()
         {
             Shop();
             Tap("toRecoveryStaminaButton");
@@ -71,6 +71,13 @@ namespace Game.Tests
             Tap("expansionBoxView/viewPrefab(Clone)/positiveButton");
             Host.Wait(60);
             Assert.Contains("MessageText: Expand box success", Screen());
+            Assert.Equal(limit + 5, PlayerManager.Instance.PlayerModel.BoxLimit);
+            Tap("singleLayout/positiveButton");
+
+            // The ticket used, the next expansion is paid in stones: too few are refused by the client.
+            PlayerManager.Instance.PlayerModel.Jewel = 10;
+            Tap("expansionBoxView/viewPrefab(Clone)/positiveButton");
+            Assert.Contains("MessageText: " + LocalizedTextManager.GetLocalizedText("TO_SHOP"), Screen());
             Assert.Equal(limit + 5, PlayerManager.Instance.PlayerModel.BoxLimit);
         }
 
