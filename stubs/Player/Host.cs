@@ -123,6 +123,8 @@ namespace Player
             Placeholders.Given[(typeof(UITabController), "defaultCreateList")] = () => new[] { Array.IndexOf(HomeTabs, typeof(MonsterInfoViewController)) };
             // A sub-view's prefab is an asset of its own, as deep as any prefab (not nested under the screen that holds it).
             Placeholders.Given[(typeof(UISubViewPrefab), "viewPrefab")] = () => Placeholders.CreateAsset("viewPrefab");
+            // The gacha's unveiling picks one of its four rarity effects by the monster's rarity.
+            Placeholders.Given[(typeof(UnveilingController), "rareEffect")] = () => Enumerable.Range(0, 4).Select(i => Placeholders.CreateAsset("rareEffect" + i)).ToArray();
             Engine.SceneBuilder = BuildScene;
         }
 
