@@ -50,7 +50,7 @@ namespace Game.Tests
             Assert.Contains(Cell("Sora") + "/deleteButton", Screen());
 
             Tap(Cell("Ren") + "/guerillaButton");
-            Assert.Contains(Friends + "friendDungeonView/viewPrefab(Clone)/backButton", Screen());
+            Assert.Contains("dungeonCellSubViewList/layoutPrefab(Clone)/Name: Night Fort", Screen());
             Tap("friendDungeonView/viewPrefab(Clone)/backButton");
 
             Tap("friendView/viewPrefab(Clone)/introduceButton");
