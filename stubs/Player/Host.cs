@@ -123,6 +123,9 @@ namespace Player
             Placeholders.Given[(typeof(UITabController), "defaultCreateList")] = () => new[] { Array.IndexOf(HomeTabs, typeof(MonsterInfoViewController)) };
             // A sub-view's prefab is an asset of its own, as deep as any prefab (not nested under the screen that holds it).
             Placeholders.Given[(typeof(UISubViewPrefab), "viewPrefab")] = () => Placeholders.CreateAsset("viewPrefab");
+            // The rows of a friend's event dungeons.
+            foreach (string rows in new[] { "dungeonRows", "dungeonNameTexts", "staminaTexts" })
+                Placeholders.GivenLength[(typeof(DungeonListController), rows)] = 3;
             // The gacha's unveiling picks one of its four rarity effects by the monster's rarity.
             Placeholders.Given[(typeof(UnveilingController), "rareEffect")] = () => Enumerable.Range(0, 4).Select(i => Placeholders.CreateAsset("rareEffect" + i)).ToArray();
             Engine.SceneBuilder = BuildScene;
@@ -214,7 +217,11 @@ namespace Player
         /// <summary>A press and release on the active button whose path ends with path; false if there is none.</summary>
         public static bool Tap(string path)
         {
-            tk2dButtonPhysics2D button = Buttons().LastOrDefault(b => PathOf(b.transform) == path || PathOf(b.transform).EndsWith("/" + path));
+            // PATH@N is the Nth (from 0) of the buttons with that path, where clones share one.
+            int index = path.LastIndexOf('@'), nth = index > 0 ? int.Parse(path.Substring(index + 1)) : -1;
+            if (index > 0) path = path.Substring(0, index);
+            var matches = Buttons().Where(b => PathOf(b.transform) == path || PathOf(b.transform).EndsWith("/" + path)).ToList();
+            tk2dButtonPhysics2D button = nth < 0 ? matches.LastOrDefault() : matches.ElementAtOrDefault(nth);
             if (button == null) return false;
             var collider = button.GetComponents<Collider2D>().FirstOrDefault();
             Camera camera = button.viewCamera ?? Camera.main;

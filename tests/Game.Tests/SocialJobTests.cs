@@ -51,6 +51,9 @@ namespace Game.Tests
 
             Tap(Cell("Ren") + "/guerillaButton");
             Assert.Contains("dungeonCellSubViewList/layoutPrefab(Clone)/Name: Night Fort", Screen());
+            Tap("dungeonCellSubViewList/layoutPrefab(Clone)/button@0");
+            Assert.Contains("dungeonNameTexts0: ?????", Screen());
+            Tap("friendDungeonView/viewPrefab(Clone)/backButton");
             Tap("friendDungeonView/viewPrefab(Clone)/backButton");
 
             Tap("friendView/viewPrefab(Clone)/introduceButton");
