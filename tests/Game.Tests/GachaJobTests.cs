@@ -6,17 +6,6 @@ namespace Game.Tests
 {
     public class GachaJobTests : PlayerTest
     {
-        /// <summary>The sample user, past the tutorial, logs in and closes the login bonus.</summary>
-        void Login()
-        {
-            SerializeHelper.Save(new UserData { UID = 1, AuthKey = "sample-auth-key" }, "ud.bin");
-            Host.Boot();
-            PlayerManager.Instance.PlayerModel.TutorialFlag = (int)TutorialManager.eTutorialFlag.All;
-            Tap("titleController/button");
-            Host.Wait(120);
-            Tap("singleLayout/positiveButton");
-        }
-
         /// <summary>The unveiling's tap on the screen.</summary>
         static void TapScreen()
         {

@@ -10,21 +10,10 @@ namespace Game.Tests
 {
     public class HomeJobTests : PlayerTest
     {
-        /// <summary>The sample user, past the tutorial, logs in; the first login of the day shows the bonus calendar and its dialog.</summary>
-        void Login()
-        {
-            SerializeHelper.Save(new UserData { UID = 1, AuthKey = "sample-auth-key" }, "ud.bin");
-            Host.Boot();
-            PlayerManager.Instance.PlayerModel.TutorialFlag = (int)TutorialManager.eTutorialFlag.All;
-            Tap("titleController/button");
-            Host.Wait(120);
-        }
-
         /// <summary>Logged in, the bonus dialog closed, the Other menu open.</summary>
         void Other()
         {
             Login();
-            Tap("singleLayout/positiveButton");
             Tap("otherButton");
         }
 
@@ -33,7 +22,7 @@ namespace Game.Tests
         [Fact]
         public void HomeShowsTheBonusCalendarBannersNoticesCampaignsAndTabs()
         {
-            Login();
+            Login(closeBonus: false);
             string home = Screen();
             Assert.Contains("continuityLoginCount: Login count: 1", home);
             Assert.Contains("upperScheduler/layoutPrefab(Clone)/valueText: 1Stone suffix", home);

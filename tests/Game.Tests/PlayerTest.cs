@@ -28,6 +28,19 @@ namespace Game.Tests
 
         protected string Screen() { return string.Join("\n", Host.Show()); }
 
+        /// <summary>The sample user, past the tutorial, logs in (atTitle runs at the title) and, unless told not to,
+        /// closes the day's login bonus.</summary>
+        protected void Login(Action atTitle = null, bool closeBonus = true)
+        {
+            SerializeHelper.Save(new UserData { UID = 1, AuthKey = "sample-auth-key" }, "ud.bin");
+            Host.Boot();
+            PlayerManager.Instance.PlayerModel.TutorialFlag = (int)TutorialManager.eTutorialFlag.All;
+            atTitle?.Invoke();
+            Tap("titleController/button");
+            Host.Wait(120);
+            if (closeBonus) Tap("singleLayout/positiveButton");
+        }
+
         protected void Tap(string path)
         {
             if (!Host.Tap(path)) throw new InvalidOperationException("no button " + path + " in:\n" + Screen());

@@ -10,12 +10,7 @@ namespace Game.Tests
         /// <summary>The sample user, past the tutorial, logs in, closes the login bonus and opens the shop.</summary>
         void Shop()
         {
-            SerializeHelper.Save(new UserData { UID = 1, AuthKey = "sample-auth-key" }, "ud.bin");
-            Host.Boot();
-            PlayerManager.Instance.PlayerModel.TutorialFlag = (int)TutorialManager.eTutorialFlag.All;
-            Tap("titleController/button");
-            Host.Wait(120);
-            Tap("singleLayout/positiveButton");
+            Login();
             Tap("footer/Store");
         }
 

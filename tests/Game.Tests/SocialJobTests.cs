@@ -10,18 +10,6 @@ namespace Game.Tests
     {
         const string Friends = "FriendTabViewController(Clone)/";
 
-        /// <summary>The sample user, past the tutorial, logs in.</summary>
-        void Login(System.Action atTitle = null)
-        {
-            SerializeHelper.Save(new UserData { UID = 1, AuthKey = "sample-auth-key" }, "ud.bin");
-            Host.Boot();
-            PlayerManager.Instance.PlayerModel.TutorialFlag = (int)TutorialManager.eTutorialFlag.All;
-            atTitle?.Invoke();
-            Tap("titleController/button");
-            Host.Wait(120);
-            Tap("singleLayout/positiveButton");   // the login bonus
-        }
-
         JsonNode Me() { return JsonNode.Parse(File.ReadAllText(Path.Combine(DataFolder, "server.json")))["users"].AsArray().First(u => (int)u["user_id"] == 1); }
 
         int[] Ids(string list) { return Me()[list].AsArray().Select(n => (int)n).ToArray(); }
