@@ -44,6 +44,8 @@ public class DungeonFactory : AbstractFactory<DungeonFactory>
             Lower.SetActive( false );
             Upper.SetActive( false );
             if (this.BGM != null) this.BGM.SetActive(false);
+            // The built layers outlive the change to the game scene, which reads them; Clear destroys them.
+            foreach (GameObject layer in new[] { Layout, Lower, Upper, BGM }) if (layer != null) Object.DontDestroyOnLoad(layer);
         }
     }
 

@@ -53,6 +53,19 @@ namespace Player
             return prefab;
         }
 
+        static GameObject AreaLayout(string name)
+        {
+            GameObject layout = Placeholders.CreateAsset(name), chucker = Placeholders.CreateAsset("chucker"), hole = Placeholders.CreateAsset("collider");
+            chucker.transform.SetParent(layout.transform, false);
+            hole.transform.SetParent(chucker.transform, false);
+            chucker.GetComponent<ChuckerModel>().IsDestoryBall = true;
+            chucker.GetComponent<ChuckerController>();
+            hole.GetComponent<BoxCollider2D>().isTrigger = true;
+            hole.GetComponent<BoxCollider2D>().size = new Vector2(2f, 2f);
+            hole.GetComponent<GimmickCollider>().GimmickRoot = chucker;
+            return layout;
+        }
+
         /// <summary>The monster top screen's prefab holds its menu's cells, each button tagged with its page (in the order of
         /// MonsterTopViewController's page types).</summary>
         static void MonsterTopCells(GameObject prefab)
@@ -86,7 +99,9 @@ namespace Player
             // The events the tutorial's prologue and epilogue clips call, in their prefabs' animations.
             Animator.ClipEvent = (animator, trigger) => trigger == "EndCoupling" ? "ToTitle" : trigger != "" ? null
                 : animator.GetComponents<TutorialPrologueController>().Length > 0 ? "ToGame"
-                : animator.GetComponents<TutorialEpilogueController>().Length > 0 ? "OpenCoupling" : null;
+                : animator.GetComponents<TutorialEpilogueController>().Length > 0 ? "OpenCoupling"
+                : animator.GetComponents<PowerChargerController>().Length > 0 ? "OnTrigger"
+                : animator.GetComponents<AttackEffectController>().Length > 0 ? "OnFinishAttackEvent" : null;
             // How many of its prefab a sub view list lays out: as many as the longest list a screen fills (the monster
             // sale's ten; the login bonus calendar's week).
             Placeholders.Given[(typeof(UISubViewPrefabList), "objectCount")] = () => 10;
@@ -107,6 +122,8 @@ namespace Player
             Placeholders.GivenLength[(typeof(EnemyLayoutController), nameof(EnemyLayoutController.Alignment))] = 6;
             Placeholders.GivenLength[(typeof(EnemyLayoutController), nameof(EnemyLayoutController.HalfAlignment))] = 6;
             Placeholders.GivenWith[typeof(AttackerController)] = typeof(AttackerModel);
+            // An effect's state checker sits on its animator, whose clip ends with the checker's finish.
+            Placeholders.GivenWith[typeof(AnimatorStateChecker)] = typeof(Animator);
             // The ball prefabs, each of the type the ball factory keys its pools by.
             string[] balls = { "NormalBall", "RushBall", "AntiMinionBall", "SlowBall", "DownBall", "BlueberryBall", "HelperBall" };
             for (int i = 0; i < balls.Length; i++)
@@ -116,9 +133,39 @@ namespace Player
                 {
                     GameObject ball = Prefab(typeof(BallController));
                     typeof(BallController).GetField("ballType", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(ball.GetComponent<BallController>(), tag);
+                    ball.AddComponent<Rigidbody2D>();
+                    ball.AddComponent<CircleCollider2D>();
+                    ball.tag = BallController.Tag;
                     return new PooledObject { Prefab = ball, PoolSize = 1 };
                 };
             }
+            // The battle's shot handle: a box low on the screen, away from the menu and the cards (a touch at 360 240).
+            Placeholders.Given[(typeof(PlayerTeamController), "handle")] = () =>
+            {
+                var box = (BoxCollider2D)Placeholders.CreateRoot(typeof(BoxCollider2D), "handle");
+                box.transform.SetParent(Placeholders.Filling.transform, false);
+                box.transform.localPosition = new Vector3(0f, -4f, 0f);
+                box.size = new Vector2(6f, 2f);
+                // Its slider spans the box (across: the power), seen by the scene's camera (its Start finds it).
+                var slider = box.GetComponent<UISlider>();
+                slider.SliderBox = box;
+                slider.RenderCamera = null;
+                return box.GetComponent<TouchPointHandleController>();
+            };
+            // An area's board (its layout prefab): a chucker around the ball's start, which takes each shot ball in.
+            AssetBundle.Given = (name, type) => Regex.IsMatch(name, "^([A-Z]_)?Area([0-9]{3}|Tutorial)_01$") ? AreaLayout(name) : null;
+            // The power an attack or a chucker sends to a card: its clip calls its finish (Fire) at its trigger.
+            Placeholders.Given[(typeof(EffectFactory), nameof(EffectFactory.ConvertPowerEffect))] = () => new EffectFactory.EffectInfo { EffectPrefab = Prefab(typeof(PowerChargerController)) };
+            // The game UI and its pinball lie in the game scene's file: made (and started) before the game controller starts.
+            Placeholders.Given[(typeof(GameController), nameof(GameController.GameUIControllerObject))] = () =>
+            {
+                var ui = (GameUIController)Placeholders.CreateRoot(typeof(GameUIController), "GameUIControllerObject");
+                ui.transform.SetParent(Placeholders.Filling.transform, false);
+                ui.PinballObject.GetComponent<PinballController>();
+                return ui.gameObject;
+            };
+            // A card's attack effect plays its own animation, whose clip ends with the attack's finish.
+            Placeholders.Given[(typeof(AttackEffectController), "animationPlayer")] = () => Placeholders.Filling.GetComponent<AnimationPlayer>();
             // The monster info tab is made with the home (it is shown over the other tabs, after its Start).
             Placeholders.Given[(typeof(UITabController), "defaultCreateList")] = () => new[] { Array.IndexOf(HomeTabs, typeof(MonsterInfoViewController)) };
             // A sub-view's prefab is an asset of its own, as deep as any prefab (not nested under the screen that holds it).

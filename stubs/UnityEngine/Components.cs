@@ -340,9 +340,9 @@ namespace UnityEngine
     {
         static readonly List<Behaviour> finishing = new List<Behaviour>();
         /// <summary>The method a clip of the game's prefab data calls at its end, which the start gives: for an
-        /// animator and the trigger that started the clip ("" for the default state played when it is enabled), the
+        /// animator (or a legacy animation) and the trigger that started the clip ("" for the default state played when it is enabled), the
         /// method's name, or null.</summary>
-        public static Func<Animator, string, string> ClipEvent;
+        public static Func<Behaviour, string, string> ClipEvent;
         string started;
         internal void Schedule(string trigger = null) { started = trigger; Schedule(this); }
         internal static void Schedule(Behaviour b) { if (!finishing.Contains(b)) finishing.Add(b); }
@@ -354,9 +354,10 @@ namespace UnityEngine
             {
                 if (!b || !b.isActiveAndEnabled) continue;
                 b.gameObject.SendMessage("OnFinish", SendMessageOptions.DontRequireReceiver);
-                Animator a = b as Animator;
-                string clipEvent = a != null && a.started != null && ClipEvent != null ? ClipEvent(a, a.started) : null;
-                if (clipEvent != null) a.gameObject.SendMessage(clipEvent, SendMessageOptions.DontRequireReceiver);
+                // A legacy animation's clip ends likewise, with the event of its default ("").
+                string trigger = b is Animator a ? a.started : b is Animation ? "" : null;
+                string clipEvent = trigger != null && ClipEvent != null ? ClipEvent(b, trigger) : null;
+                if (clipEvent != null) b.gameObject.SendMessage(clipEvent, SendMessageOptions.DontRequireReceiver);
             }
         }
         internal static void Clear() { finishing.Clear(); }

@@ -121,6 +121,8 @@ namespace UnityEngine
     public class AssetBundle : Object
     {
         readonly byte[] data;
+        /// <summary>An asset the start gives for a bundle's asset name and type (prefab data not here), or null for a blank one.</summary>
+        public static Func<string, Type, Object> Given;
         readonly Dictionary<string, Object> loaded = new Dictionary<string, Object>();
         internal AssetBundle(string name, byte[] data) { this.name = name; this.data = data; }
         public Object mainAsset { get { return Load(name); } }
@@ -129,7 +131,7 @@ namespace UnityEngine
         public Object Load(string name, Type type)
         {
             if (!loaded.TryGetValue(name + "|" + type.FullName, out Object asset))
-                loaded[name + "|" + type.FullName] = asset = Resources.Placeholder(name, type);
+                loaded[name + "|" + type.FullName] = asset = Given?.Invoke(name, type) ?? Resources.Placeholder(name, type);
             return asset;
         }
         public T Load<T>(string name) where T : Object { return (T)Load(name, typeof(T)); }

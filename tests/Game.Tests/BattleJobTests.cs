@@ -35,6 +35,34 @@ namespace Game.Tests
             Host.Wait(200);
         }
 
+        /// <summary>Holds the handle (a ball shot each cool down until the turn's balls are out), then lets the attack and the enemies' turn play.</summary>
+        void Shoot()
+        {
+            Host.Mouse("down", 360, 240);
+            Host.Wait(300);
+            Host.Mouse("up", 360, 240);
+            Host.Wait(1200);
+        }
+
+        [Fact]
+        public void ShotsClearBothWavesAndTheResultShowsTheDungeon()
+        {
+            Login();
+            Sortie();
+            Host.Tap("singleLayout/positiveButton");
+            for (int i = 0; i < 4; i++) Shoot();
+            Assert.Contains("message: Let's go!", Screen());
+            Host.Mouse("down", 360, 640);
+            Host.Mouse("up", 360, 640);
+            Host.Wait(300);
+            Shoot();
+            Shoot();
+            Host.Wait(600);
+
+            Assert.True("Title" == Engine.SceneName, Screen());
+            Assert.Contains("ResultViewController(Clone)/dungeonNameView/viewPrefab(Clone)/dungeonName: Meadow Path", Screen());
+        }
+
         [Fact]
         public void SortieChoosesAreaDungeonAndHelperThenEntersTheBattle()
         {
