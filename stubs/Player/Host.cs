@@ -93,11 +93,17 @@ namespace Player
             // The login calendar's state checker is on the object its animation plays, which gets the clip's finish.
             Placeholders.Given[(typeof(LoginBonusCalendarController), "stateChecker")] = () => ((Component)typeof(LoginBonusCalendarController)
                 .GetField("animationPlayer", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Placeholders.Filling)).gameObject.GetComponent<AnimatorStateChecker>();
+            // The monster checks' state checkers are on the object their animation plays, which gets the clip's finish.
+            foreach (Type check in new[] { typeof(MonsterTrainingCheckViewController), typeof(MonsterEvolutionCheckViewController), typeof(MonsterLimitBreakCheckViewController), typeof(MonsterCouplingCheckViewController) })
+                Placeholders.Given[(check, "animatorStateChecker")] = () => ((Component)check.GetField("animatorPlayer", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .GetValue(Placeholders.Filling)).gameObject.GetComponent<AnimatorStateChecker>();
             // A page view (the home's banners) pages sideways.
             Placeholders.Given[(typeof(UIPageViewController), nameof(UIScrollViewController.ScrollDirection))] = () => eScrollDirection.Horizon;
             // Prefab arrays the game indexes: the sortie team cell's icon slots, the battle's four card slots and the helper's.
             Placeholders.GivenLength[(typeof(SortieTeamCellController), "subMonsters")] = 4;
             Placeholders.GivenLength[(typeof(PlayerTeamController), "cardsObject")] = 5;
+            // The training's six material slots (the code's array of six, each an object in the prefab).
+            Placeholders.GivenLength[(typeof(MonsterTrainingDirectionViewController), "foodObjects")] = 6;
             Placeholders.GivenLength[(typeof(PlayerTeamController), "cardTargets")] = 5;
             // The enemies' HP bars, one per size (S, M, L, LL); the attacker gimmick, made by its model.
             Placeholders.GivenLength[(typeof(MonsterHPBarFactory), nameof(MonsterHPBarFactory.HPBars))] = 4;

@@ -129,6 +129,16 @@ namespace UnityEngine.StandIn
             if (building == 0 && !go.isAsset && go.activeInHierarchy) Awake(c);
         }
 
+        /// <summary>A component a placeholder adds on request stood in the prefab: it is awoken as the prefab's own were, when
+        /// the object was made, though it is inactive now (it is enabled when it shows).</summary>
+        internal static void AwakeRequested(Component c)
+        {
+            if (c.awoken || building > 0 || c.gameObject.isAsset) return;
+            c.awoken = true;
+            Messages.Call(c, "Awake", null);
+            if (!c.destroyed && c is MonoBehaviour mb) startQueue.Add(mb);
+        }
+
         static void Awake(Component c)
         {
             c.awoken = true;

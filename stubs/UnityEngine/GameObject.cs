@@ -91,7 +91,10 @@ namespace UnityEngine
         {
             Component c = Find(type);
             if (c == null && placeholder && typeof(Component).IsAssignableFrom(type) && !type.IsAbstract && !destroyed)
+            {
                 c = Placeholders.GivenWith.TryGetValue(type, out Type with) ? AddComponent(with).gameObject.Find(type) ?? AddComponent(type) : AddComponent(type);
+                Engine.AwakeRequested(c);
+            }
             return c;
         }
         public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }

@@ -84,5 +84,27 @@ namespace Game.Tests
             Assert.Contains("\"gold\": 5010", ServerState());
             Assert.DoesNotContain("\"monster_masters_id\": 900100", ServerState());
         }
+
+        [Fact]
+        public void TrainingRefusesNoMaterialThenFeedsOneToTheBase()
+        {
+            OpenMonsterTab();
+            Tap("trainingCell/button");
+            Host.Wait(30);
+            Tap("row3/monsterPrefab(Clone)/" + Icon);
+            Host.Wait(30);
+            Tap("TrainingButton");
+            Assert.Contains("Training no select monster", Screen());
+            Tap("singleLayout/positiveButton");
+
+            Tap("row4/monsterPrefab(Clone)/" + Icon);
+            Tap("TrainingButton");
+            Host.Wait(30);
+            Assert.Contains("monsterTrainingCheckView/viewPrefab(Clone)/baseMonsterStatus/viewPrefab(Clone)/inventoryMonster/monsterLevel: 4", Screen());
+            Tap("monsterTrainingCheckView/viewPrefab(Clone)/positiveButton");
+            Host.Wait(60);
+            Assert.Contains("monsterTrainingDirectionView/viewPrefab(Clone)/totalExpText: 500", Screen());
+            Assert.Contains("\"exp\": 800", ServerState());
+        }
     }
 }
