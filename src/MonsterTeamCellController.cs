@@ -102,8 +102,8 @@ public class MonsterTeamCellController : UIScrollCellController
 	/// <param name="tagID">Tag I.</param>
 	public void ToOrganize(int tagID)
 	{
-		// Presses while the view reports true are dropped, so a scroll does not open organize.
-		if(IsScrolliTouchEnabled())
+		// Presses while the view's touch is not enabled (scrolling) are dropped, so a scroll does not open organize.
+		if(!IsScrolliTouchEnabled())
 		{
 			return;
 		}

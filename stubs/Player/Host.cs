@@ -88,8 +88,8 @@ namespace Player
                 : animator.GetComponents<TutorialPrologueController>().Length > 0 ? "ToGame"
                 : animator.GetComponents<TutorialEpilogueController>().Length > 0 ? "OpenCoupling" : null;
             // How many of its prefab a sub view list lays out: as many as the longest list a screen fills (the monster
-            // sale's ten; the login bonus calendar's week).
-            Placeholders.Given[(typeof(UISubViewPrefabList), "objectCount")] = () => 10;
+            // sale's ten; the login bonus calendar's week); none for the team screen's pages, which it makes itself (five).
+            Placeholders.Given[(typeof(UISubViewPrefabList), "objectCount")] = () => Placeholders.Filling.name == "teamCellLayouter" ? 0 : 10;
             // The login calendar's state checker is on the object its animation plays, which gets the clip's finish.
             Placeholders.Given[(typeof(LoginBonusCalendarController), "stateChecker")] = () => ((Component)typeof(LoginBonusCalendarController)
                 .GetField("animationPlayer", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Placeholders.Filling)).gameObject.GetComponent<AnimatorStateChecker>();
@@ -102,6 +102,10 @@ namespace Player
             // Prefab arrays the game indexes: the sortie team cell's icon slots, the battle's four card slots and the helper's.
             Placeholders.GivenLength[(typeof(SortieTeamCellController), "subMonsters")] = 4;
             Placeholders.GivenLength[(typeof(PlayerTeamController), "cardsObject")] = 5;
+            // A team member's two pages of status that its touch flips.
+            Placeholders.GivenLength[(typeof(MonsterTeamMemberController), "pages")] = 2;
+            // The team organizing screen's four member slots.
+            Placeholders.GivenLength[(typeof(MonsterTeamOrganizeController), "teamMembers")] = 4;
             // The training's six material slots (the code's array of six, each an object in the prefab).
             Placeholders.GivenLength[(typeof(MonsterTrainingDirectionViewController), "foodObjects")] = 6;
             Placeholders.GivenLength[(typeof(PlayerTeamController), "cardTargets")] = 5;

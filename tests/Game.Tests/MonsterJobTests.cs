@@ -106,5 +106,23 @@ namespace Game.Tests
             Assert.Contains("monsterTrainingDirectionView/viewPrefab(Clone)/totalExpText: 500", Screen());
             Assert.Contains("\"exp\": 800", ServerState());
         }
+
+        [Fact]
+        public void TeamOrganizingPutsABoxMonsterInTheFirstPlace()
+        {
+            OpenMonsterTab();
+            Tap("teamCell/button");
+            Host.Wait(30);
+            Assert.Contains("row0/layoutPrefab(Clone)/teamName: チーム1", Screen());
+            Tap("row0/layoutPrefab(Clone)/layouter/layoutPrefab(Clone)/monsterIconAndTribe/viewPrefab(Clone)/Button");
+            Host.Wait(30);
+            Tap("singleLayout/positiveButton");
+            Tap("teamMembers0/monsterIconAndOptionSubView/viewPrefab(Clone)/Button");
+            Tap("row5/monsterPrefab(Clone)/" + Icon);
+            Assert.Contains("teamMembers0/monsterIconAndOptionSubView/viewPrefab(Clone)/levelText: ^5進化用", Screen());
+            Tap("footer/back");
+            Host.Wait(60);
+            Assert.Matches("\"teams\": \\[\\s*\\[\\s*6,", ServerState());
+        }
     }
 }
