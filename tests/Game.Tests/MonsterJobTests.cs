@@ -124,5 +124,21 @@ namespace Game.Tests
             Host.Wait(60);
             Assert.Matches("\"teams\": \\[\\s*\\[\\s*6,", ServerState());
         }
+
+        [Fact]
+        public void EvolutionChecksTheFormAndRefusesABaseBelowItsMaxLevel()
+        {
+            OpenMonsterTab();
+            Tap("evolutionCell/button");
+            Host.Wait(30);
+            Tap("row0/monsterPrefab(Clone)/" + Icon);
+            Host.Wait(30);
+            string check = Screen();
+            Assert.Contains("evolutionMonsterStatus/viewPrefab(Clone)/invenotyMonsterController/monsterName: Flame Hound", check);
+            Assert.Contains("evolutionCheckView/viewPrefab(Clone)/priceText: 500Gold suffix", check);
+            Tap("evolutionCheckView/viewPrefab(Clone)/positiveButton");
+            Assert.Contains("Evolution error level", Screen());
+            Assert.Contains("\"gold\": 5000", ServerState());
+        }
     }
 }
