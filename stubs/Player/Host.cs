@@ -106,6 +106,8 @@ namespace Player
             Placeholders.GivenLength[(typeof(MonsterTeamMemberController), "pages")] = 2;
             // The team organizing screen's four member slots.
             Placeholders.GivenLength[(typeof(MonsterTeamOrganizeController), "teamMembers")] = 4;
+            // A help's pages (a prefab container): at least one.
+            Placeholders.GivenLength[(typeof(PrefabContainer), "prefabs")] = 1;
             // The training's six material slots (the code's array of six, each an object in the prefab).
             Placeholders.GivenLength[(typeof(MonsterTrainingDirectionViewController), "foodObjects")] = 6;
             Placeholders.GivenLength[(typeof(PlayerTeamController), "cardTargets")] = 5;

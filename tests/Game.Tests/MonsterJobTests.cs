@@ -140,5 +140,19 @@ namespace Game.Tests
             Assert.Contains("Evolution error level", Screen());
             Assert.Contains("\"gold\": 5000", ServerState());
         }
+
+        [Fact]
+        public void LimitBreakShowsItsHelpFirstThenThatNoMonsterCanBreak()
+        {
+            OpenMonsterTab();
+            Tap("limitBreakCell/button");
+            Host.Wait(30);
+            Assert.Contains("tutorialDialogPrefab(Clone)/pageText: 1/1", Screen());
+            Tap("tutorialDialogPrefab(Clone)/nextButton");
+            Tap("footer/back");
+            Tap("limitBreakCell/button");
+            Host.Wait(30);
+            Assert.Contains("Dont exists limit break", Screen());
+        }
     }
 }
