@@ -103,16 +103,28 @@ namespace Player
                 : animator.GetComponents<PowerChargerController>().Length > 0 ? "OnTrigger"
                 : animator.GetComponents<AttackEffectController>().Length > 0 ? "OnFinishAttackEvent" : null;
             // How many of its prefab a sub view list lays out: as many as the longest list a screen fills (the monster
-            // sale's ten; the login bonus calendar's week).
-            Placeholders.Given[(typeof(UISubViewPrefabList), "objectCount")] = () => 10;
+            // sale's ten; the login bonus calendar's week); none for the team screen's pages, which it makes itself (five).
+            Placeholders.Given[(typeof(UISubViewPrefabList), "objectCount")] = () => Placeholders.Filling.name == "teamCellLayouter" ? 0 : 10;
             // The login calendar's state checker is on the object its animation plays, which gets the clip's finish.
             Placeholders.Given[(typeof(LoginBonusCalendarController), "stateChecker")] = () => ((Component)typeof(LoginBonusCalendarController)
                 .GetField("animationPlayer", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Placeholders.Filling)).gameObject.GetComponent<AnimatorStateChecker>();
+            // The monster checks' state checkers are on the object their animation plays, which gets the clip's finish.
+            foreach (Type check in new[] { typeof(MonsterTrainingCheckViewController), typeof(MonsterEvolutionCheckViewController), typeof(MonsterLimitBreakCheckViewController), typeof(MonsterCouplingCheckViewController) })
+                Placeholders.Given[(check, "animatorStateChecker")] = () => ((Component)check.GetField("animatorPlayer", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .GetValue(Placeholders.Filling)).gameObject.GetComponent<AnimatorStateChecker>();
             // A page view (the home's banners) pages sideways.
             Placeholders.Given[(typeof(UIPageViewController), nameof(UIScrollViewController.ScrollDirection))] = () => eScrollDirection.Horizon;
             // Prefab arrays the game indexes: the sortie team cell's icon slots, the battle's four card slots and the helper's.
             Placeholders.GivenLength[(typeof(SortieTeamCellController), "subMonsters")] = 4;
             Placeholders.GivenLength[(typeof(PlayerTeamController), "cardsObject")] = 5;
+            // A team member's two pages of status that its touch flips.
+            Placeholders.GivenLength[(typeof(MonsterTeamMemberController), "pages")] = 2;
+            // The team organizing screen's four member slots.
+            Placeholders.GivenLength[(typeof(MonsterTeamOrganizeController), "teamMembers")] = 4;
+            // A help's pages (a prefab container): at least one.
+            Placeholders.GivenLength[(typeof(PrefabContainer), "prefabs")] = 1;
+            // The training's six material slots (the code's array of six, each an object in the prefab).
+            Placeholders.GivenLength[(typeof(MonsterTrainingDirectionViewController), "foodObjects")] = 6;
             Placeholders.GivenLength[(typeof(PlayerTeamController), "cardTargets")] = 5;
             // The enemies' HP bars, one per size (S, M, L, LL); the attacker gimmick, made by its model.
             Placeholders.GivenLength[(typeof(MonsterHPBarFactory), nameof(MonsterHPBarFactory.HPBars))] = 4;

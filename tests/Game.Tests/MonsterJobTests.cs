@@ -84,5 +84,75 @@ namespace Game.Tests
             Assert.Contains("\"gold\": 5010", ServerState());
             Assert.DoesNotContain("\"monster_masters_id\": 900100", ServerState());
         }
+
+        [Fact]
+        public void TrainingRefusesNoMaterialThenFeedsOneToTheBase()
+        {
+            OpenMonsterTab();
+            Tap("trainingCell/button");
+            Host.Wait(30);
+            Tap("row3/monsterPrefab(Clone)/" + Icon);
+            Host.Wait(30);
+            Tap("TrainingButton");
+            Assert.Contains("Training no select monster", Screen());
+            Tap("singleLayout/positiveButton");
+
+            Tap("row4/monsterPrefab(Clone)/" + Icon);
+            Tap("TrainingButton");
+            Host.Wait(30);
+            Assert.Contains("monsterTrainingCheckView/viewPrefab(Clone)/baseMonsterStatus/viewPrefab(Clone)/inventoryMonster/monsterLevel: 4", Screen());
+            Tap("monsterTrainingCheckView/viewPrefab(Clone)/positiveButton");
+            Host.Wait(60);
+            Assert.Contains("monsterTrainingDirectionView/viewPrefab(Clone)/totalExpText: 500", Screen());
+            Assert.Contains("\"exp\": 800", ServerState());
+        }
+
+        [Fact]
+        public void TeamOrganizingPutsABoxMonsterInTheFirstPlace()
+        {
+            OpenMonsterTab();
+            Tap("teamCell/button");
+            Host.Wait(30);
+            Assert.Contains("row0/layoutPrefab(Clone)/teamName: チーム1", Screen());
+            Tap("row0/layoutPrefab(Clone)/layouter/layoutPrefab(Clone)/monsterIconAndTribe/viewPrefab(Clone)/Button");
+            Host.Wait(30);
+            Tap("singleLayout/positiveButton");
+            Tap("teamMembers0/monsterIconAndOptionSubView/viewPrefab(Clone)/Button");
+            Tap("row5/monsterPrefab(Clone)/" + Icon);
+            Assert.Contains("teamMembers0/monsterIconAndOptionSubView/viewPrefab(Clone)/levelText: ^5進化用", Screen());
+            Tap("footer/back");
+            Host.Wait(60);
+            Assert.Matches("\"teams\": \\[\\s*\\[\\s*6,", ServerState());
+        }
+
+        [Fact]
+        public void EvolutionChecksTheFormAndRefusesABaseBelowItsMaxLevel()
+        {
+            OpenMonsterTab();
+            Tap("evolutionCell/button");
+            Host.Wait(30);
+            Tap("row0/monsterPrefab(Clone)/" + Icon);
+            Host.Wait(30);
+            string check = Screen();
+            Assert.Contains("evolutionMonsterStatus/viewPrefab(Clone)/invenotyMonsterController/monsterName: Flame Hound", check);
+            Assert.Contains("evolutionCheckView/viewPrefab(Clone)/priceText: 500Gold suffix", check);
+            Tap("evolutionCheckView/viewPrefab(Clone)/positiveButton");
+            Assert.Contains("Evolution error level", Screen());
+            Assert.Contains("\"gold\": 5000", ServerState());
+        }
+
+        [Fact]
+        public void LimitBreakShowsItsHelpFirstThenThatNoMonsterCanBreak()
+        {
+            OpenMonsterTab();
+            Tap("limitBreakCell/button");
+            Host.Wait(30);
+            Assert.Contains("tutorialDialogPrefab(Clone)/pageText: 1/1", Screen());
+            Tap("tutorialDialogPrefab(Clone)/nextButton");
+            Tap("footer/back");
+            Tap("limitBreakCell/button");
+            Host.Wait(30);
+            Assert.Contains("Dont exists limit break", Screen());
+        }
     }
 }
