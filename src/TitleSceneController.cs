@@ -48,6 +48,8 @@ public class TitleSceneController : MonoBehaviour, ISceneController
 
 		// Back from a dungeon the player is logged in already, so the home shows the gift at once.
 		if (this.receivedGift != null) {
+			// The game left the screen faded out; the result waits for it to fade in.
+			AbstractManager<FadeManager>.GetInstance().FadeIn(Color.black, 0.125f);
 			this.homeController.Show(null);
 		} else {
 			this.titleController.Show(null);

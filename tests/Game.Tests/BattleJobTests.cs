@@ -45,7 +45,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void ShotsClearBothWavesAndTheResultShowsTheDungeon()
+        public void ShotsClearBothWavesAndTheResultIsSentAndShown()
         {
             Login();
             Sortie();
@@ -61,6 +61,11 @@ namespace Game.Tests
 
             Assert.True("Title" == Engine.SceneName, Screen());
             Assert.Contains("ResultViewController(Clone)/dungeonNameView/viewPrefab(Clone)/dungeonName: Meadow Path", Screen());
+            Host.Wait(120);
+            // The result sent: the rewards shown, the server's exp and progress.
+            Assert.Contains("goldsAndPlayerExpView/viewPrefab(Clone)/getExpText: 60", Screen());
+            string server = System.IO.File.ReadAllText(System.IO.Path.Combine(DataFolder, "server.json"));
+            Assert.Contains("\"dungeon_progress\": 1", server);
         }
 
         [Fact]

@@ -103,7 +103,7 @@ namespace Game.Tests
             Assert.Contains("monsterTrainingCheckView/viewPrefab(Clone)/baseMonsterStatus/viewPrefab(Clone)/inventoryMonster/monsterLevel: 4", Screen());
             Tap("monsterTrainingCheckView/viewPrefab(Clone)/positiveButton");
             Host.Wait(60);
-            Assert.Contains("monsterTrainingDirectionView/viewPrefab(Clone)/totalExpText: 500", Screen());
+            Assert.Contains("monsterTrainingDirectionView/viewPrefab(Clone)/plusExp: +500", Screen());
             Assert.Contains("\"exp\": 800", ServerState());
         }
 
