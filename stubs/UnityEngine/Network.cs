@@ -98,7 +98,7 @@ namespace UnityEngine
         public byte[] bytes { get { return isDone ? body : new byte[0]; } }
         public string text { get { return isDone ? Encoding.UTF8.GetString(body) : string.Empty; } }
         public Dictionary<string, string> responseHeaders { get { return isDone ? headers : new Dictionary<string, string>(); } }
-        public AssetBundle assetBundle { get { if (bundle == null && isDone && failure == null) bundle = new AssetBundle(url, body); return bundle; } }
+        public AssetBundle assetBundle { get { if (bundle == null && isDone && failure == null) bundle = new AssetBundle(url); return bundle; } }
         public Texture2D texture { get { return new Texture2D(2, 2); } }
         public AudioClip audioClip { get { return new AudioClip { name = url }; } }
         public ThreadPriority threadPriority { get; set; }
@@ -120,11 +120,10 @@ namespace UnityEngine
     /// <summary>A downloaded bundle: its assets (the main one a prefab) are blank placeholders, except text assets of its own bytes.</summary>
     public class AssetBundle : Object
     {
-        readonly byte[] data;
         /// <summary>An asset the start gives for a bundle's asset name and type (prefab data not here), or null for a blank one.</summary>
         public static Func<string, Type, Object> Given;
         readonly Dictionary<string, Object> loaded = new Dictionary<string, Object>();
-        internal AssetBundle(string name, byte[] data) { this.name = name; this.data = data; }
+        internal AssetBundle(string name) { this.name = name; }
         public Object mainAsset { get { return Load(name); } }
         public bool Contains(string name) { return true; }
         public Object Load(string name) { return Load(name, typeof(GameObject)); }
@@ -143,8 +142,8 @@ namespace UnityEngine
         public Object[] LoadAll() { return loaded.Values.ToArray(); }
         public Object[] LoadAll(Type type) { return loaded.Values.Where(type.IsInstanceOfType).ToArray(); }
         public void Unload(bool unloadAllLoadedObjects) { loaded.Clear(); }
-        public static AssetBundleCreateRequest CreateFromMemory(byte[] binary) { return new AssetBundleCreateRequest(new AssetBundle("memory", binary)); }
-        public static AssetBundle CreateFromMemoryImmediate(byte[] binary) { return new AssetBundle("memory", binary); }
+        public static AssetBundleCreateRequest CreateFromMemory(byte[] binary) { return new AssetBundleCreateRequest(new AssetBundle("memory")); }
+        public static AssetBundle CreateFromMemoryImmediate(byte[] binary) { return new AssetBundle("memory"); }
     }
 
     public class AssetBundleRequest : AsyncOperation
