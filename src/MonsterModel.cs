@@ -115,13 +115,12 @@ public class MonsterModel
 	{
 		MonsterModel model = new MonsterModel();
 
-		// This clamp has no effect later, because this overload never passes skillRank on.
 		if( skillRank < 1 ){
 			skillRank = 1;
 		}
 
-		// UpdateMonsterStatus reads model.ID and MasterStatus, both unset on a fresh model, so
-		// this overload expects them set beforehand.
+		// The master's values first (UpdateMonsterStatus reads model.ID and MasterStatus), then the level's.
+		model.Rebuild( master, 0, 0, 0, skillRank, 0 );
 		model.Level = level;
 		model.UpdateMonsterStatus( model, level );
 

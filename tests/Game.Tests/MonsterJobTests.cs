@@ -154,5 +154,19 @@ namespace Game.Tests
             Host.Wait(30);
             Assert.Contains("Dont exists limit break", Screen());
         }
+
+        [Fact]
+        public void CollectionListsEveryMasterAtItsMaxLevel()
+        {
+            Login();
+            Tap("otherButton");
+            Host.Wait(30);
+            Tap("collectionCell/button");
+            Host.Wait(60);
+            string list = Screen();
+            Assert.Contains("row3/monsterPrefab(Clone)/monsterIconAndOptions/viewPrefab(Clone)/levelText: ^4Lv.40", list);
+            Assert.Contains("row19/monsterPrefab(Clone)/button", list);
+            Assert.DoesNotContain("row20/", list);
+        }
     }
 }
