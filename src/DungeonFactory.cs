@@ -240,6 +240,8 @@ public class DungeonFactory : AbstractFactory<DungeonFactory>
         this.dungeonLayoutContainer.Layout = dungeon;
         this.dungeonLayoutContainer.Upper = upper;
         this.dungeonLayoutContainer.Lower = lower;
+        // Hidden and kept across the change to the game scene, as a downloaded layout is.
+        this.dungeonLayoutContainer.Off();
     }
     
     public IEnumerator LoadAreaLayoutData(string url, int version, int areaId, eDungeonTypeMaster dungeonType)
