@@ -9,11 +9,20 @@ namespace Game.Tests
 {
     public class TutorialJobTests : PlayerTest
     {
-        void Touch()
+        void Touch(int x = 0, int y = 0, int frames = 5)
         {
-            Host.Mouse("down", 0, 0);
-            Host.Mouse("up", 0, 0);
-            Host.Wait(5);
+            Host.Mouse("down", x, y);
+            Host.Mouse("up", x, y);
+            Host.Wait(frames);
+        }
+
+        /// <summary>Holds the handle (the guide lets one ball or the turn's rest go), then lets the attack and the enemies' turn play.</summary>
+        void Shoot()
+        {
+            Host.Mouse("down", 360, 240);
+            Host.Wait(300);
+            Host.Mouse("up", 360, 240);
+            Host.Wait(1200);
         }
 
         [Fact]
@@ -33,7 +42,23 @@ namespace Game.Tests
             Assert.Equal("641723d748a5cc472b44434820af215c", AbstractFactory<DungeonFactory>.GetInstance().ActiveDungeon.DungeonKey);
             Assert.True(AbstractManager<TutorialManager>.GetInstance().IsGameTutorial());
 
-            // The battle cleared: the step saved, as GameController saves it.
+            // The guide: the auto button stays off (its dialog), each line waits for a touch, the first two shots
+            // let one ball go (left, then right room), the third the turn's rest; the attack, then the present box.
+            Touch(360, 640, 150);
+            Assert.Contains("MessageText: Tuto autobutton", Screen());
+            Tap("singleLayout/positiveButton");
+            for (int i = 0; i < 3; i++) Touch(frames: 150);
+            Shoot();
+            Assert.Contains("descriptionText: Tuto leftmask after", Screen());
+            Touch(frames: 150);
+            Shoot();
+            Touch(frames: 150);
+            Assert.Contains("descriptionText: Tuto rightmask after 02", Screen());
+            Touch(frames: 150);
+            Shoot();
+            Assert.Contains("descriptionText: Tuto game msg 7 1", Screen());
+
+            // The battle cleared (not reached yet: each attack does 1 damage, see README): the step saved, as GameController saves it.
             AbstractManager<TutorialManager>.GetInstance().SetPlayedFlag(TutorialManager.eTutorialFlag.Prologue | TutorialManager.eTutorialFlag.FirstGameClear);
             Host.Wait(10);
             Host.Boot();
