@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine.StandIn;
 using Xunit;
 
@@ -33,6 +34,115 @@ namespace Game.Tests
             Assert.True(thinks[0].IsAction(null, null, null));
             Assert.False(thinks[1].IsAction(null, null, null));
             Assert.Null(thinks[2]);
+        }
+
+        /// <summary>The masters (a Goblin of the Animal tribe, its think scripts, the enemy skills 3 and 4) and an enemy
+        /// team with one Goblin of the given HP and defence, built as the battle builds its waves.</summary>
+        static EnemyController Goblin(int hp, int defence, string thinks)
+        {
+            foreach (System.Type t in new[] { typeof(SoundManager), typeof(SkillFactory), typeof(MessageManager), typeof(PlayerManager), typeof(MonsterFactory), typeof(EffectFactory), typeof(TutorialManager), typeof(GameManager) })
+                Placeholders.CreateRoot(t);
+            EffectFactory.GetInstance().Setup();
+            MasterParser.GetInstance().ParseTask(@"{ ""monster_masters"": [ { ""id"": 200100, ""name"": ""Goblin"", ""tribe"": 3, ""size"": 1, ""enemy_cost"": 2,
+                ""think_scripts"": [ " + thinks + @" ] } ],
+                ""enemy_skill_masters"": [ { ""id"": 3, ""name"": ""Claw"", ""params"": [] }, { ""id"": 4, ""name"": ""Roar"", ""params"": [] } ] }", (t, r) => { });
+            SkillFactory.GetInstance().MasterUpdate();
+            var model = new EnemyModel();
+            model.ConvertToModel(new Dictionary<string, object> { ["monster_id"] = 200100, ["hp"] = hp, ["defence"] = defence, ["attack"] = 100, ["level"] = 1 });
+            var enemy = Placeholders.CreateRoot<EnemyController>();
+            enemy.SetEnemyTurnController(Placeholders.CreateRoot<EnemyOptionController>());
+            enemy.SetMonsterGraphic(new UnityEngine.GameObject());
+            enemy.Initialize(model, Placeholders.CreateRoot<LerpedGauge>(), 0, MonsterController.eSide.Enemy);
+            // The enemy layout's six places, as the start gives them.
+            Placeholders.GivenLength[(typeof(EnemyLayoutController), nameof(EnemyLayoutController.Alignment))] = 6;
+            var team = Placeholders.CreateRoot<EnemyTeamController>();
+            team.SetMonsterController(enemy, 0);
+            Engine.Frame();
+            // Its Start hides it until its wave's entrance shows it.
+            enemy.gameObject.SetActive(true);
+            return enemy;
+        }
+
+        static int Hit(EnemyController enemy, int attack, eAttributeType attribute = eAttributeType.None, int attributePart = 0)
+        {
+            int before = enemy.Status.RuntimeStatus.HP;
+            var team = enemy.GetComponentInParent<EnemyTeamController>();
+            team.PreDamage(attack, attributePart, attribute, 0, eAttackRange.Single, false);
+            team.Damage(0, eAttackRange.Single);
+            return before - enemy.Status.RuntimeStatus.HP;
+        }
+
+        [Fact]
+        public void AHitIsCutByDefenceAndShieldsAndWeighedByTheTribesAttributeButDoesAtLeastOne()
+        {
+            EnemyController goblin = Goblin(5000, 200, "");
+
+            Assert.Equal(800, Hit(goblin, 1000));
+            Assert.Equal(1, Hit(goblin, 0));
+            // Fire is the Animal tribe's weakness: its part counts thrice (1000 + 300, less a fifth).
+            Assert.Equal(1040, Hit(goblin, 1000, eAttributeType.Fire, 100));
+            goblin.ApplyCondition(goblin, new MonsterStatusShield { Factor = 0.5f });
+            Assert.Equal(400, Hit(goblin, 1000));
+        }
+
+        [Fact]
+        public void AttackUpStacksAStunIsOneAndHoldsTheEnemysCountdownBothEndAtTheirTimingAndAProtectionKeepsOffTheBadOnes()
+        {
+            EnemyController goblin = Goblin(5000, 0, "");
+            int rest = goblin.RemainningTurn();
+
+            goblin.ApplyCondition(goblin, new MonsterStatusPowerup { Factor = 1.5f });
+            goblin.ApplyCondition(goblin, new MonsterStatusPowerup { Factor = 1.5f });
+            goblin.ApplyCondition(goblin, new MonsterStatusStun());
+            goblin.ApplyCondition(goblin, new MonsterStatusStun());
+            Assert.Equal(2.25f, goblin.StatusFactor.AttackFactor, 3);
+            Assert.Equal(3, goblin.Status.StatusConditions.Count);
+            goblin.UpdateTurn();
+            Assert.Equal(rest, goblin.RemainningTurn());
+
+            // Applied by no skill, they end at the instant timing, not at a turn's.
+            goblin.UpdateConditions(RequireEndSkillComponent.eEndTiming.Turn);
+            Assert.True(goblin.IsStun);
+            goblin.UpdateConditions(RequireEndSkillComponent.eEndTiming.Instant);
+            Assert.False(goblin.IsStun);
+            Assert.Equal(1f, goblin.StatusFactor.AttackFactor, 3);
+            goblin.UpdateTurn();
+            Assert.Equal(rest - 1, goblin.RemainningTurn());
+
+            goblin.ApplyCondition(goblin, new MonsterStatusProtectStatusAilment { ProtectIDList = { eStatusTag.Powerup } });
+            goblin.ApplyCondition(goblin, new MonsterStatusPowerup { Factor = 0.5f });
+            goblin.ApplyCondition(goblin, new MonsterStatusPowerup { Factor = 2f });
+            Assert.Equal(2f, goblin.StatusFactor.AttackFactor, 3);
+        }
+
+        [Fact]
+        public void AnEnemyTakesTheActionOfItsFirstThinkThatHolds()
+        {
+            // Think 2: HP below the percent; think 14: a chance in percent.
+            EnemyController goblin = Goblin(1000, 0, @"{ ""id"": 2, ""skill_id"": 4, ""arg"": 50 }, { ""id"": 14, ""skill_id"": 3, ""arg"": 100 }");
+
+            goblin.Think(null, null);
+            Assert.Equal("Claw", goblin.ExecSkill.Name);
+            Assert.False(goblin.IsAction());
+            Hit(goblin, 600);
+            goblin.Think(null, null);
+            Assert.Equal("Roar", goblin.ExecSkill.Name);
+        }
+
+        [Fact]
+        public void TheFeverStockStandsByAtItsThresholdWithinZeroAndTheThreshold()
+        {
+            var fever = Placeholders.CreateRoot<FeverController>();
+
+            fever.ChargeFeverPoint(20);
+            Assert.False(fever.IsChallengeFever());
+            fever.ChargeFeverPoint(20);
+            Assert.Equal(FeverController.DefaultFeverThreshold, fever.FeverStockCount());
+            Assert.True(fever.IsChallengeFever());
+            fever.AddFeverThreshold(10);
+            Assert.False(fever.IsFeverStandby);
+            fever.ChargeFeverPoint(-50);
+            Assert.Equal(0, fever.FeverStockCount());
         }
     }
 }
