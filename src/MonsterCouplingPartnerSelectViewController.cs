@@ -142,6 +142,12 @@ public class MonsterCouplingPartnerSelectViewController : UIConnectionViewContro
     }
 
     void OnFinishedSortMonsterBox() {
+        // Back from the coupling's result, the first monster is gone: the first select shows again.
+        InventoryModel first = firstMonsterSelectType == eMonsterCouplingSelectType.Left ? leftMonster : rightMonster;
+        if( AbstractManager<PlayerManager>.GetInstance().GetInventoryMonster(first.PrimaryID) == null ) {
+            navigationController.Pop();
+            return;
+        }
         UnfocusMonsterIcon();
     }
 
