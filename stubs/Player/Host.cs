@@ -125,6 +125,8 @@ namespace Player
             Placeholders.GivenLength[(typeof(PrefabContainer), "prefabs")] = 1;
             // The training's six material slots (the code's array of six, each an object in the prefab).
             Placeholders.GivenLength[(typeof(MonsterTrainingDirectionViewController), "foodObjects")] = 6;
+            // The evolution's five material slots (the code's array of five, each an object in the prefab).
+            Placeholders.GivenLength[(typeof(MonsterEvolutionDirectionViewController), "materialMonsterParent")] = 5;
             Placeholders.GivenLength[(typeof(PlayerTeamController), "cardTargets")] = 5;
             // The enemies' HP bars, one per size (S, M, L, LL); the attacker gimmick, made by its model.
             Placeholders.GivenLength[(typeof(MonsterHPBarFactory), nameof(MonsterHPBarFactory.HPBars))] = 4;
