@@ -127,7 +127,7 @@ namespace StandIn
             return Inventory(user, new JsonObject { ["gold"] = user.Gold });
         }
 
-        /// <summary>Each material with a limit_break_masters row for the base adds its append_bp (to limit_break_max).</summary>
+        /// <summary>Each material with a limit_break_masters row for the base adds its append_bp (to limit_break_max), for its gold.</summary>
         JsonObject LimitBreak(Call call)
         {
             User user = call.Me;
@@ -136,7 +136,8 @@ namespace StandIn
             var rows = materials.Select(m => Table("limit_break_masters").FirstOrDefault(r =>
                 Int(r, "base_monster_masters_id") == baseMonster.MonsterMastersId && Int(r, "material_monster_masters_id") == m.MonsterMastersId)).ToList();
             if (materials.Count == 0 || rows.Contains(null)) throw new Refused("限界突破できない組み合わせです");
-            Spend(ref user.Gold, rows.Sum(r => Int(r, "gold")), "ゴールド");
+            // Each row's gold grows a tenth per BP the base has, as the client's partner select shows it.
+            Spend(ref user.Gold, rows.Sum(r => (int)(Int(r, "gold") + baseMonster.BPlus * Int(r, "gold") * 0.1f)), "ゴールド");
             baseMonster.BPlus = Math.Min(baseMonster.BPlus + rows.Sum(r => Int(r, "append_bp")), Int(MonsterMaster(baseMonster.MonsterMastersId), "limit_break_max"));
             RemoveMonsters(user, materials);
             return Inventory(user, new JsonObject { ["detail"] = ToNode(baseMonster), ["gold"] = user.Gold });

@@ -125,8 +125,10 @@ namespace Player
             Placeholders.GivenLength[(typeof(PrefabContainer), "prefabs")] = 1;
             // The training's six material slots (the code's array of six, each an object in the prefab).
             Placeholders.GivenLength[(typeof(MonsterTrainingDirectionViewController), "foodObjects")] = 6;
-            // The evolution's five material slots (the code's array of five, each an object in the prefab).
+            // The evolution's and the limit break's five material slots (the code's arrays of five, each an object in the prefab).
             Placeholders.GivenLength[(typeof(MonsterEvolutionDirectionViewController), "materialMonsterParent")] = 5;
+            Placeholders.GivenLength[(typeof(MonsterLimitBreakDirectionViewController), "materialInstanceParent")] = 5;
+            Placeholders.GivenLength[(typeof(MonsterLimitBreakDirectionViewController), "materialSprites")] = 5;
             Placeholders.GivenLength[(typeof(PlayerTeamController), "cardTargets")] = 5;
             // The enemies' HP bars, one per size (S, M, L, LL); the attacker gimmick, made by its model.
             Placeholders.GivenLength[(typeof(MonsterHPBarFactory), nameof(MonsterHPBarFactory.HPBars))] = 4;
