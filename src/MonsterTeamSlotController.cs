@@ -92,7 +92,11 @@ public class MonsterTeamSlotController : MonoBehaviour
     {
         this.monsterModel = monster;
         this.slotIndex = index;
-        this.iconAndOption.SetMonsterData(monster.Instance);
+        // An empty place (the organizer passes null) has no monster to show.
+        if (monster != null)
+        {
+            this.iconAndOption.SetMonsterData(monster.Instance);
+        }
     }
 
     public void On()

@@ -227,8 +227,8 @@ namespace StandIn
         static JsonObject Inventory(User user, JsonObject body)
         {
             body["monster_list"] = MonsterList(user.Monsters);
-            // A team lists its members only (an empty slot, 0, is left out): the client looks each one up in the box.
-            body["team"] = ToNode(user.Teams.Select(team => team.Where(id => id != 0).ToArray()).ToList());
+            // A team is its four places, 0 an empty one: the team screens read all four.
+            body["team"] = ToNode(user.Teams);
             return body;
         }
 
