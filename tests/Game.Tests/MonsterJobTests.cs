@@ -30,21 +30,21 @@ namespace Game.Tests
             OpenMonsterTab();
             Tap("boxCell/button");
             Host.Wait(30);
-            Assert.Contains("boxCountText: Monster box 7/50", Screen());
+            Assert.Contains("boxCountText: Monster box 10/50", Screen());
             Assert.Contains("row3/monsterPrefab(Clone)/monsterIconAndOptions/viewPrefab(Clone)/levelText: Lv.2", Screen());
 
             Tap("sortButton");
             Host.Wait(30);
             Tap("levelButton");
             Host.Wait(60);
-            Assert.Contains("row0/monsterPrefab(Clone)/monsterIconAndOptions/viewPrefab(Clone)/levelText: Lv.2", Screen());
+            Assert.Contains("row0/monsterPrefab(Clone)/monsterIconAndOptions/viewPrefab(Clone)/levelText: ^4Lv.25", Screen());
 
             Tap("row0/monsterPrefab(Clone)/" + Icon);
             Host.Wait(30);
             string info = Screen();
-            Assert.Contains("monsterInfo/monsterName: Flame Pup", info);
-            Assert.Contains("monsterInfo/skillNameText: Fire Fang", info);
-            Assert.Contains("totalExp: 300", info);
+            Assert.Contains("monsterInfo/monsterName: Leaf Imp", info);
+            Assert.Contains("monsterInfo/skillNameText: Water Shot", info);
+            Assert.Contains("totalExp: 20000", info);
         }
 
         [Fact]
@@ -142,7 +142,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void LimitBreakShowsItsHelpFirstThenThatNoMonsterCanBreak()
+        public void LimitBreakShowsItsHelpFirstThenRefusesNoPartner()
         {
             OpenMonsterTab();
             Tap("limitBreakCell/button");
@@ -152,7 +152,118 @@ namespace Game.Tests
             Tap("footer/back");
             Tap("limitBreakCell/button");
             Host.Wait(30);
+            Tap("row8/monsterPrefab(Clone)/" + Icon);
+            Host.Wait(30);
+            Tap("decideButton");
+            Host.Wait(5);
+            Assert.Contains("Training no select monster", Screen());
+        }
+
+        /// <summary>A touch anywhere, as the result screens wait for.</summary>
+        void Touch(int frames)
+        {
+            Host.Mouse("down", 0, 0);
+            Host.Mouse("up", 0, 0);
+            Host.Wait(frames);
+        }
+
+        [Fact]
+        public void EvolutionOfAMaxLevelBaseUnveilsItsNextForm()
+        {
+            OpenMonsterTab();
+            Tap("evolutionCell/button");
+            Host.Wait(30);
+            Tap("row7/monsterPrefab(Clone)/" + Icon);
+            Host.Wait(30);
+            Tap("evolutionCheckView/viewPrefab(Clone)/positiveButton");
+            Host.Wait(120);
+            Assert.Contains("monsterEvolutionDirectionView/viewPrefab(Clone)/unveiling/viewPrefab(Clone)/monsterName: Flame Hound", Screen());
+            Touch(60);
+            Assert.Contains("boxCountText: Monster box 9/50", Screen());
+            string state = ServerState();
+            Assert.Matches("\"id\": 8,\\s*\"monster_masters_id\": 100101", state);
+            Assert.DoesNotContain("\"monster_masters_id\": 900200", state);
+            Assert.Contains("\"gold\": 4500", state);
+        }
+
+        [Fact]
+        public void LimitBreakRaisesTheBaseToItsMaxBpThenNoneCanBreak()
+        {
+            OpenMonsterTab();
+            Tap("limitBreakCell/button");
+            Host.Wait(30);
+            Tap("tutorialDialogPrefab(Clone)/nextButton");
+            Tap("row8/monsterPrefab(Clone)/" + Icon);
+            Host.Wait(30);
+            Tap("row6/monsterPrefab(Clone)/" + Icon);
+            Tap("decideButton");
+            Host.Wait(30);
+            Assert.Contains("limitBreakCheckView/viewPrefab(Clone)/priceText: 1400Gold suffix", Screen());
+            Tap("limitBreakCheckView/viewPrefab(Clone)/positiveButton");
+            Host.Wait(120);
+            Assert.Contains("monsterLimitBreakDirectionSubView/viewPrefab(Clone)/resultBpText: 5", Screen());
+            Assert.Matches("\"id\": 9,[^}]*\"b_plus\": 5", ServerState());
+            Assert.Contains("\"gold\": 3600", ServerState());
+            Touch(60);
+            Tap("footer/back");
+            Host.Wait(30);
             Assert.Contains("Dont exists limit break", Screen());
+        }
+
+        [Fact]
+        public void CouplingRefusesTooLittleGoldThenTheChildTakesBothParentsPlaces()
+        {
+            OpenMonsterTab();
+            Tap("couplingCell/button");
+            Host.Wait(30);
+            Tap("row1/monsterPrefab(Clone)/" + Icon);
+            Host.Wait(30);
+            Tap("row2/monsterPrefab(Clone)/" + Icon);
+            Host.Wait(30);
+            Assert.Contains("couplingCheckView/viewPrefab(Clone)/priceText: 8000Gold suffix", Screen());
+            Tap("couplingCheckView/viewPrefab(Clone)/positiveButton");
+            Host.Wait(30);
+            Assert.Contains("MessageText: Coupling error gold", Screen());
+            Tap("singleLayout/positiveButton");
+
+            Tap("row3/monsterPrefab(Clone)/" + Icon);
+            Host.Wait(30);
+            Tap("couplingCheckView/viewPrefab(Clone)/positiveButton");
+            Host.Wait(120);
+            for (int i = 0; i < 3; i++) Touch(5);
+            Assert.Contains("unveiling/viewPrefab(Clone)/monsterName: Steam Drake", Screen());
+            Touch(60);
+            Assert.Contains("monsterCouplingFirstSelectView/viewPrefab(Clone)/monsterBoxView/viewPrefab(Clone)/boxCountText: Monster box 8/50", Screen());
+            string state = ServerState();
+            Assert.Contains("\"monster_masters_id\": 100300", state);
+            foreach (int gone in new[] { 100200, 900000 }) Assert.DoesNotContain("\"monster_masters_id\": " + gone, state);
+            Assert.Contains("\"gold\": 4000", state);
+        }
+
+        [Fact]
+        public void TeamScreenPagesToAnEmptyTeamAndOrganizesIt()
+        {
+            OpenMonsterTab();
+            Tap("teamCell/button");
+            Host.Wait(30);
+            // A flick to the left turns to the next team's page.
+            Host.Mouse("down", 400, 640);
+            foreach (int x in new[] { 350, 250, 150 })
+            {
+                Host.Wait(2);
+                Host.Mouse("move", x, 640);
+            }
+            Host.Mouse("up", 150, 640);
+            Host.Wait(60);
+            Tap("row1/layoutPrefab(Clone)/layouter/layoutPrefab(Clone)/monsterIconAndTribe/viewPrefab(Clone)/Button");
+            Host.Wait(30);
+            Assert.Contains("monsterTeamOrganizeView/viewPrefab(Clone)/teamName: チーム2", Screen());
+            Tap("singleLayout/positiveButton");
+            Tap("teamMembers0/monsterIconAndOptionSubView/viewPrefab(Clone)/Button");
+            Tap("row5/monsterPrefab(Clone)/" + Icon);
+            Tap("footer/back");
+            Host.Wait(60);
+            Assert.Matches("\"teams\": \\[\\s*\\[[^\\]]*\\],\\s*\\[\\s*6,", ServerState());
         }
     }
 }
