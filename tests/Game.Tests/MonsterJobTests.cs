@@ -220,8 +220,8 @@ namespace Game.Tests
             Host.Wait(60);
             string list = Screen();
             Assert.Contains("row3/monsterPrefab(Clone)/monsterIconAndOptions/viewPrefab(Clone)/levelText: ^4Lv.40", list);
-            Assert.Contains("row19/monsterPrefab(Clone)/button", list);
-            Assert.DoesNotContain("row20/", list);
+            Assert.Contains("row20/monsterPrefab(Clone)/button", list);
+            Assert.DoesNotContain("row21/", list);
         }
 
         [Fact]
