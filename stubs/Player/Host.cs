@@ -63,6 +63,15 @@ namespace Player
             hole.GetComponent<BoxCollider2D>().isTrigger = true;
             hole.GetComponent<BoxCollider2D>().size = new Vector2(2f, 2f);
             hole.GetComponent<GimmickCollider>().GimmickRoot = chucker;
+            // A grave stone for each card of the team, aside from the chucker (a fallen card's; a continue breaks them).
+            for (int i = 0; i < 4; i++)
+            {
+                GameObject stone = Placeholders.CreateAsset("graveStone");
+                stone.transform.SetParent(layout.transform, false);
+                stone.transform.localPosition = new Vector3(-3f + 2f * i, -10f, 0f);
+                stone.GetComponent<BoxCollider2D>();
+                stone.GetComponent<GimmickGraveStoneController>();
+            }
             return layout;
         }
 
@@ -101,6 +110,8 @@ namespace Player
                 : animator.GetComponents<TutorialPrologueController>().Length > 0 ? "ToGame"
                 : animator.GetComponents<TutorialEpilogueController>().Length > 0 ? "OpenCoupling"
                 : animator.GetComponents<PowerChargerController>().Length > 0 ? "OnTrigger"
+                // An enemy's summoned minion (its trail on a child) hits when it reaches the card (after its finish has pooled it).
+                : animator.GetComponentsInChildren<DamageTrailer>(true).Length > 0 ? "OnTrigger"
                 : animator.GetComponents<AttackEffectController>().Length > 0 ? "OnFinishAttackEvent" : null;
             // How many of its prefab a sub view list lays out: as many as the longest list a screen fills (the monster
             // sale's ten; the login bonus calendar's week); none for the team screen's pages, which it makes itself (five).
@@ -136,6 +147,8 @@ namespace Player
             Placeholders.GivenWith[typeof(AttackerController)] = typeof(AttackerModel);
             // An effect's state checker sits on its animator, whose clip ends with the checker's finish.
             Placeholders.GivenWith[typeof(AnimatorStateChecker)] = typeof(Animator);
+            // The game over screen's checker sits on its legacy animation (no animator), whose clip ends with its finish once.
+            Placeholders.Given[(typeof(GameUIController), nameof(GameUIController.GameOverPrefab))] = () => Placeholders.CreateAsset("GameOverPrefab").AddComponent<AnimatorStateChecker>().gameObject;
             // The ball prefabs, each of the type the ball factory keys its pools by.
             string[] balls = { "NormalBall", "RushBall", "AntiMinionBall", "SlowBall", "DownBall", "BlueberryBall", "HelperBall" };
             for (int i = 0; i < balls.Length; i++)
