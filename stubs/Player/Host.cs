@@ -110,9 +110,9 @@ namespace Player
                 : animator.GetComponents<TutorialPrologueController>().Length > 0 ? "ToGame"
                 : animator.GetComponents<TutorialEpilogueController>().Length > 0 ? "OpenCoupling"
                 : animator.GetComponents<PowerChargerController>().Length > 0 ? "OnTrigger"
+                : animator.GetComponents<AttackEffectController>().Length > 0 ? "OnFinishAttackEvent"
                 // An enemy's summoned minion (its trail on a child) hits when it reaches the card (after its finish has pooled it).
-                : animator.GetComponentsInChildren<DamageTrailer>(true).Length > 0 ? "OnTrigger"
-                : animator.GetComponents<AttackEffectController>().Length > 0 ? "OnFinishAttackEvent" : null;
+                : animator.GetComponentsInChildren<DamageTrailer>(true).Length > 0 ? "OnTrigger" : null;
             // How many of its prefab a sub view list lays out: as many as the longest list a screen fills (the monster
             // sale's ten; the login bonus calendar's week); none for the team screen's pages, which it makes itself (five).
             Placeholders.Given[(typeof(UISubViewPrefabList), "objectCount")] = () => Placeholders.Filling.name == "teamCellLayouter" ? 0 : 10;

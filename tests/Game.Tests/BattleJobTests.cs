@@ -22,13 +22,13 @@ namespace Game.Tests
             Host.Wait(120);
         }
 
-        /// <summary>From the home: area, dungeon, no helper, sortie.</summary>
-        void Sortie()
+        /// <summary>From the home: area, dungeon (its area has its number), no helper, sortie.</summary>
+        void Sortie(int dungeon = 1)
         {
             Tap("dungeonButton");
             Host.Wait(30);
-            Tap("area1/button");
-            Tap("dungeon1/button");
+            Tap("area" + dungeon + "/button");
+            Tap("dungeon" + dungeon + "/button");
             Host.Wait(60);
             Tap("noHelperCellPrefab(Clone)/button");
             Tap("sortieButton");
@@ -44,8 +44,23 @@ namespace Game.Tests
             Host.Wait(1200);
         }
 
-        [Fact]
-        public void ShotsClearBothWavesAndTheResultIsSentAndShown()
+        /// <summary>The sample user's record in the server's state file.</summary>
+        System.Text.Json.Nodes.JsonNode Me()
+        {
+            return System.Text.Json.Nodes.JsonNode.Parse(System.IO.File.ReadAllText(System.IO.Path.Combine(DataFolder, "server.json")))["users"][0];
+        }
+
+        /// <summary>A touch on the screen away from the buttons (the stand-in's footer lies in its middle).</summary>
+        void Touch(int wait)
+        {
+            Host.Mouse("down", 40, 1200);
+            Host.Mouse("up", 40, 1200);
+            Host.Wait(wait);
+        }
+
+        /// <summary>Dungeon 1 from the home to its result: four turns clear the first wave and the boss's line shows, a touch
+        /// goes past it, two more turns clear the boss.</summary>
+        void ClearDungeon1()
         {
             Login();
             Sortie();
@@ -58,14 +73,86 @@ namespace Game.Tests
             Shoot();
             Shoot();
             Host.Wait(600);
+        }
+
+        /// <summary>The continue offer after the team has fallen, taken: the confirmation, the server's continue, the game's
+        /// "resumed" message.</summary>
+        void Continue()
+        {
+            Tap("doubleLayout/positiveButton");
+            Assert.Contains("MessageText: Continue confilm", Screen());
+            Tap("doubleLayout/positiveButton");
+            Host.Wait(60);
+            Assert.Contains("MessageText: ゲームを再開します", Screen());
+            Tap("singleLayout/positiveButton");
+        }
+
+        [Fact]
+        public void ShotsClearBothWavesAndTheResultIsSentAndShown()
+        {
+            ClearDungeon1();
 
             Assert.True("Title" == Engine.SceneName, Screen());
             Assert.Contains("ResultViewController(Clone)/dungeonNameView/viewPrefab(Clone)/dungeonName: Meadow Path", Screen());
             Host.Wait(120);
             // The result sent: the rewards shown, the server's exp and progress.
-            Assert.Contains("goldsAndPlayerExpView/viewPrefab(Clone)/getExpText: 60", Screen());
+            Assert.Contains("goldsAndPlayerExpView/viewPrefab(Clone)/getExpText: 100", Screen());
             string server = System.IO.File.ReadAllText(System.IO.Path.Combine(DataFolder, "server.json"));
             Assert.Contains("\"dungeon_progress\": 1", server);
+        }
+
+        [Fact]
+        public void TheResultShowsTheRankUpLevelUpsAndDropsThenGoesBackToTheQuests()
+        {
+            ClearDungeon1();
+            Host.Wait(300);
+            Assert.Contains("rankupObject/staminaText: Rankup msg: 22", Screen());
+            // The screens go on at a touch anywhere (Input's press), here away from the footer's buttons.
+            Touch(60);
+            Assert.Contains("MessageText: Rankup tutorial 02 01", Screen());
+            for (int i = 0; i < 4; i++) Tap("singleLayout/positiveButton");
+            Host.Wait(300);
+            Assert.Contains("levelupView/viewPrefab(Clone)/layouter/layoutPrefab(Clone)/levelupController/levelText: +1", Screen());
+            Touch(600);
+            // The drops (icons only); a touch after they are all out goes back to the quest tab.
+            Touch(300);
+            Assert.Contains("TargetViewController(Clone)/area1/Name: Green Meadow", Screen());
+            PlayerModelMaster player = AbstractManager<PlayerManager>.GetInstance().PlayerModel;
+            Assert.Equal(2, player.Rank);
+            Assert.Contains(player.NewMonsterPrimaryIds, id => player.Inventories[id].MonsterID == 900100);
+        }
+
+        [Fact]
+        public void TheTeamFallsAndTheContinueIsTakenWithTheTicketAndStonesAndRefusedWithoutThenGivenUp()
+        {
+            Login();
+            Sortie(2);
+            Host.Tap("singleLayout/positiveButton");
+            Shoot();
+            Assert.Contains("MessageText: Continue ticket message: 1 1", Screen());
+            Continue();
+            Shoot();
+            Assert.Contains("MessageText: Continue message: 1 20", Screen());
+            int stones = (int)Me()["stone"];
+            Continue();
+            // The server spent one stone for it, and the ticket (type 4) before.
+            Assert.Equal(stones - 1, (int)Me()["stone"]);
+            Assert.Equal(0, (int)Me()["tickets"]["4"]);
+
+            // No stones left (the client's count, which the offer checks): the shop is offered instead.
+            AbstractManager<PlayerManager>.GetInstance().PlayerModel.Jewel = 0;
+            Shoot();
+            Tap("doubleLayout/positiveButton");
+            Assert.Contains("MessageText: Continue confilm purchase list", Screen());
+            Tap("doubleLayout/negativeButton");
+            Tap("doubleLayout/negativeButton");
+            Assert.Contains("MessageText: Give up confirm", Screen());
+            Tap("doubleLayout/positiveButton");
+            Assert.Contains("TitleText: Player defeat", Screen());
+            Tap("singleLayout/positiveButton");
+            Host.Wait(120);
+            Assert.Equal("Title", Engine.SceneName);
+            Assert.False(GameTemporaryMaster.Exists());
         }
 
         [Fact]
