@@ -126,6 +126,9 @@ namespace Player
             // The training's six material slots (the code's array of six, each an object in the prefab).
             Placeholders.GivenLength[(typeof(MonsterTrainingDirectionViewController), "foodObjects")] = 6;
             Placeholders.GivenLength[(typeof(PlayerTeamController), "cardTargets")] = 5;
+            // The helper card's cost gauge: its six slots (MaxCost).
+            foreach (string gauge in new[] { "costBases", "costInners" })
+                Placeholders.GivenLength[(typeof(HelperMonsterCardController), gauge)] = HelperMonsterCardController.MaxCost;
             // The enemies' HP bars, one per size (S, M, L, LL); the attacker gimmick, made by its model.
             Placeholders.GivenLength[(typeof(MonsterHPBarFactory), nameof(MonsterHPBarFactory.HPBars))] = 4;
             // The game UI's player team is the scene's one, which GameController holds.
@@ -136,14 +139,14 @@ namespace Player
             Placeholders.GivenWith[typeof(AttackerController)] = typeof(AttackerModel);
             // An effect's state checker sits on its animator, whose clip ends with the checker's finish.
             Placeholders.GivenWith[typeof(AnimatorStateChecker)] = typeof(Animator);
-            // The ball prefabs, each of the type the ball factory keys its pools by.
+            // The ball prefabs, each of the type the ball factory keys its pools by (the helper's, its own controller).
             string[] balls = { "NormalBall", "RushBall", "AntiMinionBall", "SlowBall", "DownBall", "BlueberryBall", "HelperBall" };
             for (int i = 0; i < balls.Length; i++)
             {
                 var tag = (BallFactory.eBallTag)(i + 1);
                 Placeholders.Given[(typeof(BallFactory), balls[i])] = () =>
                 {
-                    GameObject ball = Prefab(typeof(BallController));
+                    GameObject ball = Prefab(tag == BallFactory.eBallTag.HelperBall ? typeof(HelperBallController) : typeof(BallController));
                     typeof(BallController).GetField("ballType", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(ball.GetComponent<BallController>(), tag);
                     ball.AddComponent<Rigidbody2D>();
                     ball.AddComponent<CircleCollider2D>();
@@ -168,6 +171,9 @@ namespace Player
             AssetBundle.Given = (name, type) => Regex.IsMatch(name, "^([A-Z]_)?Area([0-9]{3}|Tutorial)_01$") ? AreaLayout(name) : null;
             // The power an attack or a chucker sends to a card: its clip calls its finish (Fire) at its trigger.
             Placeholders.Given[(typeof(EffectFactory), nameof(EffectFactory.ConvertPowerEffect))] = () => new EffectFactory.EffectInfo { EffectPrefab = Prefab(typeof(PowerChargerController)) };
+            // A card's skill points healed or spent: the number's prefab holds its controller, set before it shows.
+            foreach (string mana in new[] { "manaHealEffect", "manaDamageEffect" })
+                Placeholders.Given[(typeof(EffectFactory), mana)] = () => new EffectFactory.EffectInfo { EffectPrefab = Placeholders.CreateAsset(mana).GetComponent<DamageEffectController>().gameObject };
             // The game UI and its pinball lie in the game scene's file: made (and started) before the game controller starts.
             Placeholders.Given[(typeof(GameController), nameof(GameController.GameUIControllerObject))] = () =>
             {
