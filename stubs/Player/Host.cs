@@ -171,8 +171,8 @@ namespace Player
             AssetBundle.Given = (name, type) => Regex.IsMatch(name, "^([A-Z]_)?Area([0-9]{3}|Tutorial)_01$") ? AreaLayout(name) : null;
             // The power an attack or a chucker sends to a card: its clip calls its finish (Fire) at its trigger.
             Placeholders.Given[(typeof(EffectFactory), nameof(EffectFactory.ConvertPowerEffect))] = () => new EffectFactory.EffectInfo { EffectPrefab = Prefab(typeof(PowerChargerController)) };
-            // A card's skill points healed or spent: the number's prefab holds its controller, set before it shows.
-            foreach (string mana in new[] { "manaHealEffect", "manaDamageEffect" })
+            // A card's skill points healed or spent, a turn's balls taken or added: the number's prefab holds its controller, set before it shows.
+            foreach (string mana in new[] { "manaHealEffect", "manaDamageEffect", "curseEffect", "eiseleEffect" })
                 Placeholders.Given[(typeof(EffectFactory), mana)] = () => new EffectFactory.EffectInfo { EffectPrefab = Placeholders.CreateAsset(mana).GetComponent<DamageEffectController>().gameObject };
             // The game UI and its pinball lie in the game scene's file: made (and started) before the game controller starts.
             Placeholders.Given[(typeof(GameController), nameof(GameController.GameUIControllerObject))] = () =>

@@ -26,7 +26,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void ANewUserPlaysThePrologueIntoTheTutorialBattleAndARestartGoesOnWithTheEpilogue()
+        public void ANewUserPlaysThePrologueAndTheTutorialBattleToItsClearThenTheEpilogue()
         {
             Host.Boot();
             Tap("titleController/button");
@@ -58,15 +58,23 @@ namespace Game.Tests
             Shoot();
             Assert.Contains("descriptionText: Tuto game msg 7 1", Screen());
 
-            // The battle cleared (not reached yet: each attack does 1 damage, see README): the step saved, as GameController saves it.
-            AbstractManager<TutorialManager>.GetInstance().SetPlayedFlag(TutorialManager.eTutorialFlag.Prologue | TutorialManager.eTutorialFlag.FirstGameClear);
-            Host.Wait(10);
-            Host.Boot();
-            Tap("titleController/button");
-            Host.Wait(200);
+            // Two more turns: the enemy's second attack (its think counter at 2) brings the skill lines; the guided card's
+            // skill, then the helper joins; its ball, the fever chance; the enemy falls and the epilogue follows at once.
+            for (int i = 0; i < 5; i++) { Touch(frames: 150); Shoot(); }
+            Assert.Contains("descriptionText: Tuto pre skill", Screen());
+            for (int i = 0; i < 3; i++) Touch(frames: 150);
+            Host.Wait(100);
+            Tap("cardsObject3/cardPrefab(Clone)");
+            Host.Wait(30);
+            Tap("skillDialogPrefab(Clone)/doubleLayout/positiveButton");
+            Host.Wait(300);
+            Assert.Contains("descriptionText: Tuto exec skill 01", Screen());
+            for (int i = 0; i < 3; i++) Touch(frames: 150);
+            Assert.Contains("cardsObject4/helperPrefab(Clone)", Screen());
+            for (int i = 0; i < 7; i++) { Touch(frames: 150); Touch(frames: 150); Shoot(); }
             Assert.Equal("Tutorial", Engine.SceneName);
             Assert.Contains("epiloguePrefab(Clone)/couplingSubView", Screen());
-            for (int i = 0; i < 4; i++) Touch();
+            for (int i = 0; i < 4; i++) Touch(frames: 150);
             Host.Wait(120);
 
             Assert.Equal("Title", Engine.SceneName);
