@@ -88,24 +88,15 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void ShotsClearBothWavesAndTheResultIsSentAndShown()
+        public void ShotsClearBothWavesAndTheResultShowsTheRankUpLevelUpsAndDropsThenGoesBackToTheQuests()
         {
             ClearDungeon1();
-
             Assert.True("Title" == Engine.SceneName, Screen());
             Assert.Contains("ResultViewController(Clone)/dungeonNameView/viewPrefab(Clone)/dungeonName: Meadow Path", Screen());
-            Host.Wait(120);
+            Host.Wait(300);
             // The result sent: the rewards shown, the server's exp and progress.
             Assert.Contains("goldsAndPlayerExpView/viewPrefab(Clone)/getExpText: 100", Screen());
-            string server = System.IO.File.ReadAllText(System.IO.Path.Combine(DataFolder, "server.json"));
-            Assert.Contains("\"dungeon_progress\": 1", server);
-        }
-
-        [Fact]
-        public void TheResultShowsTheRankUpLevelUpsAndDropsThenGoesBackToTheQuests()
-        {
-            ClearDungeon1();
-            Host.Wait(300);
+            Assert.Contains("\"dungeon_progress\": 1", System.IO.File.ReadAllText(System.IO.Path.Combine(DataFolder, "server.json")));
             Assert.Contains("rankupObject/staminaText: Rankup msg: 22", Screen());
             // The screens go on at a touch anywhere (Input's press), here away from the footer's buttons.
             Touch(60);
