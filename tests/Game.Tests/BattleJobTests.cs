@@ -47,7 +47,7 @@ namespace Game.Tests
         /// <summary>The sample user's record in the server's state file.</summary>
         System.Text.Json.Nodes.JsonNode Me()
         {
-            return System.Text.Json.Nodes.JsonNode.Parse(System.IO.File.ReadAllText(System.IO.Path.Combine(DataFolder, "server.json")))["users"][0];
+            return System.Text.Json.Nodes.JsonNode.Parse(ServerState())["users"][0];
         }
 
         /// <summary>A touch on the screen away from the buttons (the stand-in's footer lies in its middle).</summary>
@@ -96,7 +96,7 @@ namespace Game.Tests
             Host.Wait(300);
             // The result sent: the rewards shown, the server's exp and progress.
             Assert.Contains("goldsAndPlayerExpView/viewPrefab(Clone)/getExpText: 100", Screen());
-            Assert.Contains("\"dungeon_progress\": 1", System.IO.File.ReadAllText(System.IO.Path.Combine(DataFolder, "server.json")));
+            Assert.Contains("\"dungeon_progress\": 1", ServerState());
             Assert.Contains("rankupObject/staminaText: Rankup msg: 22", Screen());
             // The screens go on at a touch anywhere (Input's press), here away from the footer's buttons.
             Touch(60);

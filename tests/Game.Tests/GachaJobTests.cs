@@ -72,7 +72,7 @@ namespace Game.Tests
             Tap("positiveButton");
             Host.Wait(60);
             Assert.DoesNotContain("monsterName: Goblin", Screen());
-            Assert.Matches("\"removed_scouts\": \\[[^\\]]*2", File.ReadAllText(Path.Combine(DataFolder, "server.json")));
+            Assert.Matches("\"removed_scouts\": \\[[^\\]]*2", ServerState());
         }
     }
 }

@@ -17,7 +17,6 @@ namespace Game.Tests
             Tap("otherButton");
         }
 
-        string ServerState() { return File.ReadAllText(Path.Combine(DataFolder, "server.json")); }
 
         [Fact]
         public void HomeShowsTheBonusCalendarBannersNoticesCampaignsAndTabs()

@@ -22,7 +22,6 @@ namespace Game.Tests
             Host.Wait(30);
         }
 
-        string ServerState() { return File.ReadAllText(Path.Combine(DataFolder, "server.json")); }
 
         [Fact]
         public void BoxListsTheMonstersSortsByLevelAndShowsOnesDetails()

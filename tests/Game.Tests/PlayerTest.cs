@@ -28,6 +28,9 @@ namespace Game.Tests
 
         protected string Screen() { return string.Join("\n", Host.Show()); }
 
+        /// <summary>The stand-in server's state file: its users and what they hold.</summary>
+        protected string ServerState() { return File.ReadAllText(Path.Combine(DataFolder, "server.json")); }
+
         /// <summary>The sample user, past the tutorial, logs in (atTitle runs at the title) and, unless told not to,
         /// closes the day's login bonus.</summary>
         protected void Login(Action atTitle = null, bool closeBonus = true)

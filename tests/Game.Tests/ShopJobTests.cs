@@ -25,7 +25,7 @@ namespace Game.Tests
             Tap("row1/purchaseItemPrefab(Clone)/button");
             Assert.Contains("MessageText: Purchase cancel finished", Screen());
             Assert.Equal(stones, PlayerManager.Instance.PlayerModel.Jewel);
-            Assert.Contains("\"purchases\": []", File.ReadAllText(Path.Combine(DataFolder, "server.json")));
+            Assert.Contains("\"purchases\": []", ServerState());
         }
 
         [Fact]
@@ -43,7 +43,7 @@ namespace Game.Tests
                 Host.Wait(120);
             }
             finally { GoogleIAB.TestReset(); }
-            string state = File.ReadAllText(Path.Combine(DataFolder, "server.json"));
+            string state = ServerState();
             // The server's count, with the login bonus's stone, is the one the client takes.
             Assert.Equal(int.Parse(Regex.Match(state, "\"stone\": (\\d+)").Groups[1].Value), PlayerManager.Instance.PlayerModel.Jewel);
             Assert.True(PlayerManager.Instance.PlayerModel.Jewel >= stones + 6);

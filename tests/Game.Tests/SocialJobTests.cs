@@ -10,7 +10,7 @@ namespace Game.Tests
     {
         const string Friends = "FriendTabViewController(Clone)/";
 
-        JsonNode Me() { return JsonNode.Parse(File.ReadAllText(Path.Combine(DataFolder, "server.json")))["users"].AsArray().First(u => (int)u["user_id"] == 1); }
+        JsonNode Me() { return JsonNode.Parse(ServerState())["users"].AsArray().First(u => (int)u["user_id"] == 1); }
 
         int[] Ids(string list) { return Me()[list].AsArray().Select(n => (int)n).ToArray(); }
 

@@ -42,7 +42,7 @@ namespace Game.Tests
             Assert.True(SerializeHelper.Load(out UserData saved, "ud.bin"));
             Assert.NotEqual(-1, saved.UID);
             Assert.Contains("ID:" + GameDefines.GetFakeId(saved.UID), Screen());
-            Assert.Contains("\"Tester\"", File.ReadAllText(Path.Combine(DataFolder, "server.json")));
+            Assert.Contains("\"Tester\"", ServerState());
         }
 
         [Fact]

@@ -80,7 +80,7 @@ namespace Game.Tests
 
             Assert.Equal("Title", Engine.SceneName);
             Assert.True(AbstractManager<TutorialManager>.GetInstance().IsAchieve(TutorialManager.eTutorialFlag.Epilogue));
-            var users = JsonNode.Parse(File.ReadAllText(Path.Combine(DataFolder, "server.json")))["users"].AsArray();
+            var users = JsonNode.Parse(ServerState())["users"].AsArray();
             Assert.Equal(7, (int)users.First(u => (int)u["user_id"] == AbstractManager<PlayerManager>.GetInstance().UserData.UID)["tutorial_id"]);
         }
     }
