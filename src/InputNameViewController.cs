@@ -58,6 +58,10 @@ public class InputNameViewController : UIViewController {
 		// 入力ありなら表示を変更する
 		if (!string.IsNullOrEmpty(name))
 		{
+			// Input is cut to at most 10 characters. For example, a 12-character name keeps its
+			// first 10.
+			int length = Mathf.Min(name.Length, 10);
+			name = name.Substring(0, length);
 			this.inputName = name;
 			this.nameText.text = name;
 			

@@ -18,7 +18,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void FirstPlayRefusesEmptyAndLongNamesThenMakesTheUser()
+        public void FirstPlayRefusesAnEmptyNameCutsALongOneThenMakesTheUser()
         {
             Host.Boot();
             Tap("titleController/button");
@@ -30,19 +30,14 @@ namespace Game.Tests
 
             Tap("inputNameViewController/inputNameButton");
             Host.Type("ABCDEFGHIJK");
-            Tap("inputNameViewController/enterButton");
-            Assert.Contains("Input name length", Screen());
-            Tap("singleLayout/positiveButton");
-
-            Tap("inputNameViewController/inputNameButton");
-            Host.Type("Tester");
+            Assert.Contains("text   TitleSceneController/inputNameViewController/nameText: ABCDEFGHIJ", Host.Show());
             Tap("inputNameViewController/enterButton");
             Host.Wait(60);
 
             Assert.True(SerializeHelper.Load(out UserData saved, "ud.bin"));
             Assert.NotEqual(-1, saved.UID);
             Assert.Contains("ID:" + GameDefines.GetFakeId(saved.UID), Screen());
-            Assert.Contains("\"Tester\"", ServerState());
+            Assert.Contains("\"ABCDEFGHIJ\"", ServerState());
         }
 
         [Fact]
