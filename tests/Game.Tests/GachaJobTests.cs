@@ -55,6 +55,20 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void MissionGachaTenDrawsSpendTheSamePointsOnTheServer()
+        {
+            Login();
+            Tap("gachaButton");
+            int points = PlayerManager.Instance.PlayerModel.MissionPoint;
+            Tap("missionGachaButton");
+            Tap("tripleLayout/neutralButton");
+            Host.Wait(30);
+            Assert.Contains("unveiling/viewPrefab(Clone)/monsterName:", Screen());
+            Assert.Equal(points - 30, PlayerManager.Instance.PlayerModel.MissionPoint);
+            Assert.Contains("\"mission_point\": " + (points - 30) + ",", ServerState());
+        }
+
+        [Fact]
         public void ScoutBuysAMonsterAndCancelsAnother()
         {
             Login();
