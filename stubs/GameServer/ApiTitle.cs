@@ -113,7 +113,8 @@ namespace StandIn
 
         /// <summary>
         /// The first login of a day (Japan time) counts one more login and gives that day's row of
-        /// login_bonus_masters (the rows in turn); a later login the same day gives bonus_flag 0.
+        /// login_bonus_masters (the row whose date_num is the login count; none past its last row); a later
+        /// login the same day gives bonus_flag 0.
         /// </summary>
         JsonObject LoginBonus(User user)
         {
@@ -124,8 +125,7 @@ namespace StandIn
             user.ContinuityLoginCount = user.LastLoginDay == Date(TimeSpan.FromDays(-1)).Substring(0, 10) ? user.ContinuityLoginCount + 1 : 1;
             user.LoginCount++;
             user.LastLoginDay = today;
-            var days = Table("login_bonus_masters").OrderBy(r => Int(r, "date_num")).ToList();
-            JsonObject day = days[(user.LoginCount - 1) % days.Count];
+            JsonObject day = Table("login_bonus_masters").FirstOrDefault(r => Int(r, "date_num") == user.LoginCount) ?? new JsonObject();
             user.Stone += Int(day, "stone_num");
             user.Gold += Int(day, "gold");
             user.MissionPoint += Int(day, "mission_point");
