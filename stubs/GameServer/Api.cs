@@ -139,10 +139,11 @@ namespace StandIn
         /// <summary>Now as the client counts server time: seconds since 1970-01-01 09:00 UTC.</summary>
         static long Now { get { return DateTimeOffset.UtcNow.ToUnixTimeSeconds() - 9 * 3600; } }
 
-        /// <summary>A date the client parses (DateTime.TryParse), in Japan time as the server writes it.</summary>
+        /// <summary>A date the client parses (DateTime.TryParse) and reads in the device's time zone: the
+        /// machine's local time, as the client here runs on the same machine.</summary>
         static string Date(TimeSpan fromNow)
         {
-            return DateTime.UtcNow.AddHours(9).Add(fromNow).ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
+            return DateTime.Now.Add(fromNow).ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
         }
 
         #endregion

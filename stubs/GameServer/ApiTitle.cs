@@ -112,7 +112,7 @@ namespace StandIn
         }
 
         /// <summary>
-        /// The first login of a day (Japan time) counts one more login and gives that day's row of
+        /// The first login of a day (the machine's local time) counts one more login and gives that day's row of
         /// login_bonus_masters (the row whose date_num is the login count; none past its last row); a later
         /// login the same day gives bonus_flag 0.
         /// </summary>

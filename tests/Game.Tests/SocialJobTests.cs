@@ -73,6 +73,7 @@ namespace Game.Tests
             Tap("friendIdArea");
             Host.Type(GameDefines.GetFakeId(106).ToString());
             Tap("friendRequestView/viewPrefab(Clone)/searchButton");
+            Assert.Contains("lastPlayCount: 15分前", Screen());
             Tap("friendRequestCheckPrefab/viewPrefab(Clone)/positiveButton");
             Assert.Contains("Friend request success", Screen());
             Assert.Equal(new[] { 106 }, Ids("sent_requests"));
