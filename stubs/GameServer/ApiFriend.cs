@@ -94,7 +94,8 @@ namespace StandIn
 
         /// <summary>
         /// A player as FriendMaster reads it (type as the friend list gives it, 1 a friend just approved, 2 helper), or null for
-        /// an unknown id. get_user_info reads login_time as a date, the others as server time.
+        /// an unknown id; guerrilla 1 marks a sample player whose event dungeon is open. get_user_info reads login_time as a
+        /// date, the others as server time.
         /// </summary>
         JsonObject Profile(int id, int type, bool loginAsDate = false)
         {
@@ -126,7 +127,7 @@ namespace StandIn
                 ["user_masters_id"] = id,
                 ["user_monster_lists_id"] = player["leader"] == null ? 0 : Int(player["leader"], "id"),
                 ["name"] = (string)player["name"],
-                ["guerrilla"] = 0,
+                ["guerrilla"] = Int(player, "guerrilla"),
                 ["type"] = type,
                 ["rank"] = Int(RankRow(Int(player, "exp")), "rank"),
                 ["login_time"] = loginAsDate ? (JsonNode)Date(TimeSpan.FromSeconds(login - Now)) : login,

@@ -37,7 +37,9 @@ namespace Game.Tests
             Assert.DoesNotContain("friendName: Aoi", Screen());
             Assert.Contains(Cell("Sora") + "/deleteButton", Screen());
 
-            Tap(Cell("Ren") + "/guerillaButton");
+            // Mio's event dungeon is open: the game's order puts her first.
+            Assert.EndsWith("row0/friendCellPrefab(Clone)", Cell("Mio"));
+            Tap(Cell("Mio") + "/guerillaButton");
             Assert.Contains("dungeonCellSubViewList/layoutPrefab(Clone)/Name: Night Fort", Screen());
             Tap("dungeonCellSubViewList/layoutPrefab(Clone)/button@0");
             Assert.Contains("dungeonNameTexts0: ?????", Screen());
