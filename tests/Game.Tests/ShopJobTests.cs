@@ -22,6 +22,7 @@ namespace Game.Tests
             Tap("toShopButton");
             Tap("ageCheckView/viewPrefab(Clone)/tier3");
             Assert.Contains("row1/purchaseItemPrefab(Clone)/stoneText: 6 stones", Screen());
+            Assert.Contains("row1/purchaseItemPrefab(Clone)/priceText: Purchase item price: 120", Screen());
             Tap("row1/purchaseItemPrefab(Clone)/button");
             Assert.Contains("MessageText: Purchase cancel finished", Screen());
             Assert.Equal(stones, PlayerManager.Instance.PlayerModel.Jewel);
@@ -67,6 +68,7 @@ namespace Game.Tests
             Host.Wait(60);
             Assert.Contains("MessageText: Expand box success", Screen());
             Assert.Equal(limit + 5, PlayerManager.Instance.PlayerModel.BoxLimit);
+            Assert.Contains("boxSizeText: Current box size text: " + (limit + 5), Screen());
             Tap("singleLayout/positiveButton");
 
             // The ticket used, the next expansion is paid in stones: too few are refused by the client.
