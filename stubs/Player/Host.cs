@@ -208,6 +208,8 @@ namespace Player
             // The rows of a friend's event dungeons.
             foreach (string rows in new[] { "dungeonRows", "dungeonNameTexts", "staminaTexts" })
                 Placeholders.GivenLength[(typeof(DungeonListController), rows)] = 3;
+            // The present code's boxes: its 16 characters, four to a box.
+            Placeholders.GivenLength[(typeof(PresentCodeViewController), "texts")] = 4;
             // The gacha's unveiling picks one of its four rarity effects by the monster's rarity.
             Placeholders.Given[(typeof(UnveilingController), "rareEffect")] = () => Enumerable.Range(0, 4).Select(i => Placeholders.CreateAsset("rareEffect" + i)).ToArray();
             Engine.SceneBuilder = BuildScene;

@@ -57,6 +57,7 @@ namespace Game.Tests
             Tap("singleLayout/positiveButton");
             Tap("inputCodeButton");
             Host.Type("ABCD1234");
+            Assert.Contains("presentCodePrefab/viewPrefab(Clone)/texts1: 1234", Screen());
             Tap("presentCodePrefab/viewPrefab(Clone)/sendButton");
             Assert.Contains("MessageText: Present not length", Screen());
             Tap("singleLayout/positiveButton");
