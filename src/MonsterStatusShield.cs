@@ -43,8 +43,10 @@ public class MonsterStatusShield : IMonsterStatus
         var target = status as MonsterStatusShield;
         if (target != null)
         {
+            // The old factor is divided out before the new one is applied, so only the newest
+            // stays on the monster.
+            Revert(monster);
             Factor = target.Factor;
-            // Reapplies without reverting, so the old and new factors multiply together.
             Apply(monster);
         }
     }

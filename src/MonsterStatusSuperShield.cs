@@ -43,8 +43,10 @@ public class MonsterStatusSuperShield : IMonsterStatus
         var target = status as MonsterStatusSuperShield;
         if (target != null)
         {
+            // The old factor is divided out before the new one is applied, so only the newest
+            // stays on the monster.
+            Revert(monsterController);
             Factor = target.Factor;
-            // Reapplies without reverting, so the old and new factors multiply together.
             Apply(monsterController);
         }
     }

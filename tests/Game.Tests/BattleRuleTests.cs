@@ -116,6 +116,18 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ACriticalPowerupAppliedAgainTakesTheNewFactorInPlaceOfTheOld()
+        {
+            EnemyController goblin = Goblin(5000, 0, "");
+
+            goblin.ApplyCondition(goblin, new MonsterStatusPowerupByCritical { Factor = 2f });
+            goblin.ApplyCondition(goblin, new MonsterStatusPowerupByCritical { Factor = 3f });
+            Assert.Equal(3f, goblin.StatusFactor.AttackFactorByCritical, 3);
+            goblin.UpdateConditions(RequireEndSkillComponent.eEndTiming.Instant);
+            Assert.Equal(1f, goblin.StatusFactor.AttackFactorByCritical, 3);
+        }
+
+        [Fact]
         public void AnEnemyTakesTheActionOfItsFirstThinkThatHolds()
         {
             // Think 2: HP below the percent; think 14: a chance in percent.
