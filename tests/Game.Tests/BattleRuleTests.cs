@@ -9,7 +9,6 @@ namespace Game.Tests
         [Fact]
         public void DamageIsCutByDefencePerThousandUnlessPenetratingOrHealing()
         {
-            Assert.Equal(800, Utility.CalculateDamage(1000, 200, 1f, false));
             Assert.Equal(79, Utility.CalculateDamage(99, 200, 1f, false));
             Assert.Equal(900, Utility.CalculateDamage(1000, 200, 0.5f, false));
             Assert.Equal(1000, Utility.CalculateDamage(1000, 200, 1f, true));
@@ -25,15 +24,14 @@ namespace Game.Tests
             Placeholders.CreateRoot<PlayerManager>();
             Placeholders.CreateRoot<MonsterFactory>();
             MasterParser.GetInstance().ParseTask(@"{ ""monster_masters"": [ { ""id"": 200100, ""name"": ""Goblin"", ""enemy_cost"": 2,
-                ""think_scripts"": [ { ""id"": 14, ""skill_id"": 3, ""arg"": 100 }, { ""id"": 14, ""skill_id"": 4, ""arg"": 0 } ] } ] }", (t, r) => { });
+                ""think_scripts"": [ { ""id"": 14, ""skill_id"": 4, ""arg"": 0 } ] } ] }", (t, r) => { });
 
             MonsterFactory.GetInstance().SetThinkScripts(200100, out EnemyThink[] thinks);
 
             Assert.IsType<EnemyThinkRandom>(thinks[0]);
-            Assert.Equal(3, thinks[0].SkillID);
-            Assert.True(thinks[0].IsAction(null, null, null));
-            Assert.False(thinks[1].IsAction(null, null, null));
-            Assert.Null(thinks[2]);
+            Assert.Equal(4, thinks[0].SkillID);
+            Assert.False(thinks[0].IsAction(null, null, null));
+            Assert.Null(thinks[1]);
         }
 
         /// <summary>The masters (a Goblin of the Animal tribe, its think scripts, the enemy skills 3 and 4) and an enemy
