@@ -71,7 +71,7 @@ namespace Game.Tests
             Assert.Contains("descriptionText: Tuto exec skill 01", Screen());
             for (int i = 0; i < 3; i++) Touch(frames: 150);
             Assert.Contains("cardsObject4/helperPrefab(Clone)", Screen());
-            // (7 shots from a fresh start; the shots' random hits vary with what ran before.)
+            // (8 shots from a fresh start; the shots' random hits vary with what ran before.)
             for (int i = 0; i < 12 && Engine.SceneName == "Game"; i++) { Touch(frames: 150); Touch(frames: 150); Shoot(); }
             Assert.Equal("Tutorial", Engine.SceneName);
             Assert.Contains("epiloguePrefab(Clone)/couplingSubView", Screen());
