@@ -136,6 +136,8 @@ namespace Player
             Placeholders.GivenLength[(typeof(PrefabContainer), "prefabs")] = 1;
             // The training's six material slots (the code's array of six, each an object in the prefab).
             Placeholders.GivenLength[(typeof(MonsterTrainingDirectionViewController), "foodObjects")] = 6;
+            // The training's direction plays its start and end on its own root's animator (which its state checker sits on).
+            Placeholders.GivenWith[typeof(MonsterTrainingDirectionViewController)] = typeof(Animator);
             // The evolution's and the limit break's five material slots (the code's arrays of five, each an object in the prefab).
             Placeholders.GivenLength[(typeof(MonsterEvolutionDirectionViewController), "materialMonsterParent")] = 5;
             Placeholders.GivenLength[(typeof(MonsterLimitBreakDirectionViewController), "materialInstanceParent")] = 5;

@@ -71,10 +71,12 @@ namespace UnityEngine.StandIn
                 Physics2D.Step(Time.fixedDeltaTime);
             }
             CallAll("Update");
-            Animator.SendFinished();
             Coroutines.Resume(false);
             Invokes.Run();
             RunStarts();
+            // The animators' update, as Unity's comes after the coroutines, before LateUpdate: an object hidden by
+            // now (a view that hides itself on its Start) does not play.
+            Animator.SendFinished();
             CallAll("LateUpdate");
             Coroutines.Resume(true);
             EndOfFrame();

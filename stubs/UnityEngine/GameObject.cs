@@ -92,7 +92,7 @@ namespace UnityEngine
             Component c = Find(type);
             if (c == null && placeholder && typeof(Component).IsAssignableFrom(type) && !type.IsAbstract && !destroyed)
             {
-                c = Placeholders.GivenWith.TryGetValue(type, out Type with) ? AddComponent(with).gameObject.Find(type) ?? AddComponent(type) : AddComponent(type);
+                c = Placeholders.GivenWith.TryGetValue(type, out Type with) ? (Find(with) ?? AddComponent(with)).gameObject.Find(type) ?? AddComponent(type) : AddComponent(type);
                 Engine.AwakeRequested(c);
             }
             return c;

@@ -99,10 +99,14 @@ namespace Game.Tests
             Tap("row4/monsterPrefab(Clone)/" + Icon);
             Tap("TrainingButton");
             Host.Wait(30);
-            Assert.Contains("monsterTrainingCheckView/viewPrefab(Clone)/baseMonsterStatus/viewPrefab(Clone)/inventoryMonster/monsterLevel: 4", Screen());
+            string check = Screen();
+            Assert.Contains("monsterTrainingCheckView/viewPrefab(Clone)/baseMonsterStatus/viewPrefab(Clone)/inventoryMonster/monsterLevel: 4", check);
             Tap("monsterTrainingCheckView/viewPrefab(Clone)/positiveButton");
-            Host.Wait(60);
-            Assert.Contains("monsterTrainingDirectionView/viewPrefab(Clone)/plusExp: +500", Screen());
+            Host.Wait(300);
+            // The direction plays to its result: the exp gained counted, the base at its new level.
+            string result = Screen();
+            Assert.Contains("monsterTrainingDirectionView/viewPrefab(Clone)/totalExpText: 500", result);
+            Assert.Contains("inventoryMonsterViewController/monsterLevel: 4", result);
             Assert.Contains("\"exp\": 800", ServerState());
         }
 
