@@ -1,8 +1,9 @@
 // Stand-in for the game server's monster paths (monster/, gacha/, scout/, ticket/get_gacha_ticket):
 // team and leader, picture book, training, evolution, limit break, coupling and selling by the
 // masters in data/master.json; gachas drawn in turn from the pools of data/samples.json; scouts.
-// Plain stand-in answers: gold costs come from the masters (training: TrainingGold per material),
-// and no rule of the real server (levels, bonuses, success rates) is worked out.
+// Plain stand-in answers: gold costs come from the masters (training: TrainingGold per material and
+// level of the base, as the client's check shows it), and no rule of the real server (bonuses,
+// success rates) is worked out.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -12,7 +13,7 @@ namespace StandIn
 {
     sealed partial class Api
     {
-        const int TrainingGold = 100, MaxPlus = 300;
+        const int TrainingGold = 10, MaxPlus = 300;
         static readonly string[] FiveMaterials = { "material1_id", "material2_id", "material3_id", "material4_id", "material5_id" };
 
         void MonsterRoutes()
@@ -86,7 +87,7 @@ namespace StandIn
             Monster baseMonster = Owned(user, call.Int("base_id"));
             List<Monster> materials = Materials(call, user, FiveMaterials).Where(m => m != baseMonster).ToList();
             if (materials.Count == 0) throw new Refused("素材のモンスターを選んでください");
-            Spend(ref user.Gold, TrainingGold * materials.Count, "ゴールド");
+            Spend(ref user.Gold, TrainingGold * Level(baseMonster) * materials.Count, "ゴールド");
             var details = new JsonArray();
             int addExp = 0;
             foreach (Monster material in materials)
@@ -108,6 +109,22 @@ namespace StandIn
             baseMonster.Plus = Math.Min(baseMonster.Plus + materials.Sum(m => m.Plus), MaxPlus);
             RemoveMonsters(user, materials);
             return Inventory(user, new JsonObject { ["details"] = details, ["add_exp"] = addExp, ["gold"] = user.Gold, ["sum_bonus"] = 0 });
+        }
+
+        /// <summary>The level the client shows for the monster's exp: the highest whose total exp it has, on the client's
+        /// curve (GammaHelper: max_exp x rate^exp_gamma, rate (level - 1) / (max_level - 1), each to three places).</summary>
+        int Level(Monster monster)
+        {
+            JsonObject master = MonsterMaster(monster.MonsterMastersId);
+            int maxLevel = Int(master, "max_level"), level = 1;
+            while (level < maxLevel && monster.Exp >= (int)Places3((float)Math.Pow(Places3((float)level / (maxLevel - 1)), master["exp_gamma"].GetValue<float>()) * Int(master, "max_exp")))
+                level++;
+            return level;
+        }
+
+        static float Places3(float value)
+        {
+            return (float)Math.Round(value * 1000f, MidpointRounding.ToEven) / 1000f;
         }
 
         /// <summary>evolution_masters_id names the recipe; the base becomes its result at level 1, the materials go.</summary>

@@ -101,6 +101,7 @@ namespace Game.Tests
             Host.Wait(30);
             string check = Screen();
             Assert.Contains("monsterTrainingCheckView/viewPrefab(Clone)/baseMonsterStatus/viewPrefab(Clone)/inventoryMonster/monsterLevel: 4", check);
+            Assert.Contains("monsterTrainingCheckView/viewPrefab(Clone)/priceText: 20Gold suffix", check);
             Tap("monsterTrainingCheckView/viewPrefab(Clone)/positiveButton");
             Host.Wait(300);
             // The direction plays to its result: the exp gained counted, the base at its new level.
@@ -108,6 +109,7 @@ namespace Game.Tests
             Assert.Contains("monsterTrainingDirectionView/viewPrefab(Clone)/totalExpText: 500", result);
             Assert.Contains("inventoryMonsterViewController/monsterLevel: 4", result);
             Assert.Contains("\"exp\": 800", ServerState());
+            Assert.Contains("\"gold\": 4980", ServerState());
         }
 
         [Fact]
