@@ -92,11 +92,7 @@ public class MonsterTeamSlotController : MonoBehaviour
     {
         this.monsterModel = monster;
         this.slotIndex = index;
-        // An empty place (the organizer passes null) has no monster to show.
-        if (monster != null)
-        {
-            this.iconAndOption.SetMonsterData(monster.Instance);
-        }
+        this.iconAndOption.SetMonsterData(monster.Instance);
     }
 
     public void On()

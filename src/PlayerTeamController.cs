@@ -248,7 +248,7 @@ public class PlayerTeamController : MonsterTeamController
 		this.team = new MonsterTeamModel();
 		for (int i = 0; i < activeTeam.PrimaryIds.Length; i++)
 		{
-			InventoryModel inventoryModel = AbstractManager<PlayerManager>.GetInstance().GetInventoryMonster(activeTeam.PrimaryIds[i])?.CastClone();
+			InventoryModel inventoryModel = AbstractManager<PlayerManager>.GetInstance().GetInventoryMonster(activeTeam.PrimaryIds[i]).CastClone();
 			if (inventoryModel != null)
 			{
 				inventoryModel.Rebuild();

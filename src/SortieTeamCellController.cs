@@ -49,11 +49,11 @@ public class SortieTeamCellController : UIScrollCellController
     {
         TeamInventoryModel team = AbstractManager<PlayerManager>.GetInstance().PlayerModel.TeamList[_teamIndex];
         teamName.text = string.Format("チーム{0}", _teamIndex + 1);
-        // Assumes the team has no more members than icon slots; an empty place (0) is left as it is.
+        // Assumes the team has no more members than icon slots, and that every id resolves to an
+        // inventory monster; a missing one would give a null dereference.
         for(int i=0;i<team.PrimaryIds.Length;i++)
         {
             InventoryModel monster = AbstractManager<PlayerManager>.GetInstance().GetInventoryMonster(team.PrimaryIds[i]);
-            if (monster == null) continue;
             monsters[i].SetMonsterData(monster.Instance);
             monsters[i].SetUnfocusedEnabled(false);
         }

@@ -169,6 +169,8 @@ namespace StandIn
                 (Int(r, "base_monster_masters_id") == first.MonsterMastersId && Int(r, "material_monster_masters_id") == second.MonsterMastersId) ||
                 (Int(r, "base_monster_masters_id") == second.MonsterMastersId && Int(r, "material_monster_masters_id") == first.MonsterMastersId));
             if (first == second || recipe == null) throw new Refused("この組み合わせでは配合できません");
+            // The client's selects let a team's member through: it stays in its team.
+            if (user.Teams.Any(team => team.Contains(first.Id) || team.Contains(second.Id))) throw new Refused("チームのモンスターは配合できません");
             var gone = new List<Monster> { first, second };
             if (call.Int("primary_idticket") > 0) gone.Add(Owned(user, call.Int("primary_idticket")));
             Spend(ref user.Gold, Int(recipe, "cost"), "ゴールド");

@@ -67,6 +67,8 @@ namespace StandIn
         {
             CheckName(call.Str("user_name"));
             User user = NewUser(call.Str("user_name"));
+            // Each of its five teams holds its first four monsters.
+            user.Teams = Enumerable.Range(0, 5).Select(i => user.Monsters.Take(4).Select(m => m.Id).ToArray()).ToList();
             JsonObject body = Profile(user);
             body["user_id"] = user.UserId;
             body["auth_key"] = user.AuthKey;

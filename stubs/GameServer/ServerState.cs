@@ -66,7 +66,7 @@ namespace StandIn
         public int LoginCount, ContinuityLoginCount;
         public int NextMonsterId = 1;
         public List<Monster> Monsters = new List<Monster>();
-        /// <summary>Five teams of four monster ids (0 is an empty place).</summary>
+        /// <summary>Five teams of four monster ids each.</summary>
         public List<int[]> Teams = new List<int[]>();
         /// <summary>Ticket master id to count.</summary>
         public Dictionary<int, int> Tickets = new Dictionary<int, int>();

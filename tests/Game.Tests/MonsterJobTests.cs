@@ -113,24 +113,6 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TeamOrganizingPutsABoxMonsterInTheFirstPlace()
-        {
-            OpenMonsterTab();
-            Tap("teamCell/button");
-            Host.Wait(30);
-            Assert.Contains("row0/layoutPrefab(Clone)/teamName: チーム1", Screen());
-            Tap("row0/layoutPrefab(Clone)/layouter/layoutPrefab(Clone)/monsterIconAndTribe/viewPrefab(Clone)/Button");
-            Host.Wait(30);
-            Tap("singleLayout/positiveButton");
-            Tap("teamMembers0/monsterIconAndOptionSubView/viewPrefab(Clone)/Button");
-            Tap("row5/monsterPrefab(Clone)/" + Icon);
-            Assert.Contains("teamMembers0/monsterIconAndOptionSubView/viewPrefab(Clone)/levelText: ^5進化用", Screen());
-            Tap("footer/back");
-            Host.Wait(60);
-            Assert.Matches("\"teams\": \\[\\s*\\[\\s*6,", ServerState());
-        }
-
-        [Fact]
         public void EvolutionChecksTheFormAndRefusesABaseBelowItsMaxLevel()
         {
             OpenMonsterTab();
@@ -230,7 +212,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void CouplingRefusesTooLittleGoldThenTheChildTakesBothParentsPlaces()
+        public void CouplingRefusesTooLittleGoldAndATeamsMemberThenGivesTheChild()
         {
             OpenMonsterTab();
             Tap("couplingCell/button");
@@ -245,7 +227,15 @@ namespace Game.Tests
             Assert.Contains("MessageText: Coupling error gold", Screen());
             Tap("singleLayout/positiveButton");
 
+            // The Lv.2 Flame Pup stands in the teams: the server refuses it, and cancel closes its message.
             Tap("row3/monsterPrefab(Clone)/" + Icon);
+            Host.Wait(30);
+            Tap("couplingCheckView/viewPrefab(Clone)/positiveButton");
+            Host.Wait(30);
+            Assert.Contains("MessageText: チームのモンスターは配合できません", Screen());
+            Tap("doubleLayout/negativeButton");
+
+            Tap("row7/monsterPrefab(Clone)/" + Icon);
             Host.Wait(30);
             Tap("couplingCheckView/viewPrefab(Clone)/positiveButton");
             Host.Wait(120);
@@ -260,11 +250,12 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TeamScreenPagesToAnEmptyTeamAndOrganizesIt()
+        public void TeamScreenPagesToTheNextTeamWhoseOrganizingSwapsAMember()
         {
             OpenMonsterTab();
             Tap("teamCell/button");
             Host.Wait(30);
+            Assert.Contains("row0/layoutPrefab(Clone)/teamName: チーム1", Screen());
             // A flick to the left turns to the next team's page.
             Host.Mouse("down", 400, 640);
             foreach (int x in new[] { 350, 250, 150 })
@@ -276,13 +267,17 @@ namespace Game.Tests
             Host.Wait(60);
             Tap("row1/layoutPrefab(Clone)/layouter/layoutPrefab(Clone)/monsterIconAndTribe/viewPrefab(Clone)/Button");
             Host.Wait(30);
-            Assert.Contains("monsterTeamOrganizeView/viewPrefab(Clone)/teamName: チーム2", Screen());
+            // Team 2's own members, its Lv.25 Leaf Imp first (team 1 leads with a Lv.1 Flame Pup).
+            string organizer = Screen();
+            Assert.Contains("monsterTeamOrganizeView/viewPrefab(Clone)/teamName: チーム2", organizer);
+            Assert.Contains("teamMembers0/monsterIconAndOptionSubView/viewPrefab(Clone)/levelText: ^4Lv.25", organizer);
             Tap("singleLayout/positiveButton");
             Tap("teamMembers0/monsterIconAndOptionSubView/viewPrefab(Clone)/Button");
             Tap("row5/monsterPrefab(Clone)/" + Icon);
+            Assert.Contains("teamMembers0/monsterIconAndOptionSubView/viewPrefab(Clone)/levelText: ^5進化用", Screen());
             Tap("footer/back");
             Host.Wait(60);
-            Assert.Matches("\"teams\": \\[\\s*\\[[^\\]]*\\],\\s*\\[\\s*6,", ServerState());
+            Assert.Matches("\"teams\": \\[\\s*\\[\\s*1,\\s*9,\\s*3,\\s*4\\s*\\],\\s*\\[\\s*6,\\s*3,\\s*4,\\s*1\\s*\\]", ServerState());
         }
     }
 }
