@@ -334,8 +334,9 @@ namespace UnityEngine
 
     /// <summary>The state machine lives in the controller asset (not here): Play and triggers set the state, which
     /// counts as finished at once (normalizedTime 1); parameters keep what the game sets. Its clips are blank
-    /// placeholders of no length that end, on the next frame, with the finish event the game's clips send
-    /// (the message OnFinish to the animated object).</summary>
+    /// placeholders of no length that end at the animators' update (after the frame's coroutines and starts; the
+    /// next frame's, for one played later) with the finish event the game's clips send (the message OnFinish to the
+    /// animated object), unless the object is hidden by then.</summary>
     public class Animator : Behaviour
     {
         static readonly List<Behaviour> finishing = new List<Behaviour>();
