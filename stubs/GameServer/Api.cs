@@ -228,7 +228,7 @@ namespace StandIn
         static JsonObject Inventory(User user, JsonObject body)
         {
             body["monster_list"] = MonsterList(user.Monsters);
-            // A team is its four places, 0 an empty one: the team screens read all four.
+            // A team is its four places: the team screens read all four.
             body["team"] = ToNode(user.Teams);
             return body;
         }
@@ -250,16 +250,10 @@ namespace StandIn
             return monster;
         }
 
-        /// <summary>Takes the monsters away, and out of every team.</summary>
+        /// <summary>Takes the monsters away (none of them stands in a team).</summary>
         static void RemoveMonsters(User user, IEnumerable<Monster> monsters)
         {
-            foreach (Monster monster in monsters.ToList())
-            {
-                user.Monsters.Remove(monster);
-                foreach (int[] team in user.Teams)
-                    for (int i = 0; i < team.Length; i++)
-                        if (team[i] == monster.Id) team[i] = 0;
-            }
+            foreach (Monster monster in monsters.ToList()) user.Monsters.Remove(monster);
         }
 
         /// <summary>The posted monster ids under names (0 or empty is no monster), owned, each once.</summary>
