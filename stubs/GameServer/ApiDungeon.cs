@@ -32,12 +32,12 @@ namespace StandIn
                 Spend(ref call.Me.Stone, Constant("continue_point"), "魔法玉");
                 return new JsonObject { ["stone"] = call.Me.Stone };
             };
-            // Friends (type 0) and the sample players marked helper (type 2).
+            // Friends (type 2, which the game reads as a friend) and the sample players marked helper (type 0, any other).
             routes["dungeon/get_helper_list.php"] = call =>
             {
-                JsonArray helpers = Profiles(call.Me.Friends, 0);
+                JsonArray helpers = Profiles(call.Me.Friends, 2);
                 foreach (JsonObject player in Sample("players").Where(p => p["helper"].GetValue<bool>() && !call.Me.Friends.Contains(Int(p, "user_masters_id"))))
-                    helpers.Add(Profile(Int(player, "user_masters_id"), 2));
+                    helpers.Add(Profile(Int(player, "user_masters_id"), 0));
                 return new JsonObject { ["helper_list"] = helpers };
             };
         }
