@@ -95,6 +95,8 @@ namespace StandIn
         {
             User user = call.Me;
             Recover(user);
+            // The day's bonus first: the amounts answered are those the server keeps after it.
+            JsonObject bonus = LoginBonus(user);
             JsonObject body = Profile(user);
             body["user_name"] = user.Name;
             body["dungeon_progress"] = user.DungeonProgress;
@@ -105,7 +107,7 @@ namespace StandIn
             body["leader"] = user.Leader;
             body["friend_point"] = user.FriendPoint;
             body["created"] = user.Created;
-            body["login_bonus"] = new JsonArray(LoginBonus(user));
+            body["login_bonus"] = new JsonArray(bonus);
             body["tickets"] = new JsonObject { ["ticket_lists"] = TicketList(user), ["limit_ticket_lists"] = LimitTicketList(user) };
             body["store_campaign_ids"] = new JsonArray();
             return body;

@@ -123,7 +123,8 @@ namespace Game.Tests
             Assert.Contains("MessageText: Continue ticket message: 1 1", Screen());
             Continue();
             Shoot();
-            Assert.Contains("MessageText: Continue message: 1 20", Screen());
+            // The sample's 20 stones and the day's login bonus, as the login answers them.
+            Assert.Contains("MessageText: Continue message: 1 21", Screen());
             int stones = (int)Me()["stone"];
             Continue();
             // The server spent one stone for it, and the ticket (type 4) before.
