@@ -282,11 +282,12 @@ namespace UnityEngine
         {
             foreach (AnimationState other in states) other.enabled = false;
             AnimationState s = State(name);
-            s.enabled = true; s.time = s.speed < 0f ? s.length : 0f; started = Time.time;
+            s.enabled = true; s.time = s.speed < 0f ? s.length : 0f; started = Time.time; played = name;
             Animator.Schedule(this);
             return true;
         }
         float started;
+        internal string played;
         public void CrossFade(string name) { Play(name); }
         public void CrossFade(string name, float fadeLength) { Play(name); }
         public void CrossFade(string name, float fadeLength, PlayMode mode) { Play(name); }
@@ -340,8 +341,8 @@ namespace UnityEngine
     {
         static readonly List<Behaviour> finishing = new List<Behaviour>();
         /// <summary>The method a clip of the game's prefab data calls at its end, which the start gives: for an
-        /// animator (or a legacy animation) and the trigger that started the clip ("" for the default state played when it is enabled), the
-        /// method's name, or null.</summary>
+        /// animator (or a legacy animation) and the trigger that started the clip ("" for the default state played when it is enabled;
+        /// a legacy animation's clip name, "" for its default), the method's name (names, space-separated, called in turn), or null.</summary>
         public static Func<Behaviour, string, string> ClipEvent;
         string started;
         internal void Schedule(string trigger = null) { started = trigger; Schedule(this); }
@@ -354,10 +355,10 @@ namespace UnityEngine
             {
                 if (!b || !b.isActiveAndEnabled) continue;
                 b.gameObject.SendMessage("OnFinish", SendMessageOptions.DontRequireReceiver);
-                // A legacy animation's clip ends likewise, with the event of its default ("").
-                string trigger = b is Animator a ? a.started : b is Animation ? "" : null;
+                // A legacy animation's clip ends likewise, with the events of the clip played (its name).
+                string trigger = b is Animator a ? a.started : b is Animation clips ? clips.played ?? "" : null;
                 string clipEvent = trigger != null && ClipEvent != null ? ClipEvent(b, trigger) : null;
-                if (clipEvent != null) b.gameObject.SendMessage(clipEvent, SendMessageOptions.DontRequireReceiver);
+                if (clipEvent != null) foreach (string method in clipEvent.Split(' ')) b.gameObject.SendMessage(method, SendMessageOptions.DontRequireReceiver);
             }
         }
         internal static void Clear() { finishing.Clear(); }

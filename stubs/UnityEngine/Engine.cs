@@ -179,6 +179,8 @@ namespace UnityEngine.StandIn
         internal static void Disable(Component c)
         {
             if (c is Collider2D col) Physics2D.Remove(col);
+            // A body leaves the simulation with its object and comes back at rest.
+            if (c is Rigidbody2D body) { body.velocity = Vector2.zero; body.angularVelocity = 0f; }
             if (c is MonoBehaviour) Messages.Call(c, "OnDisable", null);
         }
 
