@@ -57,12 +57,21 @@ namespace Player
         {
             GameObject layout = Placeholders.CreateAsset(name), chucker = Placeholders.CreateAsset("chucker"), hole = Placeholders.CreateAsset("collider");
             chucker.transform.SetParent(layout.transform, false);
+            chucker.transform.localPosition = new Vector3(5f, -9.5f, 0f);
             hole.transform.SetParent(chucker.transform, false);
             chucker.GetComponent<ChuckerModel>().IsDestoryBall = true;
             chucker.GetComponent<ChuckerController>();
             hole.GetComponent<BoxCollider2D>().isTrigger = true;
             hole.GetComponent<BoxCollider2D>().size = new Vector2(2f, 2f);
             hole.GetComponent<GimmickCollider>().GimmickRoot = chucker;
+            // The spawn points where boxes and keys drop: a column on the shot balls' way down to the chucker.
+            for (int i = 0; i < 9; i++)
+            {
+                GameObject point = Placeholders.CreateAsset("spawnPoint");
+                point.transform.SetParent(layout.transform, false);
+                point.transform.localPosition = new Vector3(5f, -1.5f - 0.75f * i, 0f);
+                point.GetComponent<SpawnPoint>();
+            }
             // A grave stone for each card of the team, aside from the chucker (a fallen card's; a continue breaks them).
             for (int i = 0; i < 4; i++)
             {
@@ -73,6 +82,23 @@ namespace Player
                 stone.GetComponent<GimmickGraveStoneController>();
             }
             return layout;
+        }
+
+        /// <summary>A drop box (heart, mana, ball) or fever key: its model of that type and its clips (show; hide, when its
+        /// time is up; dead, when broken).</summary>
+        static EffectFactory.EffectInfo DropItem(DropItemModel.eDropItemType type)
+        {
+            GameObject box = Placeholders.CreateAsset(type + "Box");
+            var model = box.GetComponent<DropItemModel>();
+            model.DropType = type;
+            model.AnimationObject = box;
+            // Its sprite's collider takes the hits (the ball goes on through); it flies itself to its spawn point.
+            model.CollideObject = box.GetComponent<tk2dSprite>().boxCollider2D;
+            model.CollideObject.isTrigger = true;
+            model.CollideObject.GetComponent<GimmickCollider>().GimmickRoot = box;
+            box.GetComponent<DamageTrailer>().TrailObject = box;
+            foreach (string clip in new[] { "Show", "Hide", "Dead" }) box.GetComponent<Animation>().AddClip(new AnimationClip(), clip);
+            return new EffectFactory.EffectInfo { EffectPrefab = box, PoolSize = 1 };
         }
 
         /// <summary>The monster top screen's prefab holds its menu's cells, each button tagged with its page (in the order of
@@ -106,7 +132,10 @@ namespace Player
             // The home's tab pages, at the indexes the game selects them by (eTitleMainTabID).
             Placeholders.Given[(typeof(UITabController), nameof(UITabController.TabPrefabs))] = () => HomeTabs.Select(Prefab).ToArray();
             // The events the tutorial's prologue and epilogue clips call, in their prefabs' animations.
-            Animator.ClipEvent = (animator, trigger) => trigger == "EndCoupling" ? "ToTitle" : trigger != "" ? null
+            Animator.ClipEvent = (animator, trigger) => trigger == "EndCoupling" ? "ToTitle"
+                // A drop box's dead clip shows what it gives and releases it; its hide clip releases it.
+                : animator.GetComponents<DropItemController>().Length > 0 ? (trigger == "Dead" ? "ShowItemEffect DestroyGimmick" : trigger == "Hide" ? "DestroyGimmick" : null)
+                : trigger != "" ? null
                 : animator.GetComponents<TutorialPrologueController>().Length > 0 ? "ToGame"
                 : animator.GetComponents<TutorialEpilogueController>().Length > 0 ? "OpenCoupling"
                 : animator.GetComponents<PowerChargerController>().Length > 0 ? "OnTrigger"
@@ -184,7 +213,14 @@ namespace Player
                 slider.RenderCamera = null;
                 return box.GetComponent<TouchPointHandleController>();
             };
-            // An area's board (its layout prefab): a chucker around the ball's start, which takes each shot ball in.
+            // The drop boxes and fever keys the gimmick factory pools; the attacker's key lamps, one per key.
+            foreach (DropItemModel.eDropItemType type in new[] { DropItemModel.eDropItemType.Heart, DropItemModel.eDropItemType.Mana, DropItemModel.eDropItemType.Ball, DropItemModel.eDropItemType.Fever })
+                Placeholders.Given[(typeof(GimmickFactory), type.ToString().ToLower() + "Prefab")] = () => DropItem(type);
+            Placeholders.GivenLength[(typeof(DropItemModel), nameof(DropItemModel.RankObjects))] = 3;
+            Placeholders.GivenLength[(typeof(AttackerModel), nameof(AttackerModel.Keys))] = 3;
+            // The tutorial's arrows at the fever keys, one per key.
+            Placeholders.GivenLength[(typeof(TutorialController), "feverKeyArrows")] = 3;
+            // An area's board (its layout prefab): a chucker below the ball's start, which takes each shot ball in as it falls.
             AssetBundle.Given = (name, type) => Regex.IsMatch(name, "^([A-Z]_)?Area([0-9]{3}|Tutorial)_01$") ? AreaLayout(name) : null;
             // The power an attack or a chucker sends to a card: its clip calls its finish (Fire) at its trigger.
             Placeholders.Given[(typeof(EffectFactory), nameof(EffectFactory.ConvertPowerEffect))] = () => new EffectFactory.EffectInfo { EffectPrefab = Prefab(typeof(PowerChargerController)) };
@@ -196,7 +232,8 @@ namespace Player
             {
                 var ui = (GameUIController)Placeholders.CreateRoot(typeof(GameUIController), "GameUIControllerObject");
                 ui.transform.SetParent(Placeholders.Filling.transform, false);
-                ui.PinballObject.GetComponent<PinballController>();
+                // The balls start on the board's right, above its chucker (clear of the team's and the enemies' sprites).
+                ui.PinballObject.GetComponent<PinballController>().BallParent.transform.localPosition = new Vector3(5f, 0f, 0f);
                 return ui.gameObject;
             };
             // A card's attack effect plays its own animation, whose clip ends with the attack's finish.

@@ -1,4 +1,6 @@
+using System.Linq;
 using Player;
+using UnityEngine;
 using UnityEngine.StandIn;
 using Xunit;
 
@@ -22,26 +24,27 @@ namespace Game.Tests
             Host.Wait(120);
         }
 
-        /// <summary>From the home: area, dungeon (its area has its number), no helper, sortie.</summary>
-        void Sortie(int dungeon = 1)
+        /// <summary>From the home: area, dungeon (its area has its number), no helper or the first friend (confirmed), sortie.</summary>
+        void Sortie(int dungeon = 1, bool friend = false)
         {
             Tap("dungeonButton");
             Host.Wait(30);
             Tap("area" + dungeon + "/button");
             Tap("dungeon" + dungeon + "/button");
             Host.Wait(60);
-            Tap("noHelperCellPrefab(Clone)/button");
+            Tap(friend ? "row0/helperCellPrefab(Clone)/button" : "noHelperCellPrefab(Clone)/button");
+            if (friend) Tap("decideButton");
             Tap("sortieButton");
             Host.Wait(200);
         }
 
         /// <summary>Holds the handle (a ball shot each cool down until the turn's balls are out), then lets the attack and the enemies' turn play.</summary>
-        void Shoot()
+        void Shoot(int after = 1200)
         {
             Host.Mouse("down", 360, 240);
             Host.Wait(300);
             Host.Mouse("up", 360, 240);
-            Host.Wait(1200);
+            Host.Wait(after);
         }
 
         /// <summary>The sample user's record in the server's state file.</summary>
@@ -58,21 +61,50 @@ namespace Game.Tests
             Host.Wait(wait);
         }
 
-        /// <summary>Dungeon 1 from the home to its result: four turns clear the first wave and the boss's line shows, a touch
-        /// goes past it, two more turns clear the boss.</summary>
+        /// <summary>Dungeon 1 with friend Aoi (a Dragon: 10 fever points a hit) from the home to its result. The hits drop boxes
+        /// that the next turn's balls break (shot soon, before a box's 10 s are up): the first card their mana charges hits the boss
+        /// with its skill; the fever stock fills, the chance's balls break its keys, fever time runs out; shots until the boss falls.</summary>
         void ClearDungeon1()
         {
             Login();
-            Sortie();
-            Host.Tap("singleLayout/positiveButton");
-            for (int i = 0; i < 4; i++) Shoot();
-            Assert.Contains("message: Let's go!", Screen());
-            Host.Mouse("down", 360, 640);
-            Host.Mouse("up", 360, 640);
+            Tap("singleLayout/positiveButton");
+            Sortie(friend: true);
+            var team = Object.FindObjectOfType<PlayerTeamController>();
+            var fever = Object.FindObjectOfType<FeverController>();
+            // Shots (the boss's lines go past at their touches) until a card's skill is charged.
+            int charged = -1;
+            for (int i = 0; i < 10 && charged < 0; i++)
+            {
+                Shoot(300);
+                charged = Enumerable.Range(0, 4).FirstOrDefault(c => team.IsSkillPointEnough(c), -1);
+            }
+            // Its skill at the next turn (its ten balls).
+            for (int i = 0; i < 20 && team.RemainingBallCount < 10; i++) Host.Wait(30);
+            var boss = Object.FindObjectOfType<EnemyController>();
+            int hp = boss.Status.RuntimeStatus.HP;
+            Tap("cardsObject" + charged + "/cardPrefab(Clone)");
+            Host.Wait(30);
+            Tap("skillDialogPrefab(Clone)/doubleLayout/positiveButton");
             Host.Wait(300);
-            Shoot();
-            Shoot();
-            Host.Wait(600);
+            Assert.False(team.IsSkillPointEnough(charged));
+            Assert.True(boss.Status.RuntimeStatus.HP < hp);
+
+            // Shots until the stock fills and the chance comes (its five balls), whose balls break the keys: fever time, which
+            // runs out with the boss standing.
+            for (int i = 0; i < 10 && !fever.IsFeverChanceTime() && !fever.IsFeverTime(); i++) Shoot(300);
+            if (fever.IsFeverChanceTime())
+            {
+                Assert.Contains("turnCount: 5", Screen());
+                Shoot(300);
+            }
+            Assert.True(fever.IsFeverTime());
+            for (int i = 0; i < 20 && fever.IsFeverTime(); i++) Host.Wait(60);
+            Assert.False(fever.IsFeverTime());
+            Assert.True(boss.IsAlive());
+            Assert.Equal(1, AbstractManager<GameManager>.GetInstance().KPI.FeverCount);
+
+            // The boss's lines after it falls, and the result's first clear, each go on at the next shot's touch.
+            for (int i = 0; i < 20 && !Screen().Contains("getExpText"); i++) Shoot(300);
         }
 
         /// <summary>The continue offer after the team has fallen, taken: the confirmation, the server's continue, the game's
@@ -88,7 +120,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void ShotsClearBothWavesAndTheResultShowsTheRankUpLevelUpsAndDropsThenGoesBackToTheQuests()
+        public void ShotsBoxesASkillAndAFeverClearBothWavesAndTheResultShowsTheRankUpLevelUpsDropsAndTheFriendThenGoesBackToTheQuests()
         {
             ClearDungeon1();
             Assert.True("Title" == Engine.SceneName, Screen());
@@ -105,7 +137,11 @@ namespace Game.Tests
             Host.Wait(300);
             Assert.Contains("levelupView/viewPrefab(Clone)/layouter/layoutPrefab(Clone)/levelupController/levelText: +1", Screen());
             Touch(600);
-            // The drops (icons only); a touch after they are all out goes back to the quest tab.
+            // The helper: Aoi, a friend, has the friend button (the game reads type 2 as a friend), which goes on to the drops
+            // (icons only); a touch after they are all out goes back to the quest tab.
+            Assert.Contains("helperSubView/viewPrefab(Clone)/helperName: Aoi", Screen());
+            Tap("helperView/viewPrefab(Clone)/friendButton");
+            Host.Wait(600);
             Touch(300);
             Assert.Contains("TargetViewController(Clone)/area1/Name: Green Meadow", Screen());
             PlayerModelMaster player = AbstractManager<PlayerManager>.GetInstance().PlayerModel;

@@ -17,12 +17,12 @@ namespace Game.Tests
         }
 
         /// <summary>Holds the handle (the guide lets one ball or the turn's rest go), then lets the attack and the enemies' turn play.</summary>
-        void Shoot()
+        void Shoot(int after = 1200)
         {
             Host.Mouse("down", 360, 240);
             Host.Wait(300);
             Host.Mouse("up", 360, 240);
-            Host.Wait(1200);
+            Host.Wait(after);
         }
 
         [Fact]
@@ -59,7 +59,7 @@ namespace Game.Tests
             Assert.Contains("descriptionText: Tuto game msg 7 1", Screen());
 
             // Two more turns: the enemy's second attack (its think counter at 2) brings the skill lines; the guided card's
-            // skill, then the helper joins; its ball, the fever chance; the enemy falls and the epilogue follows at once.
+            // skill, then the helper joins; its ball, the fever chance and fever time; the enemy falls and the epilogue follows at once.
             for (int i = 0; i < 5; i++) { Touch(frames: 150); Shoot(); }
             Assert.Contains("descriptionText: Tuto pre skill", Screen());
             for (int i = 0; i < 3; i++) Touch(frames: 150);
@@ -71,8 +71,17 @@ namespace Game.Tests
             Assert.Contains("descriptionText: Tuto exec skill 01", Screen());
             for (int i = 0; i < 3; i++) Touch(frames: 150);
             Assert.Contains("cardsObject4/helperPrefab(Clone)", Screen());
-            // (7 shots from a fresh start; the shots' random hits vary with what ran before.)
-            for (int i = 0; i < 12 && Engine.SceneName == "Game"; i++) { Touch(frames: 150); Touch(frames: 150); Shoot(); }
+            // The fever chance's keys are broken by the next shot's balls, shot before their 10 s are up: fever time.
+            // (11 shots from a fresh start; the shots' random hits vary with what ran before.)
+            bool fever = false;
+            for (int i = 0; i < 20 && Engine.SceneName == "Game"; i++)
+            {
+                Touch(frames: 150);
+                Touch(frames: 150);
+                Shoot(300);
+                fever |= Screen().Contains("descriptionText: Tuto fever success");
+            }
+            Assert.True(fever);
             Assert.Equal("Tutorial", Engine.SceneName);
             Assert.Contains("epiloguePrefab(Clone)/couplingSubView", Screen());
             for (int i = 0; i < 4; i++) Touch(frames: 150);
