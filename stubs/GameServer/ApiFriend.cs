@@ -93,7 +93,8 @@ namespace StandIn
         }
 
         /// <summary>
-        /// A player as FriendMaster reads it (type as the friend list gives it, 1 a friend just approved, 2 helper), or null for
+        /// A player as FriendMaster reads it (type as the list it goes in reads it: the friend list's 1 a friend, 2 a request sent, 3 one
+        /// received; the helper list's 2 a friend, 0 another player), or null for
         /// an unknown id; guerrilla 1 marks a sample player whose event dungeon is open. get_user_info reads login_time as a
         /// date, the others as server time.
         /// </summary>
