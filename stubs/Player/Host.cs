@@ -135,11 +135,12 @@ namespace Player
             Animator.ClipEvent = (animator, trigger) => trigger == "EndCoupling" ? "ToTitle"
                 // A drop box's dead clip shows what it gives and releases it; its hide clip releases it.
                 : animator.GetComponents<DropItemController>().Length > 0 ? (trigger == "Dead" ? "ShowItemEffect DestroyGimmick" : trigger == "Hide" ? "DestroyGimmick" : null)
+                // A card's attack clip ends the attack and sends the effect back to its card (which a trade waits for).
+                : animator.GetComponents<AttackEffectController>().Length > 0 ? (trigger == "Attack" ? "OnFinishAttackEvent Shutdown" : null)
                 : trigger != "" ? null
                 : animator.GetComponents<TutorialPrologueController>().Length > 0 ? "ToGame"
                 : animator.GetComponents<TutorialEpilogueController>().Length > 0 ? "OpenCoupling"
                 : animator.GetComponents<PowerChargerController>().Length > 0 ? "OnTrigger"
-                : animator.GetComponents<AttackEffectController>().Length > 0 ? "OnFinishAttackEvent"
                 // An enemy's summoned minion (its trail on a child) hits when it reaches the card (after its finish has pooled it).
                 : animator.GetComponentsInChildren<DamageTrailer>(true).Length > 0 ? "OnTrigger" : null;
             // How many of its prefab a sub view list lays out: as many as the longest list a screen fills (the monster
@@ -238,8 +239,13 @@ namespace Player
                 ui.PinballObject.GetComponent<PinballController>().BallParent.transform.localPosition = new Vector3(5f, 0f, 0f);
                 return ui.gameObject;
             };
-            // A card's attack effect plays its own animation, whose clip ends with the attack's finish.
-            Placeholders.Given[(typeof(AttackEffectController), "animationPlayer")] = () => Placeholders.Filling.GetComponent<AnimationPlayer>();
+            // A card's attack effect plays its own animation: a clip for each of its effect types, in their order.
+            Placeholders.Given[(typeof(AttackEffectController), "animationPlayer")] = () =>
+            {
+                var clips = Placeholders.Filling.GetComponent<Animation>();
+                foreach (string clip in Enum.GetNames(typeof(AttackEffectController.eEffectType))) clips.AddClip(new AnimationClip(), clip);
+                return Placeholders.Filling.GetComponent<AnimationPlayer>();
+            };
             // The monster info tab is made with the home (it is shown over the other tabs, after its Start).
             Placeholders.Given[(typeof(UITabController), "defaultCreateList")] = () => new[] { Array.IndexOf(HomeTabs, typeof(MonsterInfoViewController)) };
             // A sub-view's prefab is an asset of its own, as deep as any prefab (not nested under the screen that holds it).

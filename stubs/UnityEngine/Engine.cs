@@ -37,7 +37,7 @@ namespace UnityEngine.StandIn
             objects.Clear(); startQueue.Clear(); destroyQueue.Clear();
             Coroutines.Clear(); Invokes.Clear(); Animator.Clear(); Physics2D.Clear(); Input.Clear(); Placeholders.Given.Clear();
             sceneName = string.Empty; pendingScene = null; quitRequested = false; fixedAccumulator = 0f;
-            Time.gameTime = 0f; Time.realTime = 0f; Time.frameCount = 0; Time.timeScale = 1f; levelLoadTime = 0f;
+            Time.gameTime = 0f; Time.realTime = 0f; Time.frameCount = 0; Time.timeScale = 1f; levelLoadTime = 0f; Random.seed = 0;
             PlayerPrefs.Reload();
         }
 
