@@ -62,8 +62,9 @@ namespace Game.Tests
         }
 
         /// <summary>Dungeon 1 with friend Aoi (a Dragon: 10 fever points a hit) from the home to its result. The hits drop boxes
-        /// that the next turn's balls break (shot soon, before a box's 10 s are up): the first card their mana charges hits the boss
-        /// with its skill; the fever stock fills, the chance's balls break its keys, fever time runs out; shots until the boss falls.</summary>
+        /// that the next turn's balls break (shot soon, before a box's 10 s are up): the fever stock fills, the chance's balls
+        /// break its keys, fever time runs out; the first card their mana charges hits the boss with its skill; shots until the
+        /// boss falls.</summary>
         void ClearDungeon1()
         {
             Login();
@@ -71,16 +72,26 @@ namespace Game.Tests
             Sortie(friend: true);
             var team = Object.FindObjectOfType<PlayerTeamController>();
             var fever = Object.FindObjectOfType<FeverController>();
-            // Shots (the boss's lines go past at their touches) until a card's skill is charged.
+            // Shots (the boss's lines go past at their touches) until the stock fills and the chance comes (its five balls).
+            for (int i = 0; i < 10 && !fever.IsFeverChanceTime(); i++) Shoot(300);
+            Assert.Contains("turnCount: 5", Screen());
+            // Its balls break the keys: fever time, which runs out with the boss standing.
+            Shoot(300);
+            Assert.True(fever.IsFeverTime());
+            for (int i = 0; i < 20 && fever.IsFeverTime(); i++) Host.Wait(60);
+            Assert.False(fever.IsFeverTime());
+            Assert.Equal(1, AbstractManager<GameManager>.GetInstance().KPI.FeverCount);
+            var boss = Object.FindObjectOfType<EnemyController>();
+            Assert.True(boss.IsAlive());
+
+            // Shots until a card's skill is charged; its skill at its next turn (its ten balls).
             int charged = -1;
-            for (int i = 0; i < 10 && charged < 0; i++)
+            for (int i = 0; i < 20 && charged < 0; i++)
             {
                 Shoot(300);
                 charged = Enumerable.Range(0, 4).FirstOrDefault(c => team.IsSkillPointEnough(c), -1);
             }
-            // Its skill at the next turn (its ten balls).
             for (int i = 0; i < 20 && team.RemainingBallCount < 10; i++) Host.Wait(30);
-            var boss = Object.FindObjectOfType<EnemyController>();
             int hp = boss.Status.RuntimeStatus.HP;
             Tap("cardsObject" + charged + "/cardPrefab(Clone)");
             Host.Wait(30);
@@ -89,22 +100,8 @@ namespace Game.Tests
             Assert.False(team.IsSkillPointEnough(charged));
             Assert.True(boss.Status.RuntimeStatus.HP < hp);
 
-            // Shots until the stock fills and the chance comes (its five balls), whose balls break the keys: fever time, which
-            // runs out with the boss standing.
-            for (int i = 0; i < 10 && !fever.IsFeverChanceTime() && !fever.IsFeverTime(); i++) Shoot(300);
-            if (fever.IsFeverChanceTime())
-            {
-                Assert.Contains("turnCount: 5", Screen());
-                Shoot(300);
-            }
-            Assert.True(fever.IsFeverTime());
-            for (int i = 0; i < 20 && fever.IsFeverTime(); i++) Host.Wait(60);
-            Assert.False(fever.IsFeverTime());
-            Assert.True(boss.IsAlive());
-            Assert.Equal(1, AbstractManager<GameManager>.GetInstance().KPI.FeverCount);
-
             // The boss's lines after it falls, and the result's first clear, each go on at the next shot's touch.
-            for (int i = 0; i < 20 && !Screen().Contains("getExpText"); i++) Shoot(300);
+            for (int i = 0; i < 30 && !Screen().Contains("getExpText"); i++) Shoot(300);
         }
 
         /// <summary>The continue offer after the team has fallen, taken: the confirmation, the server's continue, the game's
