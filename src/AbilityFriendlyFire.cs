@@ -36,7 +36,7 @@ internal class AbilityFriendlyFire : MonsterAbilityComponent
 
 			if(targetMc.Status.RuntimeStatus.HP <= 1 && damageValue == 0) // HP가 1이하인 경우 대미지가 최소 1이상 적용되지 않도록.
 			{
-				return;	
+				continue;	
 			}
 
 			// The damage goes to insideTeam, the actor's own side.
