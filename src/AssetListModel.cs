@@ -27,7 +27,7 @@ public class AssetListModel
 	public int Version
 	{
 		get{ return this.version; }
-		set{ this.version = 1; }
+		set{ this.version = value; }
 	}
 	
 	public string Url
