@@ -25,6 +25,8 @@ public class BilliardController : GimmickBaseController
 		foreach(var ball in bModel.BallObjects)
 		{
 			ball_base_pos_Dict.Add (ball, ball.transform.localPosition);
+			if(gimmickModel.EffectPrefab == null)
+				continue;
 			var tmp_effect = Instantiate(gimmickModel.EffectPrefab) as GameObject;
 			tmp_effect.transform.parent = ball.gameObject.transform;
 			tmp_effect.SetActive(false);
@@ -65,8 +67,8 @@ public class BilliardController : GimmickBaseController
 			ball.transform.localPosition = ball_base_pos_Dict[ball];
 			ball.rigidbody2D.velocity = Vector2.zero;
 			ball.SetActive(true);
-			var breakEffect = ball_effect_Dict[ball];
-			breakEffect.SetActive(false);
+			if(ball_effect_Dict.ContainsKey(ball))
+				ball_effect_Dict[ball].SetActive(false);
 		}
 		bModel.NineBallObject.transform.localPosition = nine_ball_base_pos;
 		bModel.NineBallObject.rigidbody2D.velocity = Vector2.zero;
