@@ -21,9 +21,8 @@ namespace Cake
 			//-- CRC計算
 			using( var crc16 = new CRC() )
 			{
-				// Opened with the default read-write access and no sharing, so a file locked by
-				// another process throws.
-				using( var file = System.IO.File.Open( fullPath, System.IO.FileMode.Open ) )
+				// Opened read-only and shared, so a file another process has open can still be read.
+				using( var file = System.IO.File.Open( fullPath, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.ReadWrite ) )
 				{
 					crc16.ComputeHash( file );
 				}
@@ -45,7 +44,7 @@ namespace Cake
 			//-- CRC計算
 			using( var crc32 = new CRC() )
 			{
-				using( var file = System.IO.File.Open( fullPath, System.IO.FileMode.Open ) )
+				using( var file = System.IO.File.Open( fullPath, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.ReadWrite ) )
 				{
 					crc32.ComputeHash( file );
 				}
@@ -137,7 +136,7 @@ namespace Cake
 		{
 			// The stream is read to its end and disposed here; the caller disposes the hash
 			// algorithm.
-			using ( FileStream stream = File.Open( fullPath, FileMode.Open ) )
+			using ( FileStream stream = File.Open( fullPath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite ) )
 			{
 				return BitConverter.ToString( hash.ComputeHash( stream ) ).ToUpper().Replace( "-", string.Empty );
 			}
