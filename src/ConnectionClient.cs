@@ -98,6 +98,10 @@ public class ConnectionClient
             client.DontCheckMasterVersion = true;
             // Only cancel is turned off, so a failed download-list request can still be retried.
             client.IsDontCancel = true;
+            client.OnRetryEvent = delegate()
+            {
+                client.WWWPost(post, post, true);
+            };
             post.OnReceivedResponseEvent = client.OnReceivedPostResult;
             client.OnSuccessEvent = delegate(WWWReceivedBaseModel w)
             {
