@@ -19,9 +19,9 @@ namespace Eclair
 
 		public static long Now()
 		{
-			// DateTime.Now is local time while the epoch is marked UTC; Subtract ignores Kind, so
-			// the result depends on the device time zone, unlike DateTimeToUnixTime.
-			DateTime now = DateTime.Now;
+			// The epoch is marked UTC and Subtract ignores Kind, so UTC is used here, as in
+			// DateTimeToUnixTime.
+			DateTime now = DateTime.UtcNow;
 			return (long)now.Subtract(UnixEpochJST).TotalSeconds;
 		}
 		
