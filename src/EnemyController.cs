@@ -479,6 +479,11 @@ public class EnemyController : MonsterController
 				MonsterCardController monsterCardController = playerTeam.GetController(targetIndices[i]) as MonsterCardController;
 				componentInChildren.TargetPosition = monsterCardController.Parent;
 				componentInChildren.StartSimulate();
+				GameObject minionEffect = summonMinion;
+				minionEffect.GetComponent<AnimatorStateChecker>().OnFinishedEvent = delegate
+				{
+					AbstractFactory<EffectFactory>.GetInstance().ReleaseEnemySummonMinionEffect(minionEffect);
+				};
 			}
 			// Only the last spawned effect's trigger is awaited. Damage is applied when that
 			// trigger fires, before the effect finishes.
@@ -543,6 +548,11 @@ public class EnemyController : MonsterController
 			MonsterCardController target = _playerTeam.GetController(targetIndices[i]) as MonsterCardController;
 			trailer.TargetPosition = target.Parent;
 			trailer.StartSimulate();
+			GameObject minionEffect = summonMinion;
+			minionEffect.GetComponent<AnimatorStateChecker>().OnFinishedEvent = delegate
+			{
+				AbstractFactory<EffectFactory>.GetInstance().ReleaseEnemySummonMinionEffect(minionEffect);
+			};
 		}
 		bool isWait = true;
 		AnimatorStateChecker checker = summonMinion.GetComponent<AnimatorStateChecker>();
