@@ -37,6 +37,7 @@ public class FireworkModel : GimmickBaseModel {
 		RefreshTime = copySource.RefreshTime;
 		Life = 				copySource.Life;
 		MoveTime =	copySource.MoveTime;
+		Length =	copySource.Length;
 		BallGravity =	copySource.BallGravity;
 		ExplosionDelayTime =	copySource.ExplosionDelayTime;
 	}
