@@ -156,6 +156,7 @@ public class FriendCellController : UIScrollCellController
 		rejectionButton.viewCamera = camera;
 		guerillaButton.viewCamera = camera;
 		introduceButton.viewCamera = camera;
+		monsterButton.viewCamera = camera;
 	}
 
 	/// <summary>
