@@ -36,6 +36,8 @@ public class FriendDungeonViewController : UIViewController
 	private DungeonListController dungeonListController;
 	//現在選択しているターゲットセル
 	private TargetCellController activeTargetCell;
+	//表示中のターゲットセル数
+	private int activeCellCount;
 
 
 	// ======================================== MonoBehaviour ====================================
@@ -93,6 +95,11 @@ public class FriendDungeonViewController : UIViewController
 			areaIds.Add((int)e.AreaID);
 		}
 		//表示設定
+		activeCellCount = Math.Min(areaIds.Count, targetCellControllerList.Count);
+		for(int i = 0; i < targetCellControllerList.Count; i++)
+		{
+			targetCellControllerList[i].gameObject.SetActive(i < activeCellCount);
+		}
 		for(int i = 0; i < areaIds.Count; i++)
 		{
 			// Events beyond the number of prebuilt cells are dropped rather than creating more
@@ -157,7 +164,7 @@ public class FriendDungeonViewController : UIViewController
 			foreach(var target in targetCellControllerList)
 			{
                 //表示されていないセルがあれば再表示する
-                if( !target.gameObject.activeInHierarchy )
+                if( !target.gameObject.activeInHierarchy && targetCellControllerList.IndexOf(target) < activeCellCount )
                 {
 				    target.gameObject.SetActive(true);
                 }
@@ -188,6 +195,10 @@ public class FriendDungeonViewController : UIViewController
 		//セル表示アニメーション
 		foreach (var target in targetCellControllerList)
 		{
+			if(!target.gameObject.activeSelf)
+			{
+				continue;
+			}
 			//表示アニメーション
 			target.Show(null);
 		}
