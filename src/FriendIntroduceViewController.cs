@@ -252,6 +252,7 @@ public class FriendIntroduceViewController : UIViewController
     {
         //ここでリストの対象のものを削除する
         scrollView.Remove(requestFriend);
+        friendList.Remove(requestFriend);
 		// The requested player's cell is removed and pooled so the same player cannot be asked
 		// twice from this list.
 		AbstractManager<PoolManager>.GetInstance().ReturnPoolingObject(PoolManager.ePoolTags.FriendCell, requestFriend.gameObject);
