@@ -140,7 +140,7 @@ public class FriendMaster
 
     /// <summary>
     /// Puts guerrilla type-1 entries first; entries of the same type are ordered by latest login.
-    /// Other mixed pairs are ranked by the type checks below, and any pair they miss returns -1.
+    /// Other mixed pairs are ranked by the type checks below, and any pair they miss is ordered by type.
     /// </summary>
     public class FriendMasterComparer : IComparer<FriendMaster>
     {
@@ -208,13 +208,13 @@ public class FriendMaster
                 }
             }
 
-            return -1;
+            return a.FriendType.CompareTo(b.FriendType);
         }
     }
 
     /// <summary>
     /// Type-2 helpers come first; same-type entries go by latest login, and every other pair
-    /// returns 1.
+    /// is ordered by type.
     /// </summary>
     public class HelperListComparer : IComparer<FriendMaster>
     {
@@ -236,7 +236,7 @@ public class FriendMaster
             }
             else
             {
-                return 1;
+                return b.FriendType == 2 ? 1 : a.FriendType.CompareTo(b.FriendType);
             }
         }
     }
