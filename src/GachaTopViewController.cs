@@ -679,6 +679,7 @@ public class GachaTopViewController : UIViewController
         missionClient = new ConnectionClient();
         missionClient.OnSuccessEvent = OnSuccessedMissionGacha;
         missionClient.OnRetryEvent = OnRetryMissionGacha;
+        missionClient.OnCancelEvent = OnCancelGacha;
 
         GetGachaNormalPost post = new GetGachaNormalPost();
         post.SetGachaMastersID(missionGachaEventMaster.ID);
