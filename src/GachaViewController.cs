@@ -44,7 +44,7 @@ public class GachaViewController : UITabViewController {
 	public override void Hide(UIViewController.FinishedHideDelegate finishedEvent, int hashTag = 0) {
 		base.Hide(finishedEvent, hashTag);
 
-		this.gachaTopViewController.Hide(() => {
+		this.navigationController.ActiveViewController.Hide(() => {
 			HideFinish();
 		}, hashTag);
 	}
