@@ -303,6 +303,8 @@ public class GameController : MonoBehaviour {
           if (activeDungeon.BonusRounds.Count <= AbstractManager<GameManager>.GetInstance().TemporaryGameData.RoundIndex) {
             AbstractManager<GameManager>.GetInstance().TemporaryGameData.RoundIndex = activeDungeon.BonusRounds.Count - 1;
             activeRound = activeDungeon.BonusRounds[AbstractManager<GameManager>.GetInstance().TemporaryGameData.RoundIndex];
+          } else {
+            activeRound = activeDungeon.BonusRounds[AbstractManager<GameManager>.GetInstance().TemporaryGameData.RoundIndex];
           }
         }
       } else {
