@@ -48,7 +48,7 @@ public class HitTrailGimmickController : GimmickBaseController {
 		prevIndex = activeIndex;
 		hit ++;
 		// HitCount is rolled again on every read, so the threshold changes with each hit.
-		if( point.HitCount != hit ){
+		if( hit < point.HitCount ){
 			return;
 		}
 		hit = 0;
