@@ -87,6 +87,7 @@ public class HomeBannerController : MonoBehaviour {
 
 	private void OnDisable() {
 		StopAllCoroutines();
+		this.isLoading = false;
 		Clear();
 	}
 
