@@ -107,6 +107,13 @@ public class InformationCellController : UIScrollCellController
 		// Destroys loaded banners and stops the loading coroutine, so a recycled cell never keeps
 		// images of a previous notice.
 		Clear ();
+		if (isAnimation)
+		{
+			ResetDescription ();
+			msgText.color = Color.white;
+			toggleText.text = LocalizedTextManager.GetLocalizedText (isOpen ? "INFORMATION_CLOSE" : "INFORMATION_OPEN");
+			isAnimation = false;
+		}
 	}
 
 	// 破棄時にスクロールビューの参照を外す
