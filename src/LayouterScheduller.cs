@@ -36,11 +36,6 @@ public class LayouterScheduller : MonoBehaviour
             return;
         }
 
-        if (this.isRunning)
-        {
-            return;
-        }
-
         foreach (var instance in this.layouter.InstanceList)
         {
             instance.SetActive(false);
