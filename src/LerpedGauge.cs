@@ -45,6 +45,15 @@ public class LerpedGauge : MonoBehaviour
         gauge = gameObject.GetComponent<GaugeController>();
     }
 
+    private void OnEnable()
+    {
+        // An animation asked for while inactive, or cut short by a disable, goes on here.
+        if (this.isAnimated)
+        {
+            StartCoroutine(GaugeAnimation());
+        }
+    }
+
     public void SetGaugeValue(int now, int max)
     {
         if(gauge == null) return;
