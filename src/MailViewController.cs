@@ -198,6 +198,7 @@ public class MailViewController : UIConnectionViewController
         // from the view afterwards.
         AbstractManager<PoolManager>.Instance.ReturnPoolingObject((int)PoolManager.ePoolTags.MailCell, this.openMailCell.gameObject);
         this.scrollView.Remove(this.openMailCell);
+        this.mailList.Remove(this.openMailCell);
         this.mailCount.text = string.Format(LocalizedTextManager.GetLocalizedText("MAIL_COUNT"), this.scrollView.GetCellCount());
         AbstractManager<TitleManager>.Instance.SubtractionMailCount();
 
