@@ -6,7 +6,7 @@ public class MonsterIconFactory : AbstractFactory<MonsterIconFactory> {
 
     /// <summary>
     /// Dispose destroys only the sprite collection's object; a failed load leaves Collection null
-    /// and Dispose then fails.
+    /// and Dispose then skips it.
     /// </summary>
     private class IconAsset : System.IDisposable {
         public GameObject Instance;
@@ -14,7 +14,7 @@ public class MonsterIconFactory : AbstractFactory<MonsterIconFactory> {
 
         public void Dispose() {
             
-            Destroy(Collection.gameObject);
+            if (Collection != null) Destroy(Collection.gameObject);
             Collection = null;
             Instance = null;
         }
@@ -81,7 +81,7 @@ public class MonsterIconFactory : AbstractFactory<MonsterIconFactory> {
 
     /// <summary>
     /// Caching must be ready before LoadFromCacheOrDownload. A failure falls back to the local icon
-    /// bundle, and an entry is always added even if both loads fail.
+    /// bundle, and an entry is added only when a sprite collection was loaded.
     /// </summary>
     private IEnumerator UpdateMonsterIconAssets( string url, int version ) {
         while (!Caching.ready) {
@@ -117,7 +117,7 @@ public class MonsterIconFactory : AbstractFactory<MonsterIconFactory> {
             www.Dispose();
         }
 
-        collectionList.Add( icon );
+        if (icon.Collection != null) collectionList.Add( icon );
     }
 
     // アイコン用画像生成処理
@@ -135,7 +135,7 @@ public class MonsterIconFactory : AbstractFactory<MonsterIconFactory> {
             break;
         }
 
-        if ( !result ) {
+        if ( !result && collectionList.Count > 0 ) {
             sprite.SetSprite( collectionList[0].Collection, "Ci_1" );
         }
 
