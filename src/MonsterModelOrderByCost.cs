@@ -7,10 +7,11 @@ public class MonsterModelOrderByCost : IComparer<InventoryModel>
 				if( a.Instance.Cost < b.Instance.Cost ){
 						return 1;
 				}else if( a.Instance.Cost == b.Instance.Cost ){
-						// Ties on cost never return 1, so the result is not symmetric when
-						// MonsterID differs.
+						// Ties on cost are ordered by MonsterID, ascending.
 						if( a.MonsterID < b.MonsterID ){
 								return - 1;
+						}else if( a.MonsterID > b.MonsterID ){
+								return 1;
 						}else{
 								return 0;
 						}
