@@ -11,10 +11,10 @@ public class MonsterModelOrderByTribe : IComparer<InventoryModel>
 						return new MonsterModelOrderByMonsterID().Compare( a, b );
 				}else{
 						// Fixed tribe order: Animal, Fish, Wizard, Dragon, Eat. Tribes not listed
-						// compare as equal to all.
+						// come after them, ordered by enum value.
 						switch( aTribe ){
 						case eMonsterTribe.Eat:
-								return 1;
+								return IsListedTribe( bTribe ) ? 1 : -1;
 						case eMonsterTribe.Fish:
 								if( bTribe == eMonsterTribe.Animal ){
 										return 1;
@@ -30,14 +30,20 @@ public class MonsterModelOrderByTribe : IComparer<InventoryModel>
 										return -1;
 								}
 						case eMonsterTribe.Dragon:
-								if( bTribe != eMonsterTribe.Eat ){
+								if( bTribe != eMonsterTribe.Eat && IsListedTribe( bTribe ) ){
 										return 1;
 								}else{
 										return -1;
 								}
 						default:
-								return 0; 
+								return IsListedTribe( bTribe ) ? 1 : aTribe.CompareTo( bTribe ); 
 						}
 				}
+		}
+
+		private static bool IsListedTribe( eMonsterTribe t )
+		{
+				return t == eMonsterTribe.Animal || t == eMonsterTribe.Fish || t == eMonsterTribe.Wizard
+						|| t == eMonsterTribe.Dragon || t == eMonsterTribe.Eat;
 		}
 }
