@@ -749,6 +749,19 @@ public abstract class MonsterSkillComponent : ICloneable
         case eSkillRange.OutsideTeamRightEndOne:
         case eSkillRange.OutsideTeamRightEndTwo:
         case eSkillRange.OutsideTeamRightEndThree:
+        case eSkillRange.OutsideAnimal:
+        case eSkillRange.OutsideFish:
+        case eSkillRange.OutsideWizard:
+        case eSkillRange.OutsideDragon:
+        case eSkillRange.OutsideEat:
+        case eSkillRange.OutsideTeamIndexOne:
+        case eSkillRange.OutsideTeamIndexTwo:
+        case eSkillRange.OutsideTeamIndexThree:
+        case eSkillRange.OutsideTeamIndexFour:
+        case eSkillRange.OutsideSun:
+        case eSkillRange.OutsideMoon:
+        case eSkillRange.OutsideStar:
+        case eSkillRange.OutsideFlower:
             break;
 
         default:
