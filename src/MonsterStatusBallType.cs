@@ -30,12 +30,14 @@ public class MonsterStatusBallType : IMonsterStatus {
     public void Revert(MonsterController monster) {
         monsterController = monster;
         int power = this.GetMaxBallPower(monster);
-        // On removal the power falls to the best remaining one, but the type stays set. It changes
-        // only back to Normal, and only when no stronger effect remains.
+        // On removal the power falls to the best remaining one, and the type follows that effect.
+        // It changes back to Normal when no stronger effect remains.
         monster.StatusFactor.BallPower = power;
 
         if(power == 1)
             monster.StatusFactor.BallType = BallFactory.eBallTag.Normal;
+        else
+            monster.StatusFactor.BallType = this.GetMaxBallType(monster);
     }
 
     public void Reset(IMonsterStatus status) {
@@ -66,6 +68,23 @@ public class MonsterStatusBallType : IMonsterStatus {
         if (param.Args.Count > 1) {
             this.BallPower = (int)param.Args[1];
         }
+    }
+
+    private BallFactory.eBallTag GetMaxBallType(MonsterController monster) {
+        int power = 1;
+        BallFactory.eBallTag type = BallFactory.eBallTag.Normal;
+        foreach (RuntimeStatusCondition s in monster.Status.StatusConditions) {
+            if (!s.Statistics.GetType().Equals(typeof(MonsterStatusBallType)) ||
+                s.Statistics.Equals(this) ||
+                monster.ContainsRevertedStatistics(s))
+                continue;
+            MonsterStatusBallType bl = s.Statistics as MonsterStatusBallType;
+            if (bl.BallPower > power) {
+                power = bl.BallPower;
+                type = bl.BallType;
+            }
+        }
+        return type;
     }
 
     int GetMaxBallPower(MonsterController monster) {
