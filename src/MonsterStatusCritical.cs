@@ -35,8 +35,9 @@ public class MonsterStatusCritical : IMonsterStatus {
         if (c == null)
             return;
         
+        this.Revert(this.monsterController);
         this.Factor = c.Factor;
-        // Reset re-adds the new factor without first subtracting the old one.
+        // Reset subtracts the old factor, then adds the new one.
         this.Apply(this.monsterController);
     }
 
