@@ -35,6 +35,7 @@ public class MonsterStatusDefence : IMonsterStatus {
         if (st == null)
             return;
         
+        this.Revert(this.monsterController);
         this.Factor = st.Factor;
         this.Apply(this.monsterController);
     }
