@@ -30,6 +30,7 @@ public class MonsterStatusFeverTime : IMonsterStatus {
         if (st == null)
             return;
         
+        this.Revert(this.monsterController);
         this.ExtendTime = st.ExtendTime;
         this.Apply(this.monsterController);
     }
