@@ -87,6 +87,7 @@ public class MonsterStatusMaxHp : IMonsterStatus
         var target = status as MonsterStatusMaxHp;
         if (target != null)
         {
+            Revert(monsterController);
             Factor = target.Factor;
             Apply(monsterController);
         }
