@@ -48,6 +48,7 @@ public class MonsterStatusPowerup : IMonsterStatus
         var target = status as MonsterStatusPowerup;
         if (target != null)
         {
+            Revert(monsterController);
             Factor = target.Factor;
             Apply(monsterController);
         }
