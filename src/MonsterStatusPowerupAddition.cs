@@ -43,8 +43,9 @@ public class MonsterStatusPowerupAddition : IMonsterStatus
         var target = status as MonsterStatusPowerupAddition;
         if (target != null)
         {
+            Revert(monsterController);
             Value = target.Value;
-            // Reset reapplies without reverting, so the new Value adds to the one already applied.
+            // Reset reverts the old Value before applying the new one.
             Apply(monsterController);
         }
     }
