@@ -82,7 +82,7 @@ public class MonsterTribe
 	
 	public bool IsStrong( eAttributeType type)
 	{
-		if( type == eAttributeType.None ||tribe == eMonsterTribe.Eat )
+		if( type == eAttributeType.None ||tribe == eMonsterTribe.Eat || (int)tribe <= 1 )
 			return false;
 
 		int attack = (int)type - 1;	
