@@ -105,7 +105,8 @@ public class NoticeMaster
 			attachFile.URL = elements[0];
 			// The text before the first occurrence of this match decides which line the image
 			// starts on.
-			var header = retValue.Substring( 0, retValue.IndexOf( commands[i].Groups[0].Value ) );
+			var commandIndex = retValue.IndexOf( commands[i].Groups[0].Value );
+			var header = retValue.Substring( 0, commandIndex );
 			// Each removed "<br>" shortens the text by 4, giving the 1-based line number; a header
 			// holding two breaks gives 8/4 + 1 = 3.
 			attachFile.StartLine = ( header.Length - header.Replace( NewLine, string.Empty ).Length ) / NewLineLength + 1;
@@ -115,9 +116,9 @@ public class NoticeMaster
 			attachFile.Height = height;
 			// Inserting HeightLine copies of "<br>" reserves blank lines where the image is drawn.
 			var create_str = new StringBuilder().Insert( 0, NewLine, attachFile.HeightLine ).ToString();
-			// Replace hits every identical occurrence, so duplicate commands all become the same
-			// block of breaks.
-			retValue = retValue.Replace( commands[i].Groups[0].Value, create_str );
+			// Only this occurrence is replaced, so each duplicate command gets its own block of
+			// breaks.
+			retValue = retValue.Remove( commandIndex, commands[i].Groups[0].Value.Length ).Insert( commandIndex, create_str );
 			files.Add(attachFile);
 		}
 		return retValue;
