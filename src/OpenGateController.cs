@@ -9,13 +9,14 @@ public class OpenGateController : GimmickBaseController {
 	private OpenGateModel openGate;
 
 	/// <summary>
-	/// The start state comes from IsOpenStart, but toggle starts false, so the first hit always
-	/// plays open.
+	/// The start state comes from IsOpenStart, and toggle starts from it, so the first hit
+	/// flips that state.
 	/// </summary>
 	protected override void Awake()
 	{
 		base.Awake();
 		openGate = gimmickModel as OpenGateModel;
+		toggle = openGate.IsOpenStart;
 		animator = gameObject.GetComponent<Animator>();
 		openAnimationHash = Animator.StringToHash("Base Layer.opengate");
 		closeAnimationHash = Animator.StringToHash("Base Layer.open_gate_close");
