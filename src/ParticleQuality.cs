@@ -7,8 +7,9 @@ using UnityEngine;
 public class ParticleQuality : QualityLevel
 {
     /// <summary>
-    /// Not marked serializable, so Unity does not fill these fields from the inspector.
+    /// Marked serializable, so Unity fills these fields from the inspector.
     /// </summary>
+    [System.Serializable]
     protected class ParticleQualitySettings
     {
         public int MaxParticles;
