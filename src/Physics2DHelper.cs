@@ -31,7 +31,6 @@ public static class Physics2DHelper
 				case eTouchTiming.Down:		if( touch.phase == TouchPhase.Canceled || touch.phase == TouchPhase.Ended ) 						{ continue; }	break;
 				}
 
-				if( touch.phase == TouchPhase.Began )
 				{
 					Vector2 pos = viewCamera.ScreenToWorldPoint( touch.position );
 
