@@ -588,7 +588,13 @@ public class PlayerTeamController : MonsterTeamController
 		{
 			return;
 		}
-		this.OnPressedMonsterCardEvent(this.memberControllers[tagID], tagID);
+		// A live card in the helper's slot has no place among the four whose skills a press calls;
+		// a fallen one there shows its grave's help.
+		if (tagID == HelperIndex && !this.allCards[tagID].IsDead())
+		{
+			return;
+		}
+		this.OnPressedMonsterCardEvent(this.allCards[tagID], tagID);
 	}
 
 	private void Trade(MonsterCardController inCard, MonsterCardController outCard, bool isJoinHelper)
