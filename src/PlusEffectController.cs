@@ -29,8 +29,8 @@ public class PlusEffectController : MonoBehaviour {
 
 	public void SetRareColor(int rare , bool visibility)
 	{
-		var tableIndex = rare;
-		// Rarity outside 0 to 5 is clamped to the first or last row.
+		var tableIndex = rare - 1;
+		// Rarity outside 1 to 6 is clamped to the first or last row.
 		tableIndex = Mathf.Clamp(tableIndex, 0, plusTypeTable.Length-1);
 
 		var type = plusTypeTable[tableIndex];
