@@ -58,11 +58,10 @@ public class RandomTrailGimmickController : GimmickBaseController
 			if( trailModel.IsBack == true) {
 				// In back mode the trail alternates: from point 0 go to a random point 1..N-1,
 				// then return to 0.
-				if( activeIndex == 0 ) {
+				// With no free point among 1..N-1 (fewer than two points, or all claimed), it stays at 0.
+				if( activeIndex == 0 && HasFreePoint (1) ) {
 					while( true ) {
 						// Random.Range with ints excludes the upper bound, so this never picks 0.
-						// With fewer than two points, or all of 1..N-1 already enabled, this loop
-						// never exits.
 						activeIndex = Random.Range (1, pointLength);
 						if( trailModel.Points [activeIndex].IsEnable == false ) {
 							trailModel.Points [activeIndex].IsEnable = true;
@@ -93,9 +92,9 @@ public class RandomTrailGimmickController : GimmickBaseController
 					}
 				}
 
-				// If the draw lands on the point just left, a second claimed point is drawn; the
-				// first draw stays flagged.
-				if( index == activeIndex ) {
+				// If the draw lands on the point just left and another point is free, a second
+				// claimed point is drawn; the first draw stays flagged.
+				if( index == activeIndex && HasFreePoint (0) ) {
 					while(true) {
 						activeIndex = Random.Range (0, pointLength);
 						if( trailModel.Points [activeIndex].IsEnable == false ) {
@@ -131,6 +130,16 @@ public class RandomTrailGimmickController : GimmickBaseController
 			trailModel.MoveObject[activeIndex_obj].position = to;
 			yield return 0;
 		}
+	}
+
+	private bool HasFreePoint (int first)
+	{
+		for (int i = first; i < pointLength; i++) {
+			if (trailModel.Points [i].IsEnable == false) {
+				return true;
+			}
+		}
+		return false;
 	}
 	
 	
