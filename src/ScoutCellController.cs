@@ -104,9 +104,9 @@ public class ScoutCellController : UIScrollCellController
             //キャンペーンの終了期限を算出
             System.DateTime campaginClosePeriod = AbstractManager<PlayerManager>.GetInstance().ActiveCampaigns.ScoutCampaigns[scout.MonsterID].CloseDate;
             // The earlier of the two ends wins. For example, an offer shown until the 10th under a
-            // campaign closing on the 8th counts down to the 8th. This also restarts the countdown
-            // on a row that already shows sold out.
-            if (campaginClosePeriod < displayClosePeriod)
+            // campaign closing on the 8th counts down to the 8th. A row that already shows sold out
+            // keeps its sold-out text.
+            if (campaginClosePeriod < displayClosePeriod && scout.State == 1 && !isExpiration)
             {
                 displayClosePeriod = AbstractManager<PlayerManager>.GetInstance().ActiveCampaigns.ScoutCampaigns[scout.MonsterID].CloseDate;
                 remainingTimeText.SetStandardDateTime(displayClosePeriod);
