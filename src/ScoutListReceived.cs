@@ -202,9 +202,9 @@ public class ScoutListReceived : WWWReceivedBaseModel
 				TimeSpan LimitDateTimeGap = a.LimitDateTime - b.LimitDateTime;
 				
 				// NYETもしくは失敗は後ろに持っていく
-				if(a.State == 2)
+				if(a.State == 2 && b.State != 2)
 					return 1;
-				else if(b.state == 2)
+				else if(b.state == 2 && a.State != 2)
 					return -1;
 				
 				if(LimitDateTimeGap.TotalSeconds < 0)
