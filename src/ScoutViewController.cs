@@ -192,9 +192,15 @@ public class ScoutViewController : UIConnectionViewController
 		// Must run before the field is cleared, since RemoveScout needs the cell.
 		RemoveScout(deleteTargetMonster);
 		deleteTargetMonster = null;
+		UpdateScoutCount();
 		DialogBuilder dialog = new DialogBuilder();
 		dialog.SetMessage(LocalizedTextManager.GetLocalizedText("SCOUT_DELETED"));
-		dialog.SetPositiveButton(LocalizedTextManager.GetLocalizedText("POSITIVE_TEXT"));
+		dialog.SetPositiveButton(LocalizedTextManager.GetLocalizedText("POSITIVE_TEXT"), () => {
+			if (scrollView.GetCellCount() == 0)
+			{
+				ShowDontExistsScoutMonster();
+			}
+		});
 		AbstractManager<DialogManager>.GetInstance().ShowDialog(dialog, false);
 	}
 
