@@ -234,7 +234,7 @@ public class SerializeHelper
 			}
 
 			//-- バイナリ変換と同時に 暗号化化
-			byte[] convertedData = memStream.GetBuffer();
+			byte[] convertedData = memStream.ToArray();
 			try
 			{
 				convertedData = ChiperBit.Encrypt( convertedData );
