@@ -127,8 +127,8 @@ public class ShootController : GimmickBaseController {
 		float x = bullet.Length * Mathf.Sin( 1 * Mathf.Deg2Rad * shootModel.ShootObject.transform.localRotation.eulerAngles.z );
 
 		while( time < bullet.Seconds ){
-			// While paused this yields once more, but time still advances after the yield.
-			if( isPauseOn ){ yield return 0; }
+			// While paused this keeps yielding, so neither the bullet nor its timer advances.
+			while( isPauseOn ){ yield return 0; }
 
 			pos = base_pos;
 			// The end point is base_pos + (-x, y), reached when time equals Seconds.
