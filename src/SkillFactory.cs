@@ -201,7 +201,7 @@ public class SkillFactory : AbstractFactory<SkillFactory> {
 	/// <param name="componentID">ComponentID</param>
 	public MonsterSkillComponent GetSkillComponent( int componentID ) {
 		if ( skillTable.ContainsKey ( componentID ) ) {
-			// Later calls get a clone, but the first call returns the cached prototype itself.
+			// Every call gets a clone; the cached prototype itself is never returned.
 			return skillTable[componentID].CastClone();
 		} else if ( Enum.IsDefined( typeof ( eMonsterSkillType ), componentID ) ) {
 			// The class name is built as "PlayerSkill" + enum name, so renaming an enum member
@@ -213,7 +213,7 @@ public class SkillFactory : AbstractFactory<SkillFactory> {
 					MonsterSkillComponent res = (MonsterSkillComponent)obj;
 					res.MethodType = MonsterSkillComponent.eAttachMethodType.Skill;
 					skillTable.Add ( componentID, res );
-					return res;
+					return res.CastClone();
 				}
 			}
 		}
@@ -270,7 +270,7 @@ public class SkillFactory : AbstractFactory<SkillFactory> {
 					MonsterAbilityComponent res = (MonsterAbilityComponent)obj;
 					res.MethodType = MonsterSkillComponent.eAttachMethodType.Ability;
 					abilityTable.Add ( componentID, res );
-					return res;
+					return res.CastClone();
 				}
 			}
 		}
@@ -332,7 +332,7 @@ public class SkillFactory : AbstractFactory<SkillFactory> {
                 if (obj != null) {
                     AbilityConditionBase res = (AbilityConditionBase)obj;
                     conditionTable.Add(conditionID, res);
-                    return res;
+                    return res.CastClone();
                 }
             }
         }
@@ -366,7 +366,7 @@ public class SkillFactory : AbstractFactory<SkillFactory> {
 					MonsterSkillComponent res = (MonsterSkillComponent)obj;
 					res.MethodType = MonsterSkillComponent.eAttachMethodType.EnemySkill;
                     enemySkillTable.Add ( componentID, res );
-					return res;
+					return res.CastClone();
 				}
 			}
 		}
