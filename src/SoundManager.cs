@@ -162,6 +162,7 @@ public class SoundManager : AbstractManager<SoundManager>
 		get { return this.bgmEnabled; }
 		set
 		{
+			bool wasEnabled = this.bgmEnabled;
 			this.bgmEnabled = value;
 
 			if( this.bgmSource != null )
@@ -169,8 +170,10 @@ public class SoundManager : AbstractManager<SoundManager>
 				if( this.bgmEnabled == true )
 				{
 					// PlayBGM returns early when playingBGM already equals the argument, so
-					// re-enabling does not restart the same track after StopBGM.
-					this.PlayBGM(this.playingBGM);
+					// playingBGM is cleared first when switching back on, to restart the same track.
+					var bgm = this.playingBGM;
+					if( wasEnabled == false ) this.playingBGM = eBGMTable.None;
+					this.PlayBGM(bgm);
 				}
 				else
 				{
