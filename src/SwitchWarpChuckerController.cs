@@ -27,9 +27,8 @@ public class SwitchWarpChuckerController : GimmickBaseController
 	{
 		animatorPlayer.Play();
 		
-		// Zeroes the velocity of a ball taken from the factory by the colliding ball's type, not
-		// of the colliding ball.
-		GameObject obj = AbstractFactory<BallFactory>.GetInstance().GetBall ((int)ballController.BallType);
+		// Zeroes the velocity of the colliding ball.
+		GameObject obj = ballController.gameObject;
 		obj.rigidbody2D.velocity = Vector2.zero;
 
 		// Starts at ONE, so the first ball goes to Pair1.
