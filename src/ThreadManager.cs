@@ -35,7 +35,7 @@ public class ThreadManager : AbstractManager<ThreadManager>
 		this.subThread.Start();
 	}
 
-	void OnApplicationiQuit()
+	void OnApplicationQuit()
 	{
 		this.subThread.Abort();
 	}
@@ -60,7 +60,14 @@ public class ThreadManager : AbstractManager<ThreadManager>
 				{
 					// Task and Callback both run on the worker thread, not the Unity main thread,
 					// so they must not touch Unity objects.
-					getJob.Task();
+					try
+					{
+						getJob.Task();
+					}
+					catch (Exception e)
+					{
+						UnityEngine.Debug.LogException(e);
+					}
 					getJob.End();
 
 					if (getJob.Callback != null)
@@ -70,7 +77,7 @@ public class ThreadManager : AbstractManager<ThreadManager>
 
 					lock(this.lockObject)
 					{
-						// The job is removed only after its callback returns, so a job that throws
+						// The job is removed only after its callback returns, so a job whose callback throws
 						// stays at the head of the list.
 						this.jobList.Remove(getJob);
 						getJob = null;
