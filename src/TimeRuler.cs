@@ -84,5 +84,6 @@ public class TimeRuler : MonoBehaviour
             text += string.Format("{0}:{1}ms -- {2}%\n", ruler.rulerTag, ruler.elapsedTime, (float)ruler.elapsedTime / (float)allTime);
             
         }
+        UnityEngine.Debug.Log(text);
     }
 }
