@@ -224,7 +224,7 @@ public class TitleController : UIConnectionViewController {
 			});
 
 			dialogBuilder.SetNegativeButton(LocalizedTextManager.GetLocalizedText("NEGATIVE_TEXT"), delegate(){
-				CheckGameRetry();
+				CheckClearRetry();
 			});
 
 			AbstractManager<DialogManager>.GetInstance().ShowDialog(dialogBuilder);
