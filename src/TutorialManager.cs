@@ -28,7 +28,7 @@ public class TutorialManager : AbstractManager<TutorialManager>
 		, Targetting = 32768						// ターゲットを合わせた
 		, BreakedGraveStone = 65536					// 墓石を打ち壊した
 		, AppendHelper = 131072						// 助っ人の加入
-		, AppendHelperAfter = 268566528
+		, AppendHelperAfter = 268435456
 		, AppendHelperAfterFirstAttack = 262144		// 助っ人の加入後の最初の攻撃
 		, HelperBall = 524288						// 助っ人のボール発射
 		, AttackHelper = 1048576					// 助っ人の攻撃
