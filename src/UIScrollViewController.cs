@@ -351,16 +351,17 @@ public class UIScrollViewController : MonoBehaviour
 
 		for (int i = 0; i < cellList.Count; i++)
 		{
-			// Cells are moved under the root and laid out on a plain size grid; this uses each
-			// cell's own size, not the summed widths and heights that AddCell uses.
-			cellList[i].transform.parent = MoveObjectTransform;
+			// Cells are moved back under their row parent; vertical lists use the summed widths,
+			// heights and centring of AddCell, horizontal lists a plain size grid.
+			cellList[i].transform.parent = columnParentList[i / CellBlockCount].transform;
 			cellList[i].transform.localPosition = Vector3.zero;
 			var column = i / CellBlockCount;
 			var row = i % CellBlockCount;
 			var position = Vector2.zero;
 			if(ScrollDirection == eScrollDirection.Vertical)
 			{
-				position = new Vector2(row * cellList[i].Size.x, column * -cellList[i].Size.y);
+				var cellPadding = cellList[i].Size.x * (CellBlockCount - 1) * 0.5f;
+				position = new Vector2(GetRowWidth(i) - cellPadding, -GetColumnHeight(i));
 			}
 			else
 			{
@@ -375,6 +376,7 @@ public class UIScrollViewController : MonoBehaviour
 		if (!scrollEnabled)
 		{
 			scrollPosition = Vector2.zero;
+			SetPosition();
 		}
 		// 外部のコールバック
 		if (OnUpdateCellCount != null) OnUpdateCellCount();
@@ -776,7 +778,7 @@ public class UIScrollViewController : MonoBehaviour
 		bool isOver = false;
 		if(scrollEnabled)
 		{
-			// A locked list is clamped hard to its range; an unlocked vertical list may go Margin
+			// A locked list is clamped hard to its range; an unlocked list may go Margin
 			// past either end and reports true when it hits that limit.
 			if (IsLock)
 			{
@@ -803,6 +805,19 @@ public class UIScrollViewController : MonoBehaviour
 					else if (GetViewHeight() + Margin < scrollPosition.y)
 					{
 						scrollPosition.y =  GetViewHeight() + Margin ;
+						isOver = true;
+					}
+				}
+				else
+				{
+					if (Margin < scrollPosition.x)
+					{
+						scrollPosition.x = Margin;
+						isOver = true;
+					}
+					else if (scrollPosition.x < -GetViewWidth() - Margin)
+					{
+						scrollPosition.x = -GetViewWidth() - Margin;
 						isOver = true;
 					}
 				}
