@@ -25,6 +25,7 @@ public class UITabController : MonoBehaviour
 		if (parent == null)
 		{
 			parent = this.gameObject;
+			TabParent = parent;
 		}
 	
 		// The boot index is clamped into range; an empty TabPrefabs gives -1.
@@ -54,8 +55,8 @@ public class UITabController : MonoBehaviour
 		if (mTabViews[index] == null && TabPrefabs[index] != null)
 		{
 			mTabViews[index] = Instantiate(TabPrefabs[index]) as GameObject;
-			// The tab is parented to TabParent as assigned, not to the fallback parent chosen in
-			// Awake.
+			// The tab is parented to TabParent, which Awake falls back to this object when it is
+			// unassigned.
 			mTabViews[index].AdoptedChild(TabParent);
 			mTabViews[index].SetActive(true);
 			var tab = mTabViews[index].GetComponent<UITabViewController>();
