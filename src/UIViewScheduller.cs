@@ -20,6 +20,8 @@ public class UIViewScheduller : UIViewController {
 	//----------------------------------
 	public override void Show( FinishedShowDelegate finishedEvent, int hashTag = 0 )
 	{
+		firstRequest = true;
+		gameObject.SetActive( true );
 		if( asThePartialTime == true )
 		{ PlayAsThePartialTime(); }
 		else
