@@ -12,6 +12,7 @@ public class Uni2DSpriteColors : MonoBehaviour
 	/// </summary>
 	Color prevSpriteColor=Color.black;
 	Color prevTextColor=Color.black;
+	bool colorPushed;
 
 	void OnEnable()
 	{
@@ -39,7 +40,10 @@ public class Uni2DSpriteColors : MonoBehaviour
 		}
 				foreach(var sprite in sprites)
 		{
-			spriteColors.Add(sprite.gameObject.ReliableGetComponent<Uni2DColor>());
+			var color=sprite.gameObject.ReliableGetComponent<Uni2DColor>();
+			if(colorPushed)
+				color.VertexColor=prevSpriteColor;
+			spriteColors.Add(color);
 		}
 	}
 	
@@ -56,6 +60,7 @@ public class Uni2DSpriteColors : MonoBehaviour
 						sprite.VertexColor=SpriteColor;
 			}
 			prevSpriteColor=SpriteColor;
+			colorPushed=true;
 		}
 	}
 }
