@@ -240,7 +240,7 @@ public abstract class WWWReceivedBaseModel : IWWWModel
 		{
 			
 			DateTime time;
-			string str = pair[key].ToString();
+			string str = (pair[key] != null) ? pair[key].ToString() : string.Empty;
 			if (DateTime.TryParse(str, out time) == true)
 			{
 				return time;
