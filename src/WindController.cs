@@ -97,7 +97,7 @@ public class WindController : GimmickBaseController
 	protected override void PauseOn ()
 	{
 		base.PauseOn ();
-		// The stopped coroutine is not restarted by PauseOff.
+		// PauseOff starts a fresh cycle after this stop.
 		StopCoroutine (wind_coroutine);
 		if (0 < particleSystemList.Count) {
 			foreach(ParticleSystem item in particleSystemList) {
@@ -114,6 +114,9 @@ public class WindController : GimmickBaseController
 	protected override void PauseOff ()
 	{
 		base.PauseOff ();
+		StopCoroutine (wind_coroutine);
+		wind_coroutine = WindTask ();
+		StartCoroutine (wind_coroutine);
 		if (0 < particleSystemList.Count) {
 			foreach(ParticleSystem item in particleSystemList) {
 				item.Play();
