@@ -31,6 +31,8 @@ public class GimmickBallController : GimmickBaseController
 			ball_base_pos_Dict.Add(o, o.transform.localPosition);
 
 			// ポケットに入った時のエフェクト情報を作る
+			if (gimmickModel.EffectPrefab == null)
+				continue;
 			GameObject go = Instantiate(gimmickModel.EffectPrefab) as GameObject;
 			go.transform.parent = o.gameObject.transform;
 			go.SetActive(false);
