@@ -41,14 +41,14 @@ public class MonsterStatusAppendChargeFeverCount :IMonsterStatus
     }
 
     /// <summary>
-    /// Reset applies with the new count on the stored monster, without reverting the previous
-    /// amount here.
+    /// Reset reverts the previous amount on the stored monster, then applies the new count.
     /// </summary>
     public void Reset(IMonsterStatus status)
     {
         MonsterStatusAppendChargeFeverCount newStatus = status as MonsterStatusAppendChargeFeverCount;
         if (newStatus != null)
         {
+            Revert(monsterController);
             AppendChargeCount = newStatus.AppendChargeCount;
             Apply(monsterController);
         }
