@@ -46,6 +46,7 @@ public class MonsterStatusAppendHealBallCount :IMonsterStatus {
         MonsterStatusAppendHealBallCount newStatus = status as MonsterStatusAppendHealBallCount;
         if (newStatus != null)
         {
+            Revert(monsterController);
             AppendHealCount = newStatus.AppendHealCount;
             Apply(monsterController);
         }
