@@ -49,6 +49,7 @@ public class MonsterStatusAppendTurn :IMonsterStatus
         MonsterStatusAppendTurn newStatus = status as MonsterStatusAppendTurn;
         if (newStatus != null)
         {
+            Revert(monsterController);
             TurnCount = newStatus.TurnCount;
             Apply(monsterController);
         }
