@@ -46,6 +46,7 @@ public class MonsterStatusAppendHealSkillPoint :IMonsterStatus {
         MonsterStatusAppendHealSkillPoint newStatus = status as MonsterStatusAppendHealSkillPoint;
         if (newStatus != null)
         {
+            Revert(monsterController);
             AppendHealCount = newStatus.AppendHealCount;
             Apply(monsterController);
         }
