@@ -48,6 +48,7 @@ public class MonsterStatusAppendHealHpRate :IMonsterStatus
         MonsterStatusAppendHealHpRate newStatus = status as MonsterStatusAppendHealHpRate;
         if (newStatus != null)
         {
+            Revert(monsterController);
             AppendHealRate = newStatus.AppendHealRate;
             Apply(monsterController);
         }
