@@ -47,6 +47,7 @@ public class MonsterStatusAppendTurnAtDamaged : IMonsterStatus
         MonsterStatusAppendTurnAtDamaged newStatus = status as MonsterStatusAppendTurnAtDamaged;
         if (newStatus != null)
         {
+            Revert(monsterController);
             AppendCount = newStatus.AppendCount;
             Apply(monsterController);
         }
