@@ -48,6 +48,7 @@ public class MonsterStatusAppendGraveStoneEndurance :IMonsterStatus
         MonsterStatusAppendGraveStoneEndurance newStatus = status as MonsterStatusAppendGraveStoneEndurance;
         if (newStatus != null)
         {
+            Revert(monsterController);
             AppendEndurance = newStatus.AppendEndurance;
             Apply(monsterController);
         }
