@@ -16,6 +16,7 @@ public class EnemyMonsterModelMaster
     }
 }
 
+[Serializable]
 public class EnemyThinkScriptMaster
 {
     /// <summary>
