@@ -70,6 +70,14 @@ namespace Game.Tests
             Login();
             Tap("singleLayout/positiveButton");
             Sortie(friend: true);
+            // A press on the live helper's card, outside the four whose skills a press calls, does nothing.
+            int exceptions = 0;
+            Application.LogCallback log = (text, stack, type) => { if (type == LogType.Exception) exceptions++; };
+            Application.logMessageReceived += log;
+            Tap("cardsObject4/helperPrefab(Clone)");
+            Application.logMessageReceived -= log;
+            Assert.Equal(0, exceptions);
+            Assert.DoesNotContain("skillDialogPrefab", Screen());
             var team = Object.FindObjectOfType<PlayerTeamController>();
             var fever = Object.FindObjectOfType<FeverController>();
             // Shots (the boss's lines go past at their touches) until the stock fills and the chance comes (its five balls).

@@ -52,6 +52,13 @@ namespace Game.Tests
             Assert.Contains("unveiling/viewPrefab(Clone)/monsterName:", Screen());
             TapScreen();
             Assert.Equal(points - 200, PlayerManager.Instance.PlayerModel.FriendPoint);
+
+            // Another tab taken during an unveiling hides it; the gacha tab comes back with its gachas.
+            Tap("friendGachaButton");
+            Tap("tripleLayout/positiveButton");
+            Tap("footer/home");
+            Tap("footer/Gacha");
+            Assert.Contains("friendGachaButton", Screen());
         }
 
         [Fact]
@@ -87,6 +94,10 @@ namespace Game.Tests
             Host.Wait(60);
             Assert.DoesNotContain("monsterName: Goblin", Screen());
             Assert.Matches("\"removed_scouts\": \\[[^\\]]*2", ServerState());
+            // The last one gone, the count follows and the OK tells that none is left.
+            Assert.Contains("scoutMonsterCount: Scout count: 0 50", Screen());
+            Tap("singleLayout/positiveButton");
+            Assert.Contains("MessageText: Scout no monster", Screen());
         }
     }
 }

@@ -41,6 +41,8 @@ namespace Game.Tests
             Assert.EndsWith("row0/friendCellPrefab(Clone)", Cell("Mio"));
             Tap(Cell("Mio") + "/guerillaButton");
             Assert.Contains("dungeonCellSubViewList/layoutPrefab(Clone)/Name: Night Fort", Screen());
+            // One event is open, so the list shows one cell, not the blank rest of its cells.
+            Assert.Single(Screen().Split('\n'), l => l.EndsWith("dungeonCellSubViewList/layoutPrefab(Clone)/button"));
             Tap("dungeonCellSubViewList/layoutPrefab(Clone)/button@0");
             Assert.Contains("dungeonNameTexts0: ?????", Screen());
             Tap("friendDungeonView/viewPrefab(Clone)/backButton");
@@ -50,6 +52,12 @@ namespace Game.Tests
             Tap(Cell("Haru") + "/introduceButton");
             Assert.Contains("Friend request success", Screen());
             Assert.Equal(new[] { 107 }, Ids("sent_requests"));
+
+            // The requested player's cell went back to the pool once: the friend list shows its three friends and the request sent.
+            Tap("singleLayout/positiveButton");
+            Tap("footer/back");
+            string[] names = Screen().Split('\n').Where(l => l.Contains("/friendName: ")).Select(l => l.Substring(l.IndexOf("/friendName: ") + 13)).ToArray();
+            Assert.Equal(new[] { "Haru", "Mio", "Ren", "Sora" }, names.OrderBy(n => n));
         }
 
         [Fact]
