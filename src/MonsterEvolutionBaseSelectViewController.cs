@@ -169,16 +169,16 @@ public class MonsterEvolutionBaseSelectViewController : UIConnectionViewControll
         switch(errorState) {
         case PlayerManager.eEvolutionBaseState.CanEvolution:
             // warning of upper category
-            bool IsSpecialCategory = false;
+            bool hasNonSpecialMaterial = false;
             foreach(InventoryModel im in materialMonsters) {
                 MonsterModelMaster m = PlayerManager.GetMonsterMaster(im.MonsterID);
                 if( !MonsterCategory.IsSpecialCategory(m.Category) ) {
-                    IsSpecialCategory = true;
+                    hasNonSpecialMaterial = true;
                     break;
                 }
             }
 
-            if( IsSpecialCategory ) {
+            if( hasNonSpecialMaterial ) {
                 DialogBuilder builder = new DialogBuilder();
                 builder.SetPositiveButton(LocalizedTextManager.GetLocalizedText("POSITIVE_TEXT"), PostEvolution);
                 builder.SetNegativeButton(LocalizedTextManager.GetLocalizedText("NEGATIVE_TEXT"), Cancel);
