@@ -933,7 +933,7 @@ public class GameController : MonoBehaviour {
       num += plus;
       num = Mathf.Max(num, 1);
 
-      // HACK(#3908) spirit object disappeared when reaching final wave.
+      // A forced ball count adds none here; the spirit object disappeared when reaching the final wave.
       if ( monster.StatusFactor.ForceBallCount > 0 ) {
         num = 0;
       }
