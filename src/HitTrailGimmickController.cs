@@ -23,7 +23,7 @@ public class HitTrailGimmickController : GimmickBaseController {
 			trailModel.Points[ 0 ].IsEnable = true;
 		}
 
-		GimmickAction gAction = this.gameObject.GetComponent<GimmickAction>() as GimmickAction;
+		GimmickAction gAction = this.gameObject.GetComponent<GimmickAction>();
 		if( gAction != null ){
 			// The hit count restarts when the action event fires.
 			gAction.ActionEvent = ResetCount;
