@@ -214,9 +214,9 @@ public class PlayerTeamController : MonsterTeamController
 		}
 		if (AbstractManager<PlayerManager>.GetInstance().PlayerModel.HelperMaster != null)
 		{
-			GameObject gameObject2 = UnityEngine.Object.Instantiate(this.helperPrefab) as GameObject;
-			gameObject2.AdoptedChild(this.cardsObject[4]);
-			this.helperCard = gameObject2.GetComponent<HelperMonsterCardController>();
+			GameObject helperObject = UnityEngine.Object.Instantiate(this.helperPrefab) as GameObject;
+			helperObject.AdoptedChild(this.cardsObject[HelperIndex]);
+			this.helperCard = helperObject.GetComponent<HelperMonsterCardController>();
 			this.allCards.Add(this.helperCard);
 		}
 		this.BuildPlayerTeam();
@@ -272,8 +272,8 @@ public class PlayerTeamController : MonsterTeamController
 			this.helperCard.OnDeadEvent = new Action<MonsterCardController>(this.OnDeadMonster);
 			this.helperCard.OnChangeBallCountHandler = new Action<int, IMonsterStatus, bool>(this.OnChangeBallCountEvent);
 			this.helperCard.OnPressedCardEvent = new Action<int>(this.OnPressedCard);
-			this.helperCard.SetCardTarget(this.cardTargets[4]);
-			this.helperCard.Initialize(model, null, 4, MonsterController.eSide.Player);
+			this.helperCard.SetCardTarget(this.cardTargets[HelperIndex]);
+			this.helperCard.Initialize(model, null, HelperIndex, MonsterController.eSide.Player);
 			this.helperCard.SetPlayerAndEnemyTeam(this, this.enemyTeamController);
 			this.helperCard.SetHelperVisible(true);
 		}
@@ -528,7 +528,7 @@ public class PlayerTeamController : MonsterTeamController
 	/// </summary>
 	private void LateUpdate()
 	{
-		bool flag = false;
+		bool wantsShot = false;
 		this.CheckAutoButton();
 		if (this.isLock)
 		{
@@ -569,14 +569,14 @@ public class PlayerTeamController : MonsterTeamController
 		}
 		if (this.isAutoShoot)
 		{
-			flag = true;
+			wantsShot = true;
 		}
 		if (Physics2DHelper.IsContainsTouch(this.handle.collider2D, this.renderCamera, true))
 		{
-			flag = true;
+			wantsShot = true;
 		}
 		// A shot needs handle power above zero and either auto-shoot or a touch on the handle.
-		if (0f < this.handle.HandlePower && flag && this.OnShootEvent != null)
+		if (0f < this.handle.HandlePower && wantsShot && this.OnShootEvent != null)
 		{
 			this.OnShootEvent(this.memberControllers[this.activeIndex], num);
 		}
@@ -621,7 +621,7 @@ public class PlayerTeamController : MonsterTeamController
 		}
 		GameObject inSource = null;
 		GameObject outSource = null;
-		inSource = this.cardsObject[4];
+		inSource = this.cardsObject[HelperIndex];
 		outSource = this.cardsObject[outCard.GetTeamIndex()];
 		if (inCard.IsDead())
 		{
