@@ -22,8 +22,8 @@ public static class MetaCommandHelper
 	/// <returns></returns>
 	public static string GetMetaCommand( ref string _source, string _key, string _tag, bool _isReplace = true, string replacement = "" )
 	{
-		// The single-command form closes with <{tag}{key}>: key "dir" and tag "end" match
-		// "<dir>text<enddir>" and group 2 is "text".
+		// The single-command form closes with the same <{key}>, the tag unused: key "dir" matches
+		// "<dir>text<dir>" and group 2 is "text".
 		string pattern = GetPattern( _key, _tag, false);
 		Regex r = new Regex( pattern, RegexOptions.IgnoreCase | RegexOptions.Singleline);
 		Match match = r.Match( _source );
@@ -101,8 +101,8 @@ public static class MetaCommandHelper
 	public static string GetPattern( string _key, string _tag, bool isMulti = false )
 	{
 		var div = isMulti ? "/" : string.Empty;
-		// With isMulti the end tag is "</{tag}{key}>"; key and tag are inserted unescaped, so
-		// regex characters in them change the pattern.
+		// With isMulti the end tag is "</{key}>"; the tag is not inserted. The key is inserted
+		// unescaped, so regex characters in it change the pattern.
 		return String.Format("(<{0}>)(.*?)(<{2}{0}>)", _key, _tag, div );
 	}
 }
