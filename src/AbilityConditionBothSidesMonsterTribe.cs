@@ -13,20 +13,20 @@ public class AbilityConditionBothSidesMonsterTribe : AbilityConditionBase
 	public override bool IsSuccess(MonsterController actor, PlayerTeamController playerTeam, MonsterTeamController enemyTeam)
 	{
 		// The left neighbour wraps: index 0 looks at the last slot.
-		int num = actor.GetTeamIndex() - 1;
-		if (num < 0)
+		int leftIndex = actor.GetTeamIndex() - 1;
+		if (leftIndex < 0)
 		{
-			num = playerTeam.GetControllers().Length - 1;
+			leftIndex = playerTeam.GetControllers().Length - 1;
 		}
-		MonsterController controller = playerTeam.GetController(num);
-		bool flag = controller != null && (int)controller.Status.Tribe.Tribe == this.Arg;
-		int num2 = actor.GetTeamIndex();
-		num2++;
+		MonsterController left = playerTeam.GetController(leftIndex);
+		bool leftMatches = left != null && (int)left.Status.Tribe.Tribe == this.Arg;
+		int rightIndex = actor.GetTeamIndex();
+		rightIndex++;
 		// The right neighbour wraps: the last slot looks at index 0. Both neighbours must match,
 		// and an empty slot fails.
-		num2 %= playerTeam.GetControllers().Length;
-		MonsterController controller2 = playerTeam.GetController(num2);
-		bool flag2 = controller2 != null && (int)controller2.Status.Tribe.Tribe == this.Arg;
-		return flag && flag2;
+		rightIndex %= playerTeam.GetControllers().Length;
+		MonsterController right = playerTeam.GetController(rightIndex);
+		bool rightMatches = right != null && (int)right.Status.Tribe.Tribe == this.Arg;
+		return leftMatches && rightMatches;
 	}
 }

@@ -407,10 +407,10 @@ public class MonsterCardController : MonsterController
 	{
 		// Read before base.Recovery, which may restore HP. The Revive ability fires only for a
 		// card that was at zero HP or below.
-		bool flag = Status.RuntimeStatus.HP <= 0;
+		bool wasDead = Status.RuntimeStatus.HP <= 0;
 		base.Recovery();
 		SetKnockoutEnable(false);
-		if (flag)
+		if (wasDead)
 		{
 			PlayerTeamController playerTeamController = this.playerTeamController as PlayerTeamController;
 			ExecAbility(Ability.eExecTiming.Revive, playerTeamController, enemyTeamController);
@@ -437,10 +437,10 @@ public class MonsterCardController : MonsterController
 	/// </summary>
 	public int GetReallyAppendBallCount(int nowBallCount, MonsterStatusAppendBallCount status)
 	{
-		int num = nowBallCount + status.AppendBallCount;
-		int num2 = Mathf.Clamp(num, 1, 99);
-		int num3 = num - num2;
-		return status.ReallyAppendCount = status.AppendBallCount - num3;
+		int total = nowBallCount + status.AppendBallCount;
+		int clamped = Mathf.Clamp(total, 1, 99);
+		int overflow = total - clamped;
+		return status.ReallyAppendCount = status.AppendBallCount - overflow;
 	}
 
 	public void HealSkillPoint(int healPoint, bool isShowEffect = true)

@@ -51,26 +51,26 @@ public class MonsterConditionEffectController : MonoBehaviour
 		this.HideEffect();
 		// The plain icon shows when any Attack condition exists; the infinity mark shows only if
 		// one of them is permanent.
-		bool flag = statusList.Any((RuntimeStatusCondition a) => a.Statistics.Category == eStatusCategory.Attack);
-		bool isPermanent = statusList.Any((RuntimeStatusCondition a) => a.Statistics.Category == eStatusCategory.Attack && RequireEndStage.IsPermanent(a.EndComponent));
-		if (flag)
+		bool hasAttack = statusList.Any((RuntimeStatusCondition a) => a.Statistics.Category == eStatusCategory.Attack);
+		bool isAttackPermanent = statusList.Any((RuntimeStatusCondition a) => a.Statistics.Category == eStatusCategory.Attack && RequireEndStage.IsPermanent(a.EndComponent));
+		if (hasAttack)
 		{
-			this.ShowIcon(this.attackIcon, this.attackInfinityIcon, isPermanent);
+			this.ShowIcon(this.attackIcon, this.attackInfinityIcon, isAttackPermanent);
 		}
-		bool flag2 = statusList.Any((RuntimeStatusCondition a) => a.Statistics.Category == eStatusCategory.Defence);
-		bool isPermanent2 = statusList.Any((RuntimeStatusCondition a) => a.Statistics.Category == eStatusCategory.Defence && RequireEndStage.IsPermanent(a.EndComponent));
-		if (flag2)
+		bool hasDefence = statusList.Any((RuntimeStatusCondition a) => a.Statistics.Category == eStatusCategory.Defence);
+		bool isDefencePermanent = statusList.Any((RuntimeStatusCondition a) => a.Statistics.Category == eStatusCategory.Defence && RequireEndStage.IsPermanent(a.EndComponent));
+		if (hasDefence)
 		{
-			this.ShowIcon(this.defenseIcon, this.defenseInfinityIcon, isPermanent2);
+			this.ShowIcon(this.defenseIcon, this.defenseInfinityIcon, isDefencePermanent);
 		}
-		bool flag3 = statusList.Any((RuntimeStatusCondition a) => a.Statistics.Category == eStatusCategory.Special);
-		bool isPermanent3 = statusList.Any((RuntimeStatusCondition a) => a.Statistics.Category == eStatusCategory.Special && RequireEndStage.IsPermanent(a.EndComponent));
-		if (flag3)
+		bool hasSpecial = statusList.Any((RuntimeStatusCondition a) => a.Statistics.Category == eStatusCategory.Special);
+		bool isSpecialPermanent = statusList.Any((RuntimeStatusCondition a) => a.Statistics.Category == eStatusCategory.Special && RequireEndStage.IsPermanent(a.EndComponent));
+		if (hasSpecial)
 		{
-			this.ShowIcon(this.specialIcon, this.specialInfinityIcon, isPermanent3);
+			this.ShowIcon(this.specialIcon, this.specialInfinityIcon, isSpecialPermanent);
 		}
 		// The effect appears only when at least one category icon is shown.
-		if (flag || flag2 || flag3)
+		if (hasAttack || hasDefence || hasSpecial)
 		{
 			this.ShowEffect();
 		}

@@ -43,8 +43,8 @@ public class MonsterMessageController : MonoBehaviour
 	{
 		// Works on a copy because GetMetaCommand removes the voice tag from the string it is
 		// given.
-		string text2 = string.Copy(text);
-		string metaCommand = MetaCommandHelper.GetMetaCommand(ref text2, "voice", "tag", true, string.Empty);
+		string shownText = string.Copy(text);
+		string metaCommand = MetaCommandHelper.GetMetaCommand(ref shownText, "voice", "tag", true, string.Empty);
 		int seID;
 		// A voice tag that parses as an integer is played as a sound effect; anything else is
 		// ignored.
@@ -52,11 +52,11 @@ public class MonsterMessageController : MonoBehaviour
 		{
 			AbstractManager<SoundManager>.GetInstance().PlaySE(seID);
 		}
-		this.message.text = text2;
-		float num = (float)text2.Length;
+		this.message.text = shownText;
+		float charCount = (float)shownText.Length;
 		// Width is one font size per character plus two for padding: 10 characters at size 40
 		// gives 480.
-		this.messageBase.dimensions = new Vector2(num * (float)this.FontSize + (float)(this.FontSize * 2), this.messageBase.dimensions.y);
+		this.messageBase.dimensions = new Vector2(charCount * (float)this.FontSize + (float)(this.FontSize * 2), this.messageBase.dimensions.y);
 		// Sets the finish hook before replaying, so the show animation's end is caught by this
 		// handler.
 		this.stateChecker.OnFinishedEvent = new Action(this.OnFinishedShowEvent);

@@ -257,7 +257,7 @@ public class MonsterTeamOrganizeController : UIConnectionViewController
     /// </summary>
     private bool IsJoinedAnyTeam(int joinedMonsterPrimaryId)
     {
-        bool flag = false;
+        bool inOtherTeam = false;
         PlayerModelMaster playerModel = AbstractManager<PlayerManager>.GetInstance().PlayerModel;
         foreach (TeamInventoryModel current in playerModel.TeamList)
         {
@@ -271,11 +271,11 @@ public class MonsterTeamOrganizeController : UIConnectionViewController
             }
             if (current.PrimaryIds.Contains(joinedMonsterPrimaryId))
             {
-                flag = true;
+                inOtherTeam = true;
                 break;
             }
         }
-        return flag | this.IsJoinedTeam(joinedMonsterPrimaryId);
+        return inOtherTeam | this.IsJoinedTeam(joinedMonsterPrimaryId);
     }
 
     /// <summary>
