@@ -203,10 +203,10 @@ public class PlayerTeamController : MonsterTeamController
 		this.cards = new MonsterCardController[4];
 		for (int i = 0; i < this.cards.Length; i++)
 		{
-			GameObject gameObject = UnityEngine.Object.Instantiate(this.cardPrefab) as GameObject;
+			GameObject cardObject = UnityEngine.Object.Instantiate(this.cardPrefab) as GameObject;
 			AnimationPlayer component = this.cardsObject[i].GetComponent<AnimationPlayer>();
-			gameObject.AdoptedChild(this.cardsObject[i]);
-			this.cards[i] = gameObject.GetComponent<MonsterCardController>();
+			cardObject.AdoptedChild(this.cardsObject[i]);
+			this.cards[i] = cardObject.GetComponent<MonsterCardController>();
 			this.cards[i].ShakeAnimationPlayer = component;
 			this.cards[i].SetHelperVisible(false);
 			this.memberControllers[i] = this.cards[i];
@@ -619,10 +619,8 @@ public class PlayerTeamController : MonsterTeamController
 			SequenceMessageModelExMaster tutorialMessage = this.Tutorial.GetSequenceMessage(TutorialManager.eGameTutorialStep.Trade);
 			yield return base.StartCoroutine(this.Tutorial.ShowUpperText(tutorialMessage));
 		}
-		GameObject inSource = null;
-		GameObject outSource = null;
-		inSource = this.cardsObject[HelperIndex];
-		outSource = this.cardsObject[outCard.GetTeamIndex()];
+		GameObject inSource = this.cardsObject[HelperIndex];
+		GameObject outSource = this.cardsObject[outCard.GetTeamIndex()];
 		if (inCard.IsDead())
 		{
 			inCard.Trail(inSource, outSource, AttackEffectController.eEffectType.Dead);
