@@ -493,10 +493,6 @@ public class EnemyController : MonsterController
 			{
 				isWait = false;
 			};
-			checker.OnFinishedEvent = delegate
-			{
-				AbstractFactory<EffectFactory>.GetInstance().ReleaseEnemySummonMinionEffect(summonMinion);
-			};
 			while (isWait)
 			{
 				yield return 0;
@@ -559,10 +555,6 @@ public class EnemyController : MonsterController
 		checker.OnTriggerEvent = delegate(string tag)
 		{
 			isWait = false;
-		};
-		checker.OnFinishedEvent = delegate
-		{
-			AbstractFactory<EffectFactory>.GetInstance().ReleaseEnemySummonMinionEffect(summonMinion);
 		};
 		while (isWait)
 		{
