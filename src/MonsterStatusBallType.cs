@@ -37,7 +37,7 @@ public class MonsterStatusBallType : IMonsterStatus {
         if(power == 1)
             monster.StatusFactor.BallType = BallFactory.eBallTag.Normal;
         else
-            monster.StatusFactor.BallType = this.GetMaxBallType(monster);
+            monster.StatusFactor.BallType = this.GetOtherBallTypes(monster).First(bl => bl.BallPower == power).BallType;
     }
 
     public void Reset(IMonsterStatus status) {
@@ -70,32 +70,20 @@ public class MonsterStatusBallType : IMonsterStatus {
         }
     }
 
-    private BallFactory.eBallTag GetMaxBallType(MonsterController monster) {
-        int power = 1;
-        BallFactory.eBallTag type = BallFactory.eBallTag.Normal;
-        foreach (RuntimeStatusCondition s in monster.Status.StatusConditions) {
-            if (!s.Statistics.GetType().Equals(typeof(MonsterStatusBallType)) ||
-                s.Statistics.Equals(this) ||
-                monster.ContainsRevertedStatistics(s))
-                continue;
-            MonsterStatusBallType bl = s.Statistics as MonsterStatusBallType;
-            if (bl.BallPower > power) {
-                power = bl.BallPower;
-                type = bl.BallType;
-            }
-        }
-        return type;
+    /// <summary>
+    /// The other ball type effects still active on the monster, in the order they were applied.
+    /// </summary>
+    IEnumerable<MonsterStatusBallType> GetOtherBallTypes(MonsterController monster) {
+        return monster.Status.StatusConditions
+            .Where(s => s.Statistics.GetType().Equals(typeof(MonsterStatusBallType)) &&
+                        !s.Statistics.Equals(this) &&
+                        !monster.ContainsRevertedStatistics(s))
+            .Select(s => s.Statistics as MonsterStatusBallType);
     }
 
     int GetMaxBallPower(MonsterController monster) {
         int power = 1;
-        List<RuntimeStatusCondition> statusConditions = monster.Status.StatusConditions;
-        List<MonsterStatusBallType> barriers = statusConditions
-            .Where(s => s.Statistics.GetType().Equals(typeof(MonsterStatusBallType)) &&
-                        !s.Statistics.Equals(this) &&
-                        !monster.ContainsRevertedStatistics(s))
-            .Select(s => s.Statistics as MonsterStatusBallType)
-            .ToList();
+        List<MonsterStatusBallType> barriers = this.GetOtherBallTypes(monster).ToList();
 
         if (barriers.Count > 0) {
             foreach (MonsterStatusBallType bl in barriers) {
