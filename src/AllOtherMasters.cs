@@ -459,9 +459,9 @@ public class AllOtherMasters
 				break;
 
 			case ( int )eTARGET_TYPE.PlayerLevel:
-				// The player's Exp value is compared against LowerValue..UpperValue, inclusive at
-				// both ends.
-				int playerLevel = AbstractManager<PlayerManager>.GetInstance().PlayerModel.Exp;
+				// The player's rank is compared against LowerValue..UpperValue, inclusive at both
+				// ends.
+				int playerLevel = AbstractManager<PlayerManager>.GetInstance().PlayerModel.Rank;
 				if( master.LowerValue <= playerLevel && playerLevel <= master.UpperValue )
 				{
 					return true;

@@ -36,5 +36,26 @@ namespace Game.Tests
             Assert.Equal(102, evolution.EvolutionMonsterId);
             Assert.Equal(101, evolution.Material1);
         }
+
+        [Fact]
+        public void APlayerLevelCampaignIsOpenToThePlayersWhoseRankIsInItsRange()
+        {
+            Placeholders.CreateRoot<SoundManager>();
+            Placeholders.CreateRoot<SkillFactory>();
+            Placeholders.CreateRoot<MessageManager>();
+            Placeholders.CreateRoot<PlayerManager>();
+            MasterParser.GetInstance().ParseTask(@"{
+                ""player_rank_calc_masters"": [ { ""rank"": 1, ""need_exp"": 0 }, { ""rank"": 2, ""need_exp"": 100 }, { ""rank"": 3, ""need_exp"": 300 } ],
+                ""campaign_target_masters"": [ { ""id"": 1, ""target_type"": 2, ""lower_value"": 2, ""upper_value"": 3,
+                    ""open_datetime"": ""2000-01-01 00:00:00"", ""close_datetime"": ""2100-01-01 00:00:00"" } ] }", (t, r) => { });
+            PlayerModelMaster player = AbstractManager<PlayerManager>.GetInstance().PlayerModel;
+            player.ServerTime = Eclair.UnixTime.Now();
+            AllOtherMasters masters = AbstractManager<PlayerManager>.GetInstance().OtherMasters;
+
+            player.Exp = 150;
+            Assert.True(masters.CheckCampaignEnabled(1));
+            player.Exp = 50;
+            Assert.False(masters.CheckCampaignEnabled(1));
+        }
     }
 }
