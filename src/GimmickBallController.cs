@@ -23,7 +23,7 @@ public class GimmickBallController : GimmickBaseController
 		ball_base_pos_Dict = new Dictionary<GameObject, Vector3>();
 		ball_effect_Dict = new Dictionary<GameObject, GameObject>();
 
-		// Each ball gets its own hidden effect instance, so Hit_Pocket can only handle objects
+		// Each ball gets its own hidden effect instance; Hit_Pocket shows one only for objects
 		// listed in BallObjects.
 		foreach (GameObject o in bModel.BallObjects)
 		{
@@ -92,6 +92,7 @@ public class GimmickBallController : GimmickBaseController
 		{
 			o.SetActive(false);
 		}
+		life = bModel.LifeObject.Length;
 
 		IsCoolTime = false;
 		if (0 < bModel.RefreshTimer)
@@ -125,7 +126,7 @@ public class GimmickBallController : GimmickBaseController
 		bModel.LifeObject[bModel.LifeObject.Length - life].SetActive(true);
 		life--;
 
-		if (gimmickModel.EffectPrefab != null)
+		if (gimmickModel.EffectPrefab != null && ball_effect_Dict.ContainsKey(other))
 		{
 			// ボールの位置にエフェクトを表示
 			GameObject ef = ball_effect_Dict[other];

@@ -35,6 +35,10 @@ public class LaserController : GimmickBaseController
 		// 表示用のレーザー
 		laserObjects = new List<GameObject>();
 		laserBaseDict = new Dictionary<GameObject, LaserBase>();
+		if (model.DelayTime < 0.1f)
+		{
+			model.DelayTime = 0.1f;
+		}
 		// Enough bars for one full grow-and-shrink cycle, 2 * MoveSeconds, at one shot per
 		// DelayTime, plus one spare; e.g. MoveSeconds 1 and DelayTime 0.5 give 5 bars.
 		int pointCnt = (int)(model.MoveSeconds * 2f / model.DelayTime) + 1;
@@ -51,13 +55,6 @@ public class LaserController : GimmickBaseController
 
 			laserObjects.Add(obj);
 			laserBaseDict.Add(obj, laserbase);
-		}
-
-		// The clamp runs after the pool size is computed, so the pool is sized from the unclamped
-		// DelayTime.
-		if (model.DelayTime < 0.1f)
-		{
-			model.DelayTime = 0.1f;
 		}
 
 

@@ -47,7 +47,6 @@ public class TrailBoxController : GimmickBaseController
 	protected override void Start()
 	{
 		base.Start();
-		StartCoroutine(TrailTask());
 
 		boxList = playerTeam.GetEnableDropItemList();
 
@@ -59,6 +58,7 @@ public class TrailBoxController : GimmickBaseController
 			flgTransformDict.Add(t, t.gameObject.transform);
 			dTrailerFlgDict.Add(t, BoxTrailState.Damage);
 		}
+		StartCoroutine(TrailTask());
 	}
 	void Update()
 	{

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using UnityEngine;
 using UnityEngine.StandIn;
 using Xunit;
 
@@ -153,6 +154,61 @@ namespace Game.Tests
             Assert.False(fever.IsFeverStandby);
             fever.ChargeFeverPoint(-50);
             Assert.Equal(0, fever.FeverStockCount());
+        }
+
+        [Fact]
+        public void APocketLightsAMarkerForEachBallInAndStartsAgainFromTheFirstAfterItsRefresh()
+        {
+            Placeholders.GivenLength[(typeof(GimmickBallModel), nameof(GimmickBallModel.LifeObject))] = 3;
+            Placeholders.GivenLength[(typeof(GimmickBallModel), nameof(GimmickBallModel.BallObjects))] = 1;
+            Placeholders.Given[(typeof(GimmickBallModel), nameof(GimmickBallModel.RefreshTimer))] = () => 1f;
+            Placeholders.Given[(typeof(GimmickBallModel), nameof(GimmickBallModel.CoolTime))] = () => 0.5f;
+            var pocket = Placeholders.CreateRoot<GimmickBallModel>();
+            Engine.Frame();
+            int exceptions = 0;
+            Application.LogCallback log = (text, stack, type) => { if (type == LogType.Exception) exceptions++; };
+            Application.logMessageReceived += log;
+
+            // A shot ball, not one of the pocket's own, then one of its own.
+            pocket.gameObject.SendMessage("OnTriggerEnter2D", new GameObject("ball").AddComponent<CircleCollider2D>());
+            pocket.gameObject.SendMessage("OnTriggerEnter2D", pocket.BallObjects[0].GetComponent<CircleCollider2D>());
+            Assert.True(pocket.LifeObject[1].activeSelf);
+            // The refresh clears the markers, and the cool-down ends.
+            for (int i = 0; i < 100; i++) Engine.Frame();
+            Assert.False(pocket.LifeObject[1].activeSelf);
+            pocket.gameObject.SendMessage("OnTriggerEnter2D", pocket.BallObjects[0].GetComponent<CircleCollider2D>());
+            Application.logMessageReceived -= log;
+
+            Assert.Equal(0, exceptions);
+            Assert.True(pocket.LifeObject[0].activeSelf);
+            Assert.False(pocket.LifeObject[2].activeSelf);
+        }
+
+        [Fact]
+        public void ABoxTrailWithNoWaitAtItsFirstPointMovesItsBoxAtOnce()
+        {
+            Placeholders.GivenLength[(typeof(TrailBoxModel), "points")] = 2;
+            Placeholders.Given[(typeof(TrailPoint), "delayTime")] = () => 0f;
+            var trail = Placeholders.CreateRoot<TrailBoxModel>();
+            trail.Points[1].transform.position = new Vector3(4f, 0f, 0f);
+            var team = Placeholders.CreateRoot<PlayerTeamController>();
+            team.GetEnableDropItemList = () => new List<DropItemController>();
+            trail.GetComponent<TrailBoxController>().SetTeam(team, null);
+
+            for (int i = 0; i < 30; i++) Engine.Frame();
+
+            Assert.InRange(trail.MoveObject.transform.position.x, 1f, 3f);
+        }
+
+        [Fact]
+        public void ALaserWithNoDelayBetweenShotsFiresAtItsShortestDelay()
+        {
+            Placeholders.Given[(typeof(LaserModel), nameof(LaserModel.DelayTime))] = () => 0f;
+            var laser = Placeholders.CreateRoot<LaserModel>();
+
+            for (int i = 0; i < 80; i++) Engine.Frame();
+
+            Assert.Contains(laser.GetComponentsInChildren<Transform>(), bar => bar.name == "LaserObject(Clone)");
         }
     }
 }
