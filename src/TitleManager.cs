@@ -109,12 +109,13 @@ public class TitleManager : AbstractManager<TitleManager>
 
 				playing.OnReceivedResponseEvent = client.OnReceivedPostResult;
 				client.OnSuccessEvent = this.OnSuccessGetPlayingInfo;
+				client.OnRetryEvent = delegate() { client.WWWPost(playing, playing); };
+				client.OnCancelEvent = delegate() { this.isConnectPlayingInfo = false; };
 
 				client.WWWPost(playing, playing);
 				this.isConnectPlayingInfo = true;
 
-				// The loop waits until the success handler clears the flag; on failure it never
-				// clears, so polling stalls here.
+				// The loop waits until the success handler, or a failure's cancel, clears the flag.
 				while (this.isConnectPlayingInfo)
 				{
 					yield return 0;

@@ -48,6 +48,20 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void APlayInfoPollThatFailsIsSentAgainByItsErrorsRetry()
+        {
+            Login();
+            server.Stop();
+            // Back from the background, the home polls its play info again, 2 s on.
+            AbstractManager<TitleManager>.GetInstance().gameObject.SendMessage("OnApplicationPause", false);
+            Host.Wait(150);
+            Assert.Contains("MessageText: Connection error", Screen());
+            Tap("doubleLayout/positiveButton");
+            Host.Wait(60);
+            Assert.Contains("MessageText: Connection error", Screen());
+        }
+
+        [Fact]
         public void PresentCodeRefusesAnEmptyAndAShortCodeAndReceivesAGoodOne()
         {
             Other();
