@@ -424,8 +424,8 @@ public class MonsterLimitBreakPartnerSelectViewController : UIConnectionViewCont
 		}
 		else
 		{
-			// With no check view, the box is hidden here and again by the coroutine, so HideFinish
-			// can run twice.
+			// With no check view, the box is hidden here and again by the coroutine in the same
+			// frame; the second hide's callback replaces this one, so HideFinish runs once.
 			this.monsterBox.Hide(() =>
 			{
 				this.HideFinish();
