@@ -232,6 +232,7 @@ public class MonsterLimitBreakPartnerSelectViewController : UIConnectionViewCont
 	private void OnFinishedSortMonsterBox()
 	{
 		this.UnfocusMonsterIcon();
+		this.RenumberedSelectedMonster();
 	}
 
 	private void UnfocusMonsterIcon()

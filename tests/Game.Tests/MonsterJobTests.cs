@@ -183,6 +183,12 @@ namespace Game.Tests
             Tap("row8/monsterPrefab(Clone)/" + Icon);
             Host.Wait(30);
             Tap("row6/monsterPrefab(Clone)/" + Icon);
+            // A sort keeps the chosen partner's number on its cell.
+            Tap("sortButton");
+            Host.Wait(30);
+            Tap("levelButton");
+            Host.Wait(60);
+            Assert.Contains("monsterIconAndOptions/viewPrefab(Clone)/selectText: 1", Screen());
             Tap("decideButton");
             Host.Wait(30);
             Assert.Contains("limitBreakCheckView/viewPrefab(Clone)/priceText: 1400Gold suffix", Screen());
