@@ -43,7 +43,7 @@ public class AssetListModel
 	public void ConvertToModel( IDictionary dict )
 	{
 		this.id = WWWReceivedBaseModel.GetInteger( dict, "monster_id" );
-		this.version = WWWReceivedBaseModel.GetInteger( dict, "vesion" );
+		this.version = WWWReceivedBaseModel.GetInteger( dict, "version" );
 		this.asset_url = WWWReceivedBaseModel.GetString( dict, "asset_url" );
 	}
 }
